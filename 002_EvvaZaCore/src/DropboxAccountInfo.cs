@@ -1,0 +1,7 @@
+namespace EvvaZa.Core;
+
+public sealed class DropboxAccountInfo
+{
+    public required string DisplayName { get; init; }
+    public required string Email { get; init; }
+}

@@ -1,0 +1,6 @@
+namespace EvvaZa.Core;
+
+public record FileStatisticsRateResult(
+    double RecordedBytesPerHour,
+    double TransferredBytesPerHour,
+    double HoursSpan);

@@ -1,0 +1,14 @@
+using EvvaZa.Core.Properties;
+
+namespace EvvaZa.Core
+{
+    /// <summary>
+    /// Logged on construction through CustomException, with a localized message.
+    /// </summary>
+    public class LicenseKeyStructureIsWrongException : CustomException
+    {
+        public LicenseKeyStructureIsWrongException() : base(Resources.LicenseKeyStructureIsWrong)
+        {
+        }
+    }
+}

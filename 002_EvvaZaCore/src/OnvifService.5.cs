@@ -1,0 +1,6 @@
+namespace EvvaZa.Core
+{
+    public partial class OnvifService : IOnvifService, INetworkProtocolDiscoveryService, IDisposable
+    {
+    }
+}

@@ -1,0 +1,46 @@
+using EvvaZa.Core.Properties;
+using Newtonsoft.Json;
+
+namespace EvvaZa.Core
+{
+    /// <summary>
+    /// Event log entry for restream restarts.
+    /// </summary>
+    public class RestreamRestartedEventLogEntry : AEventLogEntry
+    {
+        /// <inheritdoc />
+        [JsonIgnore]
+        public override string MaterialIcon => "Restart";
+
+        /// <summary>
+        /// Gets the event text for the UI.
+        /// </summary>
+        [JsonIgnore]
+        public override string EventText => string.Format(Resources.Restream_restarted_for_device_xxx, EventData?[0] ?? string.Empty);
+
+        /// <summary>
+        /// Gets the event name for the UI.
+        /// </summary>
+        [JsonIgnore]
+        public override string EventName => Resources.RestreamRestartedEventLogEntry_EventName;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="RestreamRestartedEventLogEntry"/> class.
+        /// </summary>
+        /// <param name="createDate">The event creation timestamp.</param>
+        /// <param name="eventData">The event data.</param>
+        /// <param name="identifiers">Optional identifiers.</param>
+        [JsonConstructor]
+        public RestreamRestartedEventLogEntry(DateTime createDate, string[] eventData, Guid[]? identifiers = null)
+        {
+            // EventText reads only slot [0], the device name, so eventData needs at least one
+            // element. A null array formats the placeholder as empty.
+            CreateDate = createDate;
+            EventData = eventData;
+            Identifiers = identifiers;
+
+            // Called last, once all three fields hold this entry's values.
+            LogEventCreated();
+        }
+    }
+}

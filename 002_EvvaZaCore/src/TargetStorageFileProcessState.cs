@@ -1,0 +1,9 @@
+namespace EvvaZa.Core;
+
+public enum TargetStorageFileProcessState
+{
+	Todo = 0,
+	InProgress = 1,
+	Failure = 2,
+	Success = 3,
+}

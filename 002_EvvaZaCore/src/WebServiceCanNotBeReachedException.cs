@@ -1,0 +1,16 @@
+namespace EvvaZa.Core
+{
+    /// <summary>
+    /// Logged on construction through CustomException.
+    /// </summary>
+    public class WebServiceCanNotBeReachedException : CustomException
+    {
+        public WebServiceCanNotBeReachedException() : base()
+        {
+        }
+
+        public WebServiceCanNotBeReachedException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,45 @@
+namespace SharpOnvifCommon.Onvif
+{
+    /// <summary>
+    /// Extension point for device capabilities; every child element is kept as raw XML.
+    /// </summary>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.onvif.org/ver10/schema")]
+    public class AnalyticsDeviceExtension : SharpOnvifCommon.Xml.XmlContract
+    {
+        private System.Xml.XmlElement[] anyField;
+
+        [System.Xml.Serialization.XmlAnyElementAttribute(Order=0)]
+        public System.Xml.XmlElement[] Any {
+            get {
+                return this.anyField;
+            }
+            set {
+                this.anyField = value;
+            }
+        }
+
+        protected override string XmlTypeName =>
+            "AnalyticsDeviceExtension";
+
+        protected override string XmlTypeNamespace =>
+            "http://www.onvif.org/ver10/schema";
+
+        protected override void WriteXmlContent(SharpOnvifCommon.Xml.IXmlWriter writer)
+        {
+            writer.WriteAny(this.anyField);
+        }
+
+        protected override bool ReadXmlElement(SharpOnvifCommon.Xml.IXmlReader reader)
+        {
+            // Accepts any child element, so this type never leaves an element unhandled.
+            reader.Append(ref this.anyField, reader.ReadAnyElement());
+
+            return true;
+        }
+
+        protected override void EndXmlRead(SharpOnvifCommon.Xml.IXmlReader reader)
+        {
+            reader.Trim(ref this.anyField);
+        }
+    }
+}

@@ -1,0 +1,5 @@
+namespace SharpOnvifCommon.Onvif;
+
+public static partial class EnumXml
+{
+}

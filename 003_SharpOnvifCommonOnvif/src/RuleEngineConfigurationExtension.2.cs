@@ -1,0 +1,38 @@
+namespace SharpOnvifCommon.Onvif {
+    [System.Xml.Serialization.XmlType(Namespace="http://www.onvif.org/ver10/schema")]
+    public class RuleEngineConfigurationExtension : SharpOnvifCommon.Xml.XmlContract {
+        
+        private System.Xml.XmlElement[] anyField;
+
+        [System.Xml.Serialization.XmlAnyElementAttribute(Order=0)]
+        public System.Xml.XmlElement[] Any {
+            get {
+                return this.anyField;
+            }
+            set {
+                this.anyField = value;
+            }
+        }
+
+        protected override string XmlTypeName => "RuleEngineConfigurationExtension";
+
+        protected override string XmlTypeNamespace => "http://www.onvif.org/ver10/schema";
+
+        protected override void WriteXmlContent(SharpOnvifCommon.Xml.IXmlWriter writer) {
+            writer.WriteAny(this.anyField);
+        }
+
+        /// <summary>
+        /// Every child element is accepted without checking its name or namespace, which is why
+        /// this always returns true.
+        /// </summary>
+        protected override bool ReadXmlElement(SharpOnvifCommon.Xml.IXmlReader reader) {
+            reader.Append(ref this.anyField, reader.ReadAnyElement());
+            return true;
+        }
+
+        protected override void EndXmlRead(SharpOnvifCommon.Xml.IXmlReader reader) {
+            reader.Trim(ref this.anyField);
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using SharpOnvifCommon.Onvif;
+using SharpOnvifCommon.Xml;
+
+namespace SharpOnvifCommon.Onvif {
+    
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.onvif.org/ver10/schema")]
+    public class SystemCapabilitiesExtension2 : XmlContract {
+        
+        /// <summary>
+        /// Raw child elements, kept so that content added by later versions is written back
+        /// unchanged.
+        /// </summary>
+        private System.Xml.XmlElement[] anyField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAnyElementAttribute(Order=0)]
+        public System.Xml.XmlElement[] Any {
+            get {
+                return this.anyField;
+            }
+            set {
+                this.anyField = value;
+            }
+        }
+
+        protected override string XmlTypeName => "SystemCapabilitiesExtension2";
+
+        protected override string XmlTypeNamespace => "http://www.onvif.org/ver10/schema";
+
+        protected override void WriteXmlContent(IXmlWriter writer) {
+            writer.WriteAny(this.anyField);
+        }
+
+        /// <summary>
+        /// Every child is appended, whatever its name or namespace.
+        /// </summary>
+        protected override bool ReadXmlElement(IXmlReader reader) {
+            reader.Append(ref this.anyField, reader.ReadAnyElement());
+            return true;
+        }
+
+        protected override void EndXmlRead(IXmlReader reader) {
+            reader.Trim(ref this.anyField);
+        }
+    }
+    
+}

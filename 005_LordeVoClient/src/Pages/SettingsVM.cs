@@ -1,0 +1,18 @@
+using LordeVo.Client.Components;
+using LordeVo.Client.Intl_de;
+using LordeVo.Shared.DTOs;
+using Microsoft.AspNetCore.Components;
+using MudBlazor;
+using MudBlazor.Services;
+using System.Net.WebSockets;
+using System.Text.Json;
+using static System.Net.Mime.MediaTypeNames;
+
+namespace LordeVo.Client.Pages;
+
+/// <summary>
+/// Abstract and empty, so settings pages share the player page base through this one type.
+/// </summary>
+public abstract class SettingsVM : PlayerBaseVM
+{
+}
