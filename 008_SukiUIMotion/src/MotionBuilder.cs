@@ -84,10 +84,10 @@ public class MotionBuilder<TControl, TProfile>
         NewTrigger<EventArgs>(new LifecycleSource(Lifecycle.Disabled));
 
     public TriggerBuilder<TControl, TProfile, VisualTreeAttachmentEventArgs> OnAttachedToVisualTree() =>
-        NewTrigger<VisualTreeAttachmentEventArgs>(new VisualTreeSource(attach: true));
+        NewTrigger<VisualTreeAttachmentEventArgs>(new VisualTreeSource(attached: true));
 
     public TriggerBuilder<TControl, TProfile, VisualTreeAttachmentEventArgs> OnDetachedFromVisualTree() =>
-        NewTrigger<VisualTreeAttachmentEventArgs>(new VisualTreeSource(attach: false));
+        NewTrigger<VisualTreeAttachmentEventArgs>(new VisualTreeSource(attached: false));
 
     /// <summary>A template part of the control, resolved by name when the motion applies.</summary>
     public MotionTarget TemplatePart(string name) => MotionTarget.TemplatePart(name);
