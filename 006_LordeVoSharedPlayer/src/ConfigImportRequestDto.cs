@@ -7,4 +7,4 @@ namespace LordeVo.Shared.Player;
 public sealed record ConfigImportRequestDto(
     string FileName,
     string Base64Payload,
-    string Password);
+    string? Password);

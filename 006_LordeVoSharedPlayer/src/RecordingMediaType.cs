@@ -23,5 +23,10 @@ public enum RecordingMediaType
     /// <summary>
     /// The recording is still-image media.
     /// </summary>
-    Image
+    Image,
+
+    /// <summary>
+    /// No media filter: a query with this value matches every media type.
+    /// </summary>
+    All
 }

@@ -72,7 +72,7 @@ namespace LordeVo.Client.Components
                 // The default name is used only when no file name was recorded.
                 ConfigImportRequestDto request = new(
                     FileName: _selectedFileName ?? "EvvaZa.config",
-                    Base64: _base64Payload!,
+                    Base64Payload: _base64Payload!,
                     Password: string.IsNullOrWhiteSpace(_password) ? null : _password);
 
                 ConfigImportResultDto result = await Api!.ImportConfigurationAsync(request);

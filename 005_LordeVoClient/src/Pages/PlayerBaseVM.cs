@@ -1851,7 +1851,7 @@ public abstract class PlayerBaseVM : ComponentBase, IAsyncDisposable
 
             switch (startResponse.Mode)
             {
-                case StorageOAuthFlowMode.GoogleDriveCode:
+                case StorageOAuthFlowMode.Redirect:
                     if (!string.IsNullOrWhiteSpace(startResponse.AuthorizationUrl))
                     {
                         await JS.InvokeVoidAsync("window.open", startResponse.AuthorizationUrl, "_blank");
@@ -1863,7 +1863,7 @@ public abstract class PlayerBaseVM : ComponentBase, IAsyncDisposable
                     Snackbar.Add(SF("Player_OAuthUnsupported", displayName), Severity.Error);
                     break;
 
-                case StorageOAuthFlowMode.DropboxTokenPaste:
+                case StorageOAuthFlowMode.ManualCode:
                     if (!string.IsNullOrWhiteSpace(startResponse.AuthorizationUrl))
                     {
                         await JS.InvokeVoidAsync("window.open", startResponse.AuthorizationUrl, "_blank");
@@ -1872,7 +1872,7 @@ public abstract class PlayerBaseVM : ComponentBase, IAsyncDisposable
                     await HandleManualCodeFlowAsync(provider, displayName, startResponse);
                     break;
 
-                case StorageOAuthFlowMode.Device:
+                case StorageOAuthFlowMode.DeviceCode:
                     var dialog = await ShowDeviceOAuthDialog(displayName, startResponse);
                     activeDialog = dialog;
                     // Prefers the complete verification URI, then the authorization URL, then the

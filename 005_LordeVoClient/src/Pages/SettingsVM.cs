@@ -1,6 +1,4 @@
 using LordeVo.Client.Components;
-using LordeVo.Client.Intl_de;
-using LordeVo.Shared.DTOs;
 using Microsoft.AspNetCore.Components;
 using MudBlazor;
 using MudBlazor.Services;

@@ -33,7 +33,7 @@ public sealed class PlayerApiClient
         {
             // The mode here is fixed locally, not read from the response, because a 401 body is
             // not parsed.
-            return new AuthStatusDto(false, WebPlayerAuthenticationMode.PasswordPbkdf2, null);
+            return new AuthStatusDto(false, WebPlayerAuthenticationMode.Password, null);
         }
 
         if (!response.IsSuccessStatusCode)
