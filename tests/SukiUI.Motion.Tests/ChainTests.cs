@@ -32,4 +32,121 @@ public class ChainTests
         Assert.Equal(1, border.Opacity);
         Assert.Equal(1.2, Scale(border), 9);
     }
+
+    [AvaloniaFact]
+    public async Task Spring_settles_exactly_on_its_target()
+    {
+        var border = Show(new Border());
+        Canvas.SetLeft(border, 0);
+        var lefts = new List<double>();
+        border.PropertyChanged += (_, e) => { if (e.Property == Canvas.LeftProperty) lefts.Add(Canvas.GetLeft(border)); };
+
+        // Spring.Smooth (the default) is critically damped: it creeps up without overshoot.
+        Assert.True(await Within(Motion.Of(border).Animate(Canvas.LeftProperty).To(100).PlayAsync()));
+        Assert.Equal(100, Canvas.GetLeft(border));
+        Assert.True(lefts.Count > 3);
+        Assert.All(lefts, x => Assert.InRange(x, 0, 100));
+
+        // An underdamped spring swings past the target and still comes to rest on it.
+        lefts.Clear();
+        Assert.True(await Within(Motion.Of(border).Animate(Canvas.LeftProperty).To(0)
+            .WithSpring(new Spring(60, 15)).PlayAsync()));
+        Assert.Equal(0, Canvas.GetLeft(border));
+        Assert.True(lefts.Min() < -1);
+    }
+
+    [AvaloniaFact]
+    public void Default_spring_is_refused_and_so_is_a_spring_with_a_duration()
+    {
+        var border = Show(new Border());
+        Assert.Throws<InvalidOperationException>(void () =>
+            { _ = Motion.Of(border).Animate(Visual.OpacityProperty).To(0).WithSpring(default(Spring)).PlayAsync(); });
+        Assert.Throws<InvalidOperationException>(void () =>
+            { _ = Motion.Of(border).Animate(Visual.OpacityProperty).To(0).Over(Short).WithSpring(Spring.Smooth).PlayAsync(); });
+        Assert.Equal(1, border.Opacity);
+    }
+
+    [AvaloniaFact]
+    public async Task Set_lands_at_once_and_Drive_follows_its_source()
+    {
+        var border = Show(new Border { Opacity = 0 });
+
+        var done = await Within(Motion.Of(border)
+            .Set(Layoutable.WidthProperty).To(40)
+            .And().Animate(Visual.OpacityProperty).To(0.8).Over(Short)
+            .And().Drive(Layoutable.HeightProperty).From(Visual.OpacityProperty)
+                .With(ctx => ctx.ValueOf(Visual.OpacityProperty) * 100)
+            .PlayAsync());
+
+        Assert.True(done);
+        Assert.Equal(40, border.Width);
+        Assert.Equal(80, border.Height, 9);
+    }
+
+    [AvaloniaFact]
+    public async Task Cascade_staggers_its_items()
+    {
+        var items = new[] { new Border(), new Border(), new Border() };
+        var panel = Show(new StackPanel());
+        panel.Children.AddRange(items);
+        var firstMoved = new TimeSpan[items.Length];
+        for (var i = 0; i < items.Length; i++)
+        {
+            var index = i;
+            items[i].PropertyChanged += (_, e) =>
+            {
+                if (e.Property == Visual.OpacityProperty && (double)e.NewValue! > 0 && firstMoved[index] == default)
+                    firstMoved[index] = SukiMotionStats.Now;
+            };
+        }
+
+        var done = await Within(Motion.Of(panel)
+            .Cascade(_ => panel.Children, item => item.Animate(Visual.OpacityProperty).From(0).To(1).Over(Short))
+            .WithStagger(TimeSpan.FromMilliseconds(60))
+            .PlayAsync());
+
+        Assert.True(done);
+        Assert.All(items, b => Assert.Equal(1, b.Opacity));
+        // 60 ms apart, give or take a frame of 16 ms.
+        Assert.InRange((firstMoved[1] - firstMoved[0]).TotalMilliseconds, 40, 200);
+        Assert.InRange((firstMoved[2] - firstMoved[1]).TotalMilliseconds, 40, 200);
+    }
+
+    [AvaloniaFact]
+    public async Task A_new_play_on_the_same_property_interrupts_the_old_one()
+    {
+        var border = Show(new Border());
+        var first = Motion.Of(border).Animate(Visual.OpacityProperty).To(0).Over(TimeSpan.FromSeconds(2)).PlayAsync();
+        var second = Motion.Of(border).Animate(Visual.OpacityProperty).To(0.5).Over(Short).PlayAsync();
+
+        Assert.False(await Within(first));
+        Assert.True(await Within(second));
+        Assert.Equal(0.5, border.Opacity);
+    }
+
+    [AvaloniaFact]
+    public async Task A_control_outside_any_window_lands_at_once()
+    {
+        var border = new Border();
+        var play = Motion.Of(border).Animate(Visual.OpacityProperty).To(0.25).Over(TimeSpan.FromSeconds(10)).PlayAsync();
+        Assert.True(play.IsCompleted);
+        Assert.True(await play);
+        Assert.Equal(0.25, border.Opacity);
+    }
+
+    [AvaloniaFact]
+    public async Task Stats_count_the_frames_handed_out()
+    {
+        var border = Show(new Border());
+        var before = SukiMotionStats.DispatchCount;
+        var start = SukiMotionStats.Now;
+
+        Assert.True(await Within(Motion.Of(border).Animate(Visual.OpacityProperty).To(0).Over(Short).PlayAsync()));
+
+        var frames = SukiMotionStats.DispatchCount - before;
+        Assert.True(frames >= 2, $"{frames} frames");
+        Assert.True(SukiMotionStats.Now - start >= Short);
+        Assert.True(SukiMotionStats.TotalDispatchMs > 0);
+        Assert.Equal(SukiMotionStats.TotalDispatchMs / SukiMotionStats.DispatchCount, SukiMotionStats.AverageDispatchMs, 9);
+    }
 }
