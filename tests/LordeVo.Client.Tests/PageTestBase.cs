@@ -1,0 +1,71 @@
+using AngleSharp.Dom;
+using Bunit;
+using Bunit.Rendering;
+using LordeVo.Client.Services;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using MudBlazor;
+using MudBlazor.Services;
+
+namespace LordeVo.Client.Tests;
+
+/// <summary>
+/// Renders a page beside MudBlazor's popover and dialog providers, with PlayerApiClient talking to
+/// the in-process FakePlayerServer.
+/// </summary>
+public abstract class PageTestBase : BunitContext, IAsyncLifetime
+{
+    internal readonly FakePlayerServer Server = new();
+
+    protected PageTestBase()
+    {
+        JSInterop.Mode = JSRuntimeMode.Loose;
+        Services.AddMudServices();
+        Services.AddLocalization();
+        Services.AddLogging();
+        Services.AddSingleton(new PlayerApiClient(new HttpClient(Server) { BaseAddress = new Uri("http://127.0.0.1/") }));
+        Video = JSInterop.SetupModule("./js/playerVideo.js");
+    }
+
+    protected BunitJSModuleInterop Video { get; }
+
+    // MudBlazor's services are only asynchronously disposable, so xunit disposes the context here.
+    Task IAsyncLifetime.InitializeAsync() => Task.CompletedTask;
+
+    Task IAsyncLifetime.DisposeAsync() => DisposeAsync().AsTask();
+
+    protected IRenderedComponent<ContainerFragment> RenderPage<TPage>() where TPage : IComponent
+    {
+        RenderFragment fragment = builder =>
+        {
+            builder.OpenComponent<MudPopoverProvider>(0);
+            builder.CloseComponent();
+            builder.OpenComponent<MudDialogProvider>(1);
+            builder.CloseComponent();
+            builder.OpenComponent<TPage>(2);
+            builder.CloseComponent();
+        };
+        return Render(fragment);
+    }
+
+    protected static IElement ByText(IRenderedComponent<ContainerFragment> cut, string selector, string text) =>
+        cut.FindAll(selector).First(element => element.TextContent.Trim() == text);
+
+    /// <summary>
+    /// Types into a MudBlazor field, which listens to input when Immediate and to change otherwise.
+    /// </summary>
+    protected static void Type(IElement input, string text)
+    {
+        try
+        {
+            input.Input(text);
+        }
+        catch (MissingEventHandlerException)
+        {
+            input.Change(text);
+        }
+    }
+
+    protected static void Click(IRenderedComponent<ContainerFragment> cut, string selector, string text) =>
+        cut.WaitForAssertion(() => ByText(cut, selector, text).Click());
+}
