@@ -66,6 +66,12 @@ public abstract class PageTestBase : BunitContext, IAsyncLifetime
         }
     }
 
+    /// <summary>
+    /// The input that a MudBlazor label names through its for attribute.
+    /// </summary>
+    protected static IElement FieldByLabel(IRenderedComponent<ContainerFragment> cut, string label) =>
+        cut.Find("#" + ByText(cut, "label", label).GetAttribute("for"));
+
     protected static void Click(IRenderedComponent<ContainerFragment> cut, string selector, string text) =>
         cut.WaitForAssertion(() => ByText(cut, selector, text).Click());
 }

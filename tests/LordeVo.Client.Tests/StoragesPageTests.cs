@@ -1,0 +1,66 @@
+using System.Text.Json;
+using Bunit;
+using LordeVo.Client.Pages;
+using Microsoft.AspNetCore.Components.Forms;
+
+namespace LordeVo.Client.Tests;
+
+public sealed class StoragesPageTests : PageTestBase
+{
+    [Fact]
+    public void AddingAStorageThroughTheEditorDialog_PostsTheHandlersFields()
+    {
+        var cut = RenderPage<Storages>();
+        Click(cut, "button", "Add Storage");
+        Click(cut, ".mud-dialog button", "Configure manually");
+        cut.WaitForAssertion(() => Assert.Contains("Storage type", cut.Markup));
+        var save = () => ByText(cut, ".mud-dialog button", "Save");
+        Assert.True(save().HasAttribute("disabled"));
+
+        Type(FieldByLabel(cut, "Storage name"), "Second");
+        Assert.True(save().HasAttribute("disabled"));
+        Type(FieldByLabel(cut, "Folder"), "/srv/recordings");
+        save().Click();
+
+        cut.WaitForAssertion(() => Assert.Single(Server.RequestsTo("POST", "api/storages")));
+        var body = JsonDocument.Parse(Server.RequestsTo("POST", "api/storages").Single().Body!).RootElement;
+        Assert.Equal("Second", body.GetProperty("storageName").GetString());
+        Assert.Equal("filesystem", body.GetProperty("handlerTypeId").GetString());
+        Assert.True(body.GetProperty("isEnabled").GetBoolean());
+        Assert.Equal("/srv/recordings", body.GetProperty("settings").GetProperty("path").GetString());
+    }
+
+    [Fact]
+    public void AStorageIsMovedUpAndThenRemovedAfterConfirming()
+    {
+        var cut = RenderPage<Storages>();
+        Click(cut, "button.mud-icon-button", "");
+        Click(cut, ".mud-menu-item", "Move Up");
+        cut.WaitForAssertion(() => Assert.Single(Server.RequestsTo("POST", $"api/storages/{FakePlayerServer.StorageId}/move-up")));
+
+        Click(cut, "button.mud-icon-button", "");
+        Click(cut, ".mud-menu-item", "Remove");
+        cut.WaitForAssertion(() => Assert.Contains("Remove storage \"Archive\"?", cut.Markup));
+        Assert.Empty(Server.RequestsTo("DELETE", $"api/storages/{FakePlayerServer.StorageId}"));
+        Click(cut, ".mud-dialog button", "Remove");
+
+        cut.WaitForAssertion(() => Assert.Single(Server.RequestsTo("DELETE", $"api/storages/{FakePlayerServer.StorageId}")));
+    }
+
+    [Fact]
+    public void ImportingAConfigFile_SendsItsBytesAndPassword()
+    {
+        var file = new byte[] { 1, 2, 3, 250 };
+        var cut = RenderPage<Storages>();
+        Click(cut, "button", "Import Config");
+        cut.WaitForAssertion(() => cut.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromBinary(file, "site.config")));
+        Type(FieldByLabel(cut, "Password"), "secret");
+        Click(cut, ".mud-dialog button", "Import");
+
+        cut.WaitForAssertion(() => Assert.Single(Server.RequestsTo("POST", "api/import/config")));
+        var body = JsonDocument.Parse(Server.RequestsTo("POST", "api/import/config").Single().Body!).RootElement;
+        Assert.Equal("site.config", body.GetProperty("fileName").GetString());
+        Assert.Equal(Convert.ToBase64String(file), body.GetProperty("base64Payload").GetString());
+        Assert.Equal("secret", body.GetProperty("password").GetString());
+    }
+}
