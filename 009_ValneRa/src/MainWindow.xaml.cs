@@ -19,7 +19,6 @@ using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using ValneRa.Converters;
 using ValneRa.Models;
-using ValneRa.Onvif;
 using ValneRa.Services;
 using ValneRa.ViewModels;
 using LibVLCSharp.Shared;

@@ -36,7 +36,7 @@ namespace ValneRa.Services
         /// <param name="device"></param>
         /// <param name="latency"></param>
         /// <returns></returns>
-        Task<(YouTubeStreamCreationResult streamResult, LiveStream liveStream, LiveBroadcast liveBroadcast)> CreateLiveStreamAsync(CameraInfo device, YouTubeLatencyMode latency, string streamId, string liveStreamTitle);
+        Task<(YouTubeStreamCreationResult Result, LiveStream liveStream, LiveBroadcast broadcast)> CreateLiveStreamAsync(CameraInfo device, YouTubeLatencyMode latency, string streamId, string liveStreamTitle);
 
         /// <summary>
         /// Broadcast fertig beenden (muss vor dem Löschen des Streams erfolgen, falls gerade live)
@@ -50,7 +50,7 @@ namespace ValneRa.Services
         /// </summary>
         /// <param name="broadcastId"></param>
         /// <returns></returns>
-        Task<(YouTubeStreamingResult, YouTubeLiveStatus)> GetLiveStatusAsync(string broadcastId);
+        Task<(YouTubeStreamingResult result, YouTubeLiveStatus status)> GetLiveStatusAsync(string broadcastId);
 
         /// <summary>
         /// finds live stream by stream key

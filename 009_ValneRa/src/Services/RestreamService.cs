@@ -28,7 +28,7 @@ namespace ValneRa.Services
                     new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
             }
         }
-        public async Task<(bool Success, int? RestreamId, string Error)> StartAsync(object payload)
+        public async Task<(bool success, int? id, string message)> StartAsync(object payload)
         {
             AttachToken();
 
@@ -50,7 +50,7 @@ namespace ValneRa.Services
             return (false, null, ExtractError(result));
         }
 
-        public async Task<(bool Success, string Error)> StopAsync(int restreamId)
+        public async Task<(bool success, string message)> StopAsync(int restreamId)
         {
             AttachToken();
 
@@ -465,7 +465,7 @@ namespace ValneRa.Services
 
 
 
-        public async Task<(bool Success, UpdateCameraTypeResponse? Response, string? Error)>
+        public async Task<(bool success, UpdateCameraTypeResponse? Response, string? Message)>
     UpdateCameraTypeByIdentityAsync(
         string cameraManufacturer,
         string cameraModel,

@@ -9,8 +9,6 @@ using System.Text.Json.Serialization;
 
 using System.Net;
 
-using SolriRexClient.Services;
-using ValneRa.Utils;
 using ValneRa.Models;
 using ValneRa.ViewModels;
 using Velopack;

@@ -120,7 +120,7 @@ public class YouTubeStreamingService : IYouTubeStreamingService
         }
     }
 
-    public async Task<(YouTubeStreamCreationResult, LiveStream? stream, LiveBroadcast? broadcast)> CreateLiveStreamAsync(
+    public async Task<(YouTubeStreamCreationResult Result, LiveStream? liveStream, LiveBroadcast? broadcast)> CreateLiveStreamAsync(
         CameraInfo device,
         YouTubeLatencyMode latency,
         string? streamId,
