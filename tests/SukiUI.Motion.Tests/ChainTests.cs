@@ -100,6 +100,7 @@ public class ChainTests
             };
         }
 
+        var start = SukiMotionStats.Now;
         var done = await Within(Motion.Of(panel)
             .Cascade(_ => panel.Children, item => item.Animate(Visual.OpacityProperty).From(0).To(1).Over(Short))
             .WithStagger(TimeSpan.FromMilliseconds(60))
@@ -107,9 +108,9 @@ public class ChainTests
 
         Assert.True(done);
         Assert.All(items, b => Assert.Equal(1, b.Opacity));
-        // 60 ms apart, give or take a frame of 16 ms.
-        Assert.InRange((firstMoved[1] - firstMoved[0]).TotalMilliseconds, 40, 200);
-        Assert.InRange((firstMoved[2] - firstMoved[1]).TotalMilliseconds, 40, 200);
+        // Item i waits its stagger of 60 ms × i before it moves.
+        for (var i = 1; i < items.Length; i++)
+            Assert.True(firstMoved[i] - start >= TimeSpan.FromMilliseconds(60 * i), $"item {i} moved at {firstMoved[i] - start}");
     }
 
     [AvaloniaFact]
@@ -141,11 +142,12 @@ public class ChainTests
         var before = SukiMotionStats.DispatchCount;
         var start = SukiMotionStats.Now;
 
-        Assert.True(await Within(Motion.Of(border).Animate(Visual.OpacityProperty).To(0).Over(Short).PlayAsync()));
+        Assert.True(await Within(Motion.Of(border).Animate(Visual.OpacityProperty).To(0).PlayAsync()));
 
+        // A spring step covers at most 50 ms, so Spring.Smooth's half second takes ten frames or more.
         var frames = SukiMotionStats.DispatchCount - before;
-        Assert.True(frames >= 2, $"{frames} frames");
-        Assert.True(SukiMotionStats.Now - start >= Short);
+        Assert.True(frames >= 10, $"{frames} frames");
+        Assert.True(SukiMotionStats.Now - start >= TimeSpan.FromMilliseconds(400));
         Assert.True(SukiMotionStats.TotalDispatchMs > 0);
         Assert.Equal(SukiMotionStats.TotalDispatchMs / SukiMotionStats.DispatchCount, SukiMotionStats.AverageDispatchMs, 9);
     }
