@@ -1,5 +1,3 @@
-using System;
-
 namespace SukiUI.Motion;
 
 /// <summary>
@@ -23,5 +21,5 @@ public readonly struct Spring
     public double Decay { get; }
 
     /// <summary>A spring with no stiffness or no decay (default(Spring) among them) never settles.</summary>
-    public bool IsValid => Omega > 0 && Decay > 0 && double.IsFinite(Omega) && double.IsFinite(Decay);
+    public bool IsValid => Omega > 0 && Decay > 0;
 }
