@@ -1,0 +1,149 @@
+namespace SolriRex.Onvif.Device
+{
+    using System.ServiceModel;
+    using System.Threading.Tasks;
+    using System.Xml;
+    using System.Xml.Serialization;
+
+    [ServiceContract(Namespace = Ns.Tds, ConfigurationName = "Quick.Onvif.Device.Device")]
+    public interface DevicePort
+    {
+        [OperationContract(Action = Ns.Tds + "/GetDeviceInformation", ReplyAction = "*")]
+        [XmlSerializerFormat(SupportFaults = true)]
+        Task<GetDeviceInformationResponse> GetDeviceInformationAsync(GetDeviceInformationRequest request);
+
+        [OperationContract(Action = Ns.Tds + "/GetCapabilities", ReplyAction = "*")]
+        [XmlSerializerFormat(SupportFaults = true)]
+        [return: MessageParameter(Name = "Capabilities")]
+        Task<Capabilities> GetCapabilitiesAsync([XmlElement("Category")] CapabilityCategory[] Category);
+
+        [OperationContract(Action = Ns.Tds + "/GetServices", ReplyAction = "*")]
+        [XmlSerializerFormat(SupportFaults = true)]
+        [return: MessageParameter(Name = "Service")]
+        [return: XmlElement("Service")]
+        Task<Service[]> GetServicesAsync(bool IncludeCapability);
+
+        [OperationContract(Action = Ns.Tds + "/GetSystemDateAndTime", ReplyAction = "*")]
+        [XmlSerializerFormat(SupportFaults = true)]
+        [return: MessageParameter(Name = "SystemDateAndTime")]
+        Task<SystemDateAndTime> GetSystemDateAndTimeAsync();
+
+        [OperationContract(Action = Ns.Tds + "/GetNetworkInterfaces", ReplyAction = "*")]
+        [XmlSerializerFormat(SupportFaults = true)]
+        [return: MessageParameter(Name = "NetworkInterfaces")]
+        [return: XmlElement("NetworkInterfaces")]
+        Task<NetworkInterface[]> GetNetworkInterfacesAsync();
+
+        [OperationContract(Action = Ns.Tds + "/GetDNS", ReplyAction = "*")]
+        [XmlSerializerFormat(SupportFaults = true)]
+        [return: MessageParameter(Name = "DNSInformation")]
+        Task<DNSInformation> GetDNSAsync();
+    }
+
+    /// <summary>Client of the device service (tds).</summary>
+    public class DeviceClient : OnvifServiceClient<DevicePort>
+    {
+        public DeviceClient(ClientFactory factory, string xaddr) : base(factory, xaddr)
+        {
+        }
+
+        public Task<GetDeviceInformationResponse> GetDeviceInformationAsync() => Channel.GetDeviceInformationAsync(new GetDeviceInformationRequest());
+        public Task<Capabilities> GetCapabilitiesAsync(CapabilityCategory[] category) => Channel.GetCapabilitiesAsync(category);
+        public Task<Service[]> GetServicesAsync(bool includeCapability) => Channel.GetServicesAsync(includeCapability);
+        public Task<SystemDateAndTime> GetSystemDateAndTimeAsync() => Channel.GetSystemDateAndTimeAsync();
+        public Task<NetworkInterface[]> GetNetworkInterfacesAsync() => Channel.GetNetworkInterfacesAsync();
+        public Task<DNSInformation> GetDNSAsync() => Channel.GetDNSAsync();
+    }
+
+    internal static class Ns
+    {
+        public const string Tds = "http://www.onvif.org/ver10/device/wsdl";
+        public const string Tt = "http://www.onvif.org/ver10/schema";
+    }
+
+    [MessageContract(WrapperName = "GetDeviceInformation", WrapperNamespace = Ns.Tds, IsWrapped = true)]
+    public class GetDeviceInformationRequest
+    {
+    }
+
+    /// <summary>What the device says about itself.</summary>
+    [MessageContract(WrapperName = "GetDeviceInformationResponse", WrapperNamespace = Ns.Tds, IsWrapped = true)]
+    public class GetDeviceInformationResponse
+    {
+        [MessageBodyMember(Namespace = Ns.Tds, Order = 0)] public string Manufacturer;
+        [MessageBodyMember(Namespace = Ns.Tds, Order = 1)] public string Model;
+        [MessageBodyMember(Namespace = Ns.Tds, Order = 2)] public string FirmwareVersion;
+        [MessageBodyMember(Namespace = Ns.Tds, Order = 3)] public string SerialNumber;
+        [MessageBodyMember(Namespace = Ns.Tds, Order = 4)] public string HardwareId;
+    }
+
+    [XmlType(Namespace = Ns.Tt)]
+    public enum CapabilityCategory { All, Analytics, Device, Events, Imaging, Media, PTZ }
+
+    [XmlType(Namespace = Ns.Tt)]
+    public class Capabilities
+    {
+        public AnalyticsCapabilities Analytics;
+        public DeviceCapabilities Device;
+        public EventCapabilities Events;
+        public ImagingCapabilities Imaging;
+        public MediaCapabilities Media;
+        public PTZCapabilities PTZ;
+        [XmlAnyElement] public XmlElement[] Any;
+    }
+
+    /// <summary>A service's address and the capability elements the device lists with it.</summary>
+    [XmlType(Namespace = Ns.Tt)]
+    public class XAddrCapabilities
+    {
+        public string XAddr;
+        [XmlAnyElement] public XmlElement[] Any;
+    }
+
+    [XmlType(Namespace = Ns.Tt)] public class AnalyticsCapabilities : XAddrCapabilities { }
+    [XmlType(Namespace = Ns.Tt)] public class DeviceCapabilities : XAddrCapabilities { }
+    [XmlType(Namespace = Ns.Tt)] public class EventCapabilities : XAddrCapabilities { }
+    [XmlType(Namespace = Ns.Tt)] public class ImagingCapabilities : XAddrCapabilities { }
+    [XmlType(Namespace = Ns.Tt)] public class MediaCapabilities : XAddrCapabilities { }
+    [XmlType(Namespace = Ns.Tt)] public class PTZCapabilities : XAddrCapabilities { }
+
+    [XmlType(Namespace = Ns.Tds)]
+    public class Service
+    {
+        public string Namespace;
+        public string XAddr;
+        [XmlAnyElement("Capabilities", Namespace = Ns.Tds)] public XmlElement Capabilities;
+        public OnvifVersion Version;
+        [XmlAnyElement] public XmlElement[] Any;
+    }
+
+    [XmlType(Namespace = Ns.Tt)]
+    public class OnvifVersion
+    {
+        public int Major;
+        public int Minor;
+    }
+
+    [XmlType(Namespace = Ns.Tt)]
+    public class SystemDateAndTime
+    {
+        public string DateTimeType;
+        public bool DaylightSavings;
+        [XmlAnyElement] public XmlElement[] Any;
+    }
+
+    [XmlType(Namespace = Ns.Tt)]
+    public class NetworkInterface
+    {
+        public bool Enabled;
+        [XmlAnyElement] public XmlElement[] Any;
+        [XmlAttribute] public string token;
+    }
+
+    [XmlType(Namespace = Ns.Tt)]
+    public class DNSInformation
+    {
+        public bool FromDHCP;
+        [XmlAnyElement] public XmlElement[] Any;
+    }
+}
