@@ -397,7 +397,7 @@ namespace ValneRa.Services
             using var response = await _httpClient.GetAsync($"{BaseUrl}/user-limits/me", cancellationToken);
             var result = await response.Content.ReadAsStringAsync(cancellationToken);
             return response.IsSuccessStatusCode
-                ? JsonSerializer.Deserialize<UserLimitResponseDto>(result, new()
+                ? JsonSerializer.Deserialize<UserLimitResponseDto>(result, new JsonSerializerOptions()
                 {
                     PropertyNameCaseInsensitive = true
                 })
