@@ -178,6 +178,9 @@ namespace EvvaZa.Core
             ConfigurationStateHistory.ClearAndSetNewState(configuration);
             CoreInitializer.TryKillOldProcesses();
         }
+        public void ClearStatesAndLoadConfiguration(FilePath filePath) => ClearStatesAndLoadConfiguration((string)filePath);
+
+        public void ClearStatesAndLoadEncryptedConfiguration(FilePath filePath, SecretString password) => ClearStatesAndLoadEncryptedConfiguration((string)filePath, password);
 #nullable disable
         /// <summary>
         /// Saves the persistence object state (debounced — saves 500ms after last call).

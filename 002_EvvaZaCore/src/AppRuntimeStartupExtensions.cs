@@ -20,9 +20,9 @@ namespace EvvaZa.Core
             ArgumentNullException.ThrowIfNull(configuration);
 
             appRuntime.SetTransientConfigurationEncryptionPassword(null);
-            // stateChanged false sets the snapshot without raising StateChanged, so startup does
+            // notifyStateChanged false sets the snapshot without raising StateChanged, so startup does
             // not immediately rewrite the file that was just read.
-            appRuntime.ConfigurationStateHistory.ClearAndSetNewState(configuration, serializedConfiguration, stateChanged: false);
+            appRuntime.ConfigurationStateHistory.ClearAndSetNewState(configuration, serializedConfiguration, notifyStateChanged: false);
         }
     }
 }

@@ -14,12 +14,12 @@ public sealed class ConfigurationFileMigrationServiceAdapter : IConfigurationFil
         return ConfigurationFileMigrationService.IsConfigurationFileEncrypted(filePath);
     }
 
-    public void ExportCurrentConfiguration(string destinationFilePath)
+    public void ExportCurrentConfiguration(FilePath destinationFilePath)
     {
         ConfigurationFileMigrationService.ExportCurrentConfiguration(destinationFilePath);
     }
 
-    public void ImportAndOverwriteCurrentConfiguration(string sourceFilePath, SecretString password = null)
+    public void ImportAndOverwriteCurrentConfiguration(FilePath sourceFilePath, SecretString password = null)
     {
         ConfigurationFileMigrationService.ImportAndOverwriteCurrentConfiguration(sourceFilePath, password);
     }

@@ -86,6 +86,7 @@ namespace EvvaZa.Core
                     Logging.Debug($"CoreInitializer.InitializeCore - DotNetCoreEncoding providers initialized");
 
                     // Initialize platform helper if not already initialized (e.g., if Avalonia Designer was not used)
+#if ISSUE_8_RECORDING
                     var hasPlatformHelper = GlobalShelf.TryGetFromShelf<IPlatformHelper>(out var platformHelper);
                     Logging.Debug($"CoreInitializer.InitializeCore - PlatformHelper available: {hasPlatformHelper}, deferred: {deferPlatformHelperInit}");
                     // With deferPlatformHelperInit, the caller becomes responsible for
@@ -95,6 +96,7 @@ namespace EvvaZa.Core
                     {
                         platformHelper.Initialize();
                     }
+#endif
 
                     Logging.Debug($"CoreInitializer.InitializeCore - Initializing local services");
                     // Registration has to finish before the process exit hook and the player
@@ -162,13 +164,17 @@ namespace EvvaZa.Core
                     // following ones from starting.
                     CoreHelper.TryCatchLogAndIgnore(() =>
                     {
+#if ISSUE_8_RECORDING
                         GlobalShelf.GetFromShelf<IRecordingService>().StartOperations();
+#endif
                     });
 
                     Logging.Debug($"CoreInitializer.InitializeHeavyServices - Preloading pending target storage metadata from temp cache");
                     // The pending metadata preload has to finish before the synchronization
                     // services below start.
+#if ISSUE_9_STORAGE
                     CoreHelper.TryCatchLogAndIgnore(FileSynchronizationServiceMetadataCache.PreloadPendingMetadataFromTemp);
+#endif
 
                     // Start file synchronization services after the initial UI has been presented to the user
                     // These services are resource-intensive and should not block the initial window display
@@ -190,20 +196,24 @@ namespace EvvaZa.Core
 
                     CoreHelper.TryCatchLogAndIgnore(() =>
                     {
+#if ISSUE_12_LICENCE
                         if (GlobalShelf.TryGetFromShelf<IStatisticsService>(out var statisticsService) && statisticsService != null)
                         {
                             statisticsService.StartOperations();
                         }
+#endif
                     });
 
                     // Start PTZ sequence execution service after other services
                     Logging.Debug($"CoreInitializer.InitializeHeavyServices - Starting PTZ sequence execution service");
                     CoreHelper.TryCatchLogAndIgnore(() =>
                     {
+#if ISSUE_10_ONVIF
                         if (GlobalShelf.TryGetFromShelf<IPtzSequenceExecutionService>(out var ptzSequenceExecutionService) && ptzSequenceExecutionService != null)
                         {
                             ptzSequenceExecutionService.StartOperations();
                         }
+#endif
                     });
 
                     List<Task> backgroundTasksToWaitFor = [];
@@ -284,10 +294,12 @@ namespace EvvaZa.Core
             }
             CoreHelper.TryCatchLogAndIgnore(() =>
             {
+#if ISSUE_9_STORAGE
                 if (GlobalShelf.TryGetFromShelf<ITempDirectoryCleanupService>(out var cleanupService) && cleanupService != null)
                 {
                     cleanupService.StartOperations();
                 }
+#endif
             });
         }
 
@@ -393,7 +405,9 @@ namespace EvvaZa.Core
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_8_RECORDING
                     GlobalShelf.AddOrUpdateShelf<IDeviceFactory>(new DeviceFactory());
+#endif
                 });
             });
             var task6 = System.Threading.Tasks.Task.Run(() =>
@@ -414,49 +428,63 @@ namespace EvvaZa.Core
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_8_RECORDING
                     GlobalShelf.AddOrUpdateShelf<IRecordingConfigurationFactory>(new RecordingConfigurationFactory());
+#endif
                 });
             });
             var task9 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_9_STORAGE
                     GlobalShelf.AddOrUpdateShelf<ITargetStorageFactory>(new TargetStorageFactory());
+#endif
                 });
             });
             var task10 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_8_RECORDING
                     GlobalShelf.AddOrUpdateShelf<IVideoBackendService>(new VideoBackendService());
+#endif
                 });
             });
             var task11 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_8_RECORDING
                     GlobalShelf.AddOrUpdateShelf<IRecordingExportService>(new RecordingExportService());
+#endif
                 });
             });
             var task12 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_11_DETECTION
                     GlobalShelf.AddOrUpdateShelf<IFloorPlanService>(new FloorPlanService());
+#endif
                 });
             });
             var task13 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_11_DETECTION
                     GlobalShelf.AddOrUpdateShelf<IPdfExportService>(new PdfExportService());
+#endif
                 });
             });
             var task14 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_11_DETECTION
                     GlobalShelf.AddOrUpdateShelf<IImageExportService>(new ImageExportService());
+#endif
                 });
             });
             var task15 = System.Threading.Tasks.Task.Run(() =>
@@ -477,14 +505,18 @@ namespace EvvaZa.Core
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_12_LICENCE
                     GlobalShelf.AddOrUpdateShelf<IUpdateVersionProvider>(new UpdateVersionProvider());
+#endif
                 });
             });
             var task18 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_9_STORAGE
                     GlobalShelf.AddOrUpdateShelf<ITempDirectoryCleanupService>(new TempDirectoryCleanupService());
+#endif
                 });
             });
             var level1Tasks = new[] { task1, task2, task3, task4, task5, task6, task7, task8, task9, task10, task11, task12, task13, task14, task15, task16, task17, task18 };
@@ -499,77 +531,99 @@ namespace EvvaZa.Core
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_10_ONVIF
                     GlobalShelf.AddOrUpdateShelf<IOnvifService>(new OnvifService());
+#endif
                 });
             });
             var task20 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_10_ONVIF
                     GlobalShelf.AddOrUpdateShelf<IRtspScannerService>(new RtspScannerService());
+#endif
                 });
             });
             var task21 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_12_LICENCE
                     GlobalShelf.AddOrUpdateShelf<ILicenseUsageService>(new LicenseUsageService());
+#endif
                 });
             });
             var task22 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_8_RECORDING
                     GlobalShelf.AddOrUpdateShelf<IRecordingService>(new RecordingService());
+#endif
                 });
             });
             var task23 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_8_RECORDING
                     GlobalShelf.AddOrUpdateShelf<IRestreamService>(new RestreamService());
+#endif
                 });
             });
             var task24 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_9_STORAGE
                     GlobalShelf.AddOrUpdateShelf<IFileSynchronizationTempFoldersToStoredFilesService>(new FileSynchronizationTempFoldersToStoredFilesService());
+#endif
                 });
             });
             var task25 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_9_STORAGE
                     GlobalShelf.AddOrUpdateShelf<IFileSynchronizationStoredFilesToTargetStoragesService>(new FileSynchronizationStoredFilesToTargetStoragesService());
+#endif
                 });
             });
             var task26 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_9_STORAGE
                     GlobalShelf.AddOrUpdateShelf<IFileSynchronizationTargetStoragesToStoredFilesService>(new FileSynchronizationTargetStoragesToStoredFilesService());
+#endif
                 });
             });
             var task27 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_10_ONVIF
                     GlobalShelf.AddOrUpdateShelf<IPtzControllerFactory>(new PtzControllerFactory());
+#endif
                 });
             });
             var task28 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_12_LICENCE
                     GlobalShelf.AddOrUpdateShelf<IStatisticsService>(new StatisticsService());
+#endif
                 });
             });
             var task29 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
+#if ISSUE_10_ONVIF
                     GlobalShelf.AddOrUpdateShelf<IPtzSequenceExecutionService>(new PtzSequenceExecutionService());
+#endif
                 });
             });
 
@@ -585,7 +639,9 @@ namespace EvvaZa.Core
                 {
                     CoreHelper.TryCatchLogAndIgnore(() =>
                     {
+#if ISSUE_10_ONVIF
                         GlobalShelf.AddOrUpdateShelf<IIPAddressChangeMonitoringService>(new IPAddressChangeMonitoringService());
+#endif
                     });
                 })
             };
@@ -689,6 +745,7 @@ namespace EvvaZa.Core
                 }
             }
 
+#if ISSUE_9_STORAGE
             if (GlobalShelf.TryGetFromShelf<ITempDirectoryCleanupService>(out var cleanupService) && cleanupService != null)
             {
                 Logging.Debug($"CoreInitializer.Shutdown - Disposing temp directory cleanup service");
@@ -703,6 +760,7 @@ namespace EvvaZa.Core
                     Logging.Warning($"CoreInitializer.Shutdown - Error disposing temp directory cleanup service: {ex}");
                 }
             }
+#endif
 
             // Save persistence object state (this handles creating backup, updating versions, and saving)
             Logging.Debug($"CoreInitializer.Shutdown - Saving persistence object state");
@@ -743,6 +801,7 @@ namespace EvvaZa.Core
 
             // Stop and dispose recording instances
             Logging.Debug($"CoreInitializer.Shutdown - Stopping all recording instances");
+#if ISSUE_8_RECORDING
             if (GlobalShelf.TryGetFromShelf<IRecordingService>(out var recordingService) && recordingService != null)
             {
                 try
@@ -757,9 +816,11 @@ namespace EvvaZa.Core
                     Logging.Warning($"CoreInitializer.Shutdown - Error disposing RecordingService: {ex}");
                 }
             }
+#endif
 
             // Stop restreams
             Logging.Debug($"CoreInitializer.Shutdown - Stopping all restreams");
+#if ISSUE_8_RECORDING
             if (GlobalShelf.TryGetFromShelf<IRestreamService>(out var restreamService) && restreamService != null)
             {
                 // Stopping and disposing each have their own try block, so a failed stop still
@@ -786,6 +847,7 @@ namespace EvvaZa.Core
                     Logging.Warning($"CoreInitializer.Shutdown - Error disposing RestreamService: {ex}");
                 }
             }
+#endif
 
             // Dispose file synchronization services
             Logging.Debug($"CoreInitializer.Shutdown - Disposing file synchronization services");
@@ -835,6 +897,7 @@ namespace EvvaZa.Core
             Logging.Debug($"CoreInitializer.Shutdown - Disposing scanner services");
             // The scanner and platform helper disposals below have no try/catch. An exception
             // thrown here ends Shutdown before the final subprocess kill.
+#if ISSUE_10_ONVIF
             if (GlobalShelf.TryGetFromShelf<IOnvifService>(out var onvifService))
             {
                 if (onvifService is IDisposable disposableOnvif)
@@ -843,7 +906,9 @@ namespace EvvaZa.Core
                     disposableOnvif.Dispose();
                 }
             }
+#endif
 
+#if ISSUE_10_ONVIF
             if (GlobalShelf.TryGetFromShelf<IRtspScannerService>(out var rtspScannerService))
             {
                 // RtspScannerService is an IDisposable interface
@@ -853,9 +918,11 @@ namespace EvvaZa.Core
                     disposableRtsp.Dispose();
                 }
             }
+#endif
 
             // Dispose platform helper
             Logging.Debug($"CoreInitializer.Shutdown - Disposing platform helper");
+#if ISSUE_8_RECORDING
             if (GlobalShelf.TryGetFromShelf<IPlatformHelper>(out var platformHelper))
             {
                 if (platformHelper != null)
@@ -863,6 +930,7 @@ namespace EvvaZa.Core
                     platformHelper.Dispose();
                 }
             }
+#endif
 
             // Runs a second time at the end to catch subprocesses that services spawned while they
             // were being disposed.

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using EvvaZa.Core;
-using EvvaZa.Core.Configuration;
 
 namespace EvvaZa.Core;
 

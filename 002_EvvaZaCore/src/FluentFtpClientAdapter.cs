@@ -67,7 +67,7 @@ public sealed class FluentFtpClientAdapter : IFtpClientAdapter, IDisposable
 
     public async Task UploadStreamAsync(Stream stream, string remotePath, CancellationToken cancellationToken)
     {
-        await this._client.UploadStream(stream, remotePath, FtpRemoteExists.Overwrite, createRemoteDir: false, cancellationToken: cancellationToken);
+        await this._client.UploadStream(stream, remotePath, FtpRemoteExists.Overwrite, createRemoteDir: false, token: cancellationToken);
     }
 
     public async Task<IReadOnlyList<FtpRemoteItem>> GetListingAsync(string remotePath, FtpListingMode mode, CancellationToken cancellationToken)

@@ -1,7 +1,12 @@
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
 using System.Diagnostics.CodeAnalysis;
+using System.Globalization;
 using System.Net.NetworkInformation;
 using System.Numerics;
-using EvvaZa.Core.Helpers;
+using Avalonia.Media;
+using Avalonia.Media.Imaging;
 
 namespace EvvaZa.Core;
 
@@ -501,11 +506,13 @@ public interface IGoogleDriveClientAdapter : IDisposable
     Task<Google.Apis.Drive.v3.Data.File> CreateFileAsync(
         Google.Apis.Drive.v3.Data.File metadata,
         string fields);
+#if ISSUE_9_STORAGE // GoogleDriveUploadResult lives in ProviderAdapters.cs (issue 9)
     Task<GoogleDriveUploadResult> UploadFileAsync(
         Google.Apis.Drive.v3.Data.File metadata,
         System.IO.Stream stream,
         string contentType,
         string fields);
+#endif
     Task DownloadFileAsync(string fileId, System.IO.Stream output);
     Task DeleteFileAsync(string fileId);
     Task<Google.Apis.Drive.v3.Data.File> UpdateFileAsync(
@@ -582,7 +589,9 @@ public interface IFtpClientAdapter : IDisposable
 
 public interface IGoogleDriveOAuthAdapter
 {
+#if ISSUE_9_STORAGE // GoogleDriveOAuthTokenResponse lives in ProviderAdapters.cs (issue 9)
     Task<GoogleDriveOAuthTokenResponse> RefreshAccessTokenAsync(string refreshToken);
+#endif
 }
 
 public interface IDropboxOAuthAdapter
@@ -984,7 +993,9 @@ public interface IAudioDetectionService : IDisposable
     event EventHandler<SecurityAudioEventArgs>? SecurityEventDetected;
     List<string> GetEnabledCategories();
     void SetEnabledCategories(List<string> categories);
+#if ISSUE_11_DETECTION // AudioDetectionStatistics lives in AudioDetectionService.cs (issue 11)
     AudioDetectionStatistics GetStatistics();
+#endif
 }
 
 public interface IImageExportService

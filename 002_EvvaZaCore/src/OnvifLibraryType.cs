@@ -13,4 +13,5 @@ public enum OnvifLibraryType
 	MictlanixOnvif = 2,
 	SolriRexOnvif = 3,
 	XiaoFengOnvif = 4,
+	Unknown = -1,
 }

@@ -1,4 +1,3 @@
-using OnvifDiscovery;
 
 using System;
 using System.Collections.Generic;

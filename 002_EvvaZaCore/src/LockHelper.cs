@@ -1,7 +1,7 @@
 using System.Globalization;
 using System.Runtime.CompilerServices;
 
-namespace EvvaZa.Update
+namespace EvvaZa.Core
 {
     /// <summary>
     /// Wrappers around Monitor, SemaphoreSlim and Interlocked that write a debug line for each
