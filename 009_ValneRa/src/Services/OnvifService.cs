@@ -49,7 +49,9 @@ namespace ValneRa.Services
                     {
                         Name = $"Camera {deviceCounter}",
                         DeviceUri = new Uri(device.ServiceAddresses.First()),
-                        Address = device.EndPointAddress
+                        // The camera's host: DahuaRtmpService calls http://{Address}/cgi-bin/... (the
+                        // endpoint reference, EndPointAddress, is a urn:uuid, not an address).
+                        Address = new Uri(device.ServiceAddresses.First()).Host
                     });
                 }
             });
