@@ -14,14 +14,11 @@ namespace SolriRex.Onvif.Device
 
         [OperationContract(Action = Ns.Tds + "/GetCapabilities", ReplyAction = "*")]
         [XmlSerializerFormat(SupportFaults = true)]
-        [return: MessageParameter(Name = "Capabilities")]
-        Task<Capabilities> GetCapabilitiesAsync([XmlElement("Category")] CapabilityCategory[] Category);
+        Task<GetCapabilitiesResponse> GetCapabilitiesAsync(GetCapabilitiesRequest request);
 
         [OperationContract(Action = Ns.Tds + "/GetServices", ReplyAction = "*")]
         [XmlSerializerFormat(SupportFaults = true)]
-        [return: MessageParameter(Name = "Service")]
-        [return: XmlElement("Service")]
-        Task<Service[]> GetServicesAsync(bool IncludeCapability);
+        Task<GetServicesResponse> GetServicesAsync(GetServicesRequest request);
 
         [OperationContract(Action = Ns.Tds + "/GetSystemDateAndTime", ReplyAction = "*")]
         [XmlSerializerFormat(SupportFaults = true)]
@@ -30,9 +27,7 @@ namespace SolriRex.Onvif.Device
 
         [OperationContract(Action = Ns.Tds + "/GetNetworkInterfaces", ReplyAction = "*")]
         [XmlSerializerFormat(SupportFaults = true)]
-        [return: MessageParameter(Name = "NetworkInterfaces")]
-        [return: XmlElement("NetworkInterfaces")]
-        Task<NetworkInterface[]> GetNetworkInterfacesAsync();
+        Task<GetNetworkInterfacesResponse> GetNetworkInterfacesAsync(GetNetworkInterfacesRequest request);
 
         [OperationContract(Action = Ns.Tds + "/GetDNS", ReplyAction = "*")]
         [XmlSerializerFormat(SupportFaults = true)]
@@ -48,10 +43,13 @@ namespace SolriRex.Onvif.Device
         }
 
         public Task<GetDeviceInformationResponse> GetDeviceInformationAsync() => Channel.GetDeviceInformationAsync(new GetDeviceInformationRequest());
-        public Task<Capabilities> GetCapabilitiesAsync(CapabilityCategory[] category) => Channel.GetCapabilitiesAsync(category);
-        public Task<Service[]> GetServicesAsync(bool includeCapability) => Channel.GetServicesAsync(includeCapability);
+        public async Task<Capabilities> GetCapabilitiesAsync(CapabilityCategory[] category)
+            => (await Channel.GetCapabilitiesAsync(new GetCapabilitiesRequest { Category = category })).Capabilities;
+        public async Task<Service[]> GetServicesAsync(bool includeCapability)
+            => (await Channel.GetServicesAsync(new GetServicesRequest { IncludeCapability = includeCapability })).Service;
         public Task<SystemDateAndTime> GetSystemDateAndTimeAsync() => Channel.GetSystemDateAndTimeAsync();
-        public Task<NetworkInterface[]> GetNetworkInterfacesAsync() => Channel.GetNetworkInterfacesAsync();
+        public async Task<NetworkInterface[]> GetNetworkInterfacesAsync()
+            => (await Channel.GetNetworkInterfacesAsync(new GetNetworkInterfacesRequest())).NetworkInterfaces;
         public Task<DNSInformation> GetDNSAsync() => Channel.GetDNSAsync();
     }
 
@@ -75,6 +73,39 @@ namespace SolriRex.Onvif.Device
         [MessageBodyMember(Namespace = Ns.Tds, Order = 2)] public string FirmwareVersion;
         [MessageBodyMember(Namespace = Ns.Tds, Order = 3)] public string SerialNumber;
         [MessageBodyMember(Namespace = Ns.Tds, Order = 4)] public string HardwareId;
+    }
+
+    [MessageContract(WrapperName = "GetCapabilities", WrapperNamespace = Ns.Tds, IsWrapped = true)]
+    public class GetCapabilitiesRequest
+    {
+        [MessageBodyMember(Namespace = Ns.Tds, Order = 0)][XmlElement("Category")] public CapabilityCategory[] Category;
+    }
+
+    [MessageContract(WrapperName = "GetCapabilitiesResponse", WrapperNamespace = Ns.Tds, IsWrapped = true)]
+    public class GetCapabilitiesResponse
+    {
+        [MessageBodyMember(Namespace = Ns.Tds, Order = 0)] public Capabilities Capabilities;
+    }
+
+    [MessageContract(WrapperName = "GetServices", WrapperNamespace = Ns.Tds, IsWrapped = true)]
+    public class GetServicesRequest
+    {
+        [MessageBodyMember(Namespace = Ns.Tds, Order = 0)] public bool IncludeCapability;
+    }
+
+    [MessageContract(WrapperName = "GetServicesResponse", WrapperNamespace = Ns.Tds, IsWrapped = true)]
+    public class GetServicesResponse
+    {
+        [MessageBodyMember(Namespace = Ns.Tds, Order = 0)][XmlElement("Service")] public Service[] Service;
+    }
+
+    [MessageContract(WrapperName = "GetNetworkInterfaces", WrapperNamespace = Ns.Tds, IsWrapped = true)]
+    public class GetNetworkInterfacesRequest { }
+
+    [MessageContract(WrapperName = "GetNetworkInterfacesResponse", WrapperNamespace = Ns.Tds, IsWrapped = true)]
+    public class GetNetworkInterfacesResponse
+    {
+        [MessageBodyMember(Namespace = Ns.Tds, Order = 0)][XmlElement("NetworkInterfaces")] public NetworkInterface[] NetworkInterfaces;
     }
 
     [XmlType(Namespace = Ns.Tt)]

@@ -182,11 +182,11 @@ namespace SolriRex.Onvif.Media2
     [XmlType(Namespace = Ns.Tt)]
     public class VideoEncoder2ConfigurationOptions
     {
+        public string Encoding;
+        public FloatRange QualityRange;
         [XmlElement("ResolutionsAvailable")] public VideoResolution2[] ResolutionsAvailable;
         public IntRange BitrateRange;
-        public FloatRange QualityRange;
         [XmlAnyElement] public XmlElement[] Any;
-        [XmlAttribute] public string Encoding;
         [XmlAttribute] public int[] GovLengthRange;
         [XmlAttribute] public float[] FrameRatesSupported;
         [XmlAttribute] public string[] ProfilesSupported;
