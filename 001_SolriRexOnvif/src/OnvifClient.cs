@@ -26,8 +26,6 @@ namespace SolriRex.Onvif
         /// </summary>
         public HttpClientCredentialType ClientCredentialType { get; set; } = HttpClientCredentialType.None;
 
-        public TimeSpan Timeout { get; set; } = TimeSpan.FromSeconds(30);
-
         public string DeviceServiceAddress => $"{Scheme}://{Host}:{Port}/onvif/device_service";
     }
 
@@ -51,13 +49,7 @@ namespace SolriRex.Onvif
                 HttpClientCredentialType.Digest => System.Net.AuthenticationSchemes.Digest,
                 _ => System.Net.AuthenticationSchemes.Anonymous
             };
-            Binding = new CustomBinding(encoding, transport)
-            {
-                SendTimeout = options.Timeout,
-                ReceiveTimeout = options.Timeout,
-                OpenTimeout = options.Timeout,
-                CloseTimeout = options.Timeout
-            };
+            Binding = new CustomBinding(encoding, transport);
         }
 
         public OnvifClientOptions Options { get; }
