@@ -113,6 +113,7 @@ public sealed class OnvifDeviceStandIn : IDisposable
             }
             string text;
             using (var reader = new StreamReader(ctx.Request.InputStream, Encoding.UTF8)) text = await reader.ReadToEndAsync();
+            if (string.IsNullOrWhiteSpace(text)) throw Challenge(ctx); // e.g. curl --digest first posts an empty body
             var doc = XDocument.Parse(text);
             var env = doc.Root!;
             soapNs = env.Name.NamespaceName == Soap11 ? Soap11 : Soap12;
@@ -122,13 +123,8 @@ public sealed class OnvifDeviceStandIn : IDisposable
             Calls.Enqueue(op);
 
             var auth = CheckCredentials(env.Element(XName.Get("Header", soapNs)), ctx.Request);
-            if (auth == AuthResult.Missing && !PreAuth.Contains(op))
-            {
-                var nonce = Convert.ToHexString(RandomNumberGenerator.GetBytes(16)).ToLowerInvariant();
-                _digestNonces[nonce] = 0;
-                ctx.Response.AddHeader("WWW-Authenticate", $"Digest realm=\"{Realm}\", qop=\"auth\", nonce=\"{nonce}\", algorithm=MD5");
-                throw new SoapFault(true, "Sender not Authorized", "ter:NotAuthorized") { HttpStatus = 401 };
-            }
+            if ((auth == AuthResult.Missing && !PreAuth.Contains(op)) || auth == AuthResult.WrongHttpDigest)
+                throw Challenge(ctx);
             if (auth == AuthResult.Wrong)
                 throw new SoapFault(true, "Sender not Authorized", "ter:NotAuthorized");
 
@@ -160,7 +156,16 @@ public sealed class OnvifDeviceStandIn : IDisposable
         catch (Exception) { /* client went away */ }
     }
 
-    enum AuthResult { Missing, Ok, Wrong }
+    /// <summary>401 with an HTTP digest challenge, for clients that sent no (or a wrong) HTTP digest.</summary>
+    SoapFault Challenge(HttpListenerContext ctx)
+    {
+        var nonce = Convert.ToHexString(RandomNumberGenerator.GetBytes(16)).ToLowerInvariant();
+        _digestNonces[nonce] = 0;
+        ctx.Response.AddHeader("WWW-Authenticate", $"Digest realm=\"{Realm}\", qop=\"auth\", nonce=\"{nonce}\", algorithm=MD5");
+        return new SoapFault(true, "Sender not Authorized", "ter:NotAuthorized") { HttpStatus = 401 };
+    }
+
+    enum AuthResult { Missing, Ok, Wrong, WrongHttpDigest }
 
     AuthResult CheckCredentials(XElement? header, HttpListenerRequest http)
     {
@@ -183,7 +188,7 @@ public sealed class OnvifDeviceStandIn : IDisposable
         var authorization = http.Headers["Authorization"];
         if (authorization != null && authorization.StartsWith("Digest ", StringComparison.OrdinalIgnoreCase))
         {
-            if (!HttpDigestValid(authorization[7..], http.HttpMethod)) return AuthResult.Wrong;
+            if (!HttpDigestValid(authorization[7..], http.HttpMethod)) return AuthResult.WrongHttpDigest;
             result = AuthResult.Ok;
         }
         return result;

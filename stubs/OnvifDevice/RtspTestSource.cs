@@ -50,9 +50,12 @@ public sealed class RtspTestSource : IDisposable
         return stdout.Result + stderr.Result;
     }
 
-    /// <summary>stubs/RtspSource, found by walking up from the test's output folder (or the current folder).</summary>
+    /// <summary>stubs/RtspSource: the folder recorded at build time, else found by walking up from the output or current folder.</summary>
     static string ScriptFolder()
     {
+        var built = typeof(RtspTestSource).Assembly.GetCustomAttributes(typeof(System.Reflection.AssemblyMetadataAttribute), false)
+            .Cast<System.Reflection.AssemblyMetadataAttribute>().FirstOrDefault(a => a.Key == "RtspSourceFolder")?.Value;
+        if (built != null && File.Exists(Path.Combine(built, "start.sh"))) return built;
         foreach (var start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
         {
             for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
