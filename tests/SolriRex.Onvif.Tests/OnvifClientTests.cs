@@ -149,7 +149,7 @@ public sealed class OnvifClientTests : IDisposable
 
         var match = Assert.Single(found);
         Assert.Equal(device.DeviceServiceUrl, Assert.Single(match.ServiceAddresses));
-        Assert.Equal($"urn:uuid:{device.State.DeviceUuid}", match.EndPointAddress);
+        Assert.Equal("127.0.0.1", match.EndPointAddress);
     }
 
     static int FreeUdpPort()

@@ -13,7 +13,7 @@ namespace SolriRex.Onvif.Discovery
     /// <summary>A device that answered a WS-Discovery probe.</summary>
     public class DiscoveryDevice
     {
-        /// <summary>The device's endpoint reference (usually urn:uuid:...).</summary>
+        /// <summary>The IP address the device answered from, as callers reach it (http://{EndPointAddress}/...).</summary>
         public string EndPointAddress { get; set; }
         /// <summary>Device service addresses (XAddrs).</summary>
         public List<string> ServiceAddresses { get; set; } = new();
@@ -75,9 +75,9 @@ namespace SolriRex.Onvif.Discovery
                     break;
                 }
 
-                foreach (var device in ParseProbeMatches(received.Buffer, messageId))
+                foreach (var device in ParseProbeMatches(received.Buffer, messageId, received.RemoteEndPoint.Address.ToString()))
                 {
-                    if (!devices.Any(d => d.EndPointAddress == device.EndPointAddress))
+                    if (!devices.Any(d => d.ServiceAddresses.SequenceEqual(device.ServiceAddresses)))
                     {
                         devices.Add(device);
                     }
@@ -88,7 +88,7 @@ namespace SolriRex.Onvif.Discovery
         }
 
         /// <summary>Reads the ProbeMatch entries of a reply to our probe; anything else gives none.</summary>
-        private static IEnumerable<DiscoveryDevice> ParseProbeMatches(byte[] buffer, string messageId)
+        private static IEnumerable<DiscoveryDevice> ParseProbeMatches(byte[] buffer, string messageId, string from)
         {
             XDocument doc;
             try
@@ -108,10 +108,9 @@ namespace SolriRex.Onvif.Discovery
 
             foreach (var match in doc.Descendants(XName.Get("ProbeMatch", WsdNamespace)))
             {
-                var address = match.Descendants().FirstOrDefault(e => e.Name.LocalName == "Address")?.Value.Trim();
                 yield return new DiscoveryDevice
                 {
-                    EndPointAddress = address,
+                    EndPointAddress = from,
                     ServiceAddresses = Split(match.Element(XName.Get("XAddrs", WsdNamespace))?.Value),
                     Types = Split(match.Element(XName.Get("Types", WsdNamespace))?.Value),
                     Scopes = Split(match.Element(XName.Get("Scopes", WsdNamespace))?.Value)

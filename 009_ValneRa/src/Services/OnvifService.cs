@@ -49,9 +49,7 @@ namespace ValneRa.Services
                     {
                         Name = $"Camera {deviceCounter}",
                         DeviceUri = new Uri(device.ServiceAddresses.First()),
-                        // The camera's host: DahuaRtmpService calls http://{Address}/cgi-bin/... (the
-                        // endpoint reference, EndPointAddress, is a urn:uuid, not an address).
-                        Address = new Uri(device.ServiceAddresses.First()).Host
+                        Address = device.EndPointAddress
                     });
                 }
             });
