@@ -58,6 +58,7 @@ public sealed class OnvifDeviceStandIn : IDisposable
             try
             {
                 device._http.Prefixes.Add($"http://127.0.0.1:{chosen}/");
+                device._http.Prefixes.Add($"http://localhost:{chosen}/");
                 device._http.Start();
             }
             catch (HttpListenerException) when (port == 0 && attempt < 5)
