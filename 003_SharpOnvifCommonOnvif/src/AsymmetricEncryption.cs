@@ -171,60 +171,10 @@ namespace SharpOnvifCommon.Onvif
         /// </summary>
         private static XmlMember[] BuildXmlMembers() => new XmlMember[]
         {
-            new XmlMember(
-                propertyName: "CertificateID",
-                kind: XmlMemberKind.Element,
-                memberType: typeof(string[]),
-                itemType: typeof(string),
-                itemValueKind: XmlValueKind.Primitive,
-                isNullable: true,
-                xmlName: "CertificateID",
-                xmlNamespace: "http://www.onvif.org/ver10/schema",
-                order: 0,
-                useSpecified: false,
-                getValue: (__o) => ((AsymmetricEncryption)__o).CertificateID,
-                setValue: (__o, __v) => ((AsymmetricEncryption)__o).CertificateID = (string[])__v!,
-                defaultValue: () => Array.Empty<string>(),
-                createArray: (__count) => new string[__count]),
-            new XmlMember(
-                propertyName: "KeyRotationDuration",
-                kind: XmlMemberKind.Element,
-                memberType: typeof(string),
-                itemType: typeof(string),
-                itemValueKind: XmlValueKind.Primitive,
-                isNullable: false,
-                xmlName: "KeyRotationDuration",
-                xmlNamespace: "http://www.onvif.org/ver10/schema",
-                order: 1,
-                useSpecified: true,
-                getValue: (__o) => ((AsymmetricEncryption)__o).KeyRotationDuration,
-                setValue: (__o, __v) => ((AsymmetricEncryption)__o).KeyRotationDuration = (string)__v!),
-            new XmlMember(
-                propertyName: "AdditionalInfo",
-                kind: XmlMemberKind.Element,
-                memberType: typeof(string),
-                itemType: typeof(string),
-                itemValueKind: XmlValueKind.Primitive,
-                isNullable: false,
-                xmlName: "AdditionalInfo",
-                xmlNamespace: "http://www.onvif.org/ver10/schema",
-                order: 2,
-                useSpecified: true,
-                getValue: (__o) => ((AsymmetricEncryption)__o).AdditionalInfo,
-                setValue: (__o, __v) => ((AsymmetricEncryption)__o).AdditionalInfo = (string)__v!),
-            new XmlMember(
-                propertyName: "Any",
-                kind: XmlMemberKind.AnyElement,
-                memberType: typeof(XmlElement[]),
-                itemType: typeof(XmlElement),
-                itemValueKind: XmlValueKind.XmlElement,
-                isNullable: true,
-                order: 3,
-                useSpecified: false,
-                getValue: (__o) => ((AsymmetricEncryption)__o).Any,
-                setValue: (__o, __v) => ((AsymmetricEncryption)__o).Any = (XmlElement[])__v!,
-                defaultValue: () => Array.Empty<XmlElement>(),
-                createArray: (__count) => new XmlElement[__count])
+            new XmlMember("CertificateID", XmlMemberKind.Element, typeof(string[]), typeof(string), XmlValueKind.Primitive, false, "CertificateID", "http://www.onvif.org/ver10/schema", 0, true, (__o) => ((AsymmetricEncryption)__o).CertificateID, (__o, __v) => ((AsymmetricEncryption)__o).CertificateID = (string[])__v!, null, null, () => Array.Empty<string>(), null, (__count) => new string[__count]),
+            new XmlMember("KeyRotationDuration", XmlMemberKind.Element, typeof(string), typeof(string), XmlValueKind.Primitive, false, "KeyRotationDuration", "http://www.onvif.org/ver10/schema", 1, false, (__o) => ((AsymmetricEncryption)__o).KeyRotationDuration, (__o, __v) => ((AsymmetricEncryption)__o).KeyRotationDuration = (string)__v!),
+            new XmlMember("AdditionalInfo", XmlMemberKind.Element, typeof(string), typeof(string), XmlValueKind.Primitive, false, "AdditionalInfo", "http://www.onvif.org/ver10/schema", 2, false, (__o) => ((AsymmetricEncryption)__o).AdditionalInfo, (__o, __v) => ((AsymmetricEncryption)__o).AdditionalInfo = (string)__v!),
+            new XmlMember("Any", XmlMemberKind.AnyElement, typeof(XmlElement[]), typeof(XmlElement), XmlValueKind.XmlElement, false, null, null, 3, true, (__o) => ((AsymmetricEncryption)__o).Any, (__o, __v) => ((AsymmetricEncryption)__o).Any = (XmlElement[])__v!, null, null, () => Array.Empty<XmlElement>(), null, (__count) => new XmlElement[__count])
         };
     }
 }

@@ -106,34 +106,8 @@ namespace SharpOnvifCommon.Onvif
         /// </summary>
         private static XmlMember[] BuildXmlMembers() => new XmlMember[]
         {
-            new XmlMember(
-                propertyName: "Include",
-                kind: XmlMemberKind.Element,
-                memberType: typeof(Include),
-                itemType: typeof(Include),
-                itemValueKind: XmlValueKind.Contract,
-                isNullable: false,
-                xmlName: "Include",
-                xmlNamespace: "http://www.w3.org/2004/08/xop/include",
-                order: 0,
-                useSpecified: false,
-                getValue: (__o) => ((AttachmentData)__o).Include,
-                setValue: (__o, __v) => ((AttachmentData)__o).Include = (Include)__v!,
-                defaultValue: () => new Include(),
-                singleElementDefaultValue: () => new Include()),
-            new XmlMember(
-                propertyName: "contentType",
-                kind: XmlMemberKind.Attribute,
-                memberType: typeof(string),
-                itemType: typeof(string),
-                itemValueKind: XmlValueKind.Primitive,
-                isNullable: false,
-                xmlName: "contentType",
-                xmlNamespace: "http://www.w3.org/2005/05/xmlmime",
-                order: 0,
-                useSpecified: true,
-                getValue: (__o) => ((AttachmentData)__o).contentType,
-                setValue: (__o, __v) => ((AttachmentData)__o).contentType = (string)__v!)
+            new XmlMember("Include", XmlMemberKind.Element, typeof(Include), typeof(Include), XmlValueKind.Contract, false, "Include", "http://www.w3.org/2004/08/xop/include", 0, false, (__o) => ((AttachmentData)__o).Include, (__o, __v) => ((AttachmentData)__o).Include = (Include)__v!, null, null, () => new Include(), () => new Include()),
+            new XmlMember("contentType", XmlMemberKind.Attribute, typeof(string), typeof(string), XmlValueKind.Primitive, false, "contentType", "http://www.w3.org/2005/05/xmlmime", 0, false, (__o) => ((AttachmentData)__o).contentType, (__o, __v) => ((AttachmentData)__o).contentType = (string)__v!)
         };
     }
 }

@@ -96,31 +96,8 @@ namespace SharpOnvifCommon.Onvif
         /// </summary>
         private static XmlMember[] BuildXmlMembers() => new XmlMember[]
         {
-            new XmlMember(
-                propertyName: "Any",
-                kind: XmlMemberKind.AnyElement,
-                memberType: typeof(XmlElement[]),
-                itemType: typeof(XmlElement),
-                itemValueKind: XmlValueKind.XmlElement,
-                isNullable: true,
-                order: 0,
-                useSpecified: false,
-                getValue: (__o) => ((AttributedAnyType)__o).Any,
-                setValue: (__o, __v) => ((AttributedAnyType)__o).Any = (XmlElement[])__v!,
-                defaultValue: () => Array.Empty<XmlElement>(),
-                createArray: (__count) => new XmlElement[__count]),
-            new XmlMember(
-                propertyName: "AnyAttr",
-                kind: XmlMemberKind.AnyAttribute,
-                memberType: typeof(XmlAttribute[]),
-                itemType: typeof(XmlAttribute),
-                itemValueKind: XmlValueKind.XmlAttribute,
-                isNullable: true,
-                useSpecified: true,
-                getValue: (__o) => ((AttributedAnyType)__o).AnyAttr,
-                setValue: (__o, __v) => ((AttributedAnyType)__o).AnyAttr = (XmlAttribute[])__v!,
-                defaultValue: () => Array.Empty<XmlAttribute>(),
-                createArray: (__count) => new XmlAttribute[__count])
+            new XmlMember("Any", XmlMemberKind.AnyElement, typeof(XmlElement[]), typeof(XmlElement), XmlValueKind.XmlElement, false, null, null, 0, true, (__o) => ((AttributedAnyType)__o).Any, (__o, __v) => ((AttributedAnyType)__o).Any = (XmlElement[])__v!, null, null, () => Array.Empty<XmlElement>(), null, (__count) => new XmlElement[__count]),
+            new XmlMember("AnyAttr", XmlMemberKind.AnyAttribute, typeof(XmlAttribute[]), typeof(XmlAttribute), XmlValueKind.XmlAttribute, false, null, null, 0, true, (__o) => ((AttributedAnyType)__o).AnyAttr, (__o, __v) => ((AttributedAnyType)__o).AnyAttr = (XmlAttribute[])__v!, null, null, () => Array.Empty<XmlAttribute>(), null, (__count) => new XmlAttribute[__count])
         };
     }
 }

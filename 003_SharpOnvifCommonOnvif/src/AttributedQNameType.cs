@@ -94,29 +94,8 @@ namespace SharpOnvifCommon.Onvif
 
         private static XmlMember[] BuildXmlMembers() => new XmlMember[]
         {
-            new XmlMember(
-                propertyName: "Value",
-                kind: XmlMemberKind.Text,
-                memberType: typeof(XmlQualifiedName),
-                itemType: typeof(XmlQualifiedName),
-                itemValueKind: XmlValueKind.Primitive,
-                isNullable: false,
-                order: 0,
-                useSpecified: false,
-                getValue: (__o) => ((AttributedQNameType)__o).Value,
-                setValue: (__o, __v) => ((AttributedQNameType)__o).Value = (XmlQualifiedName)__v!),
-            new XmlMember(
-                propertyName: "AnyAttr",
-                kind: XmlMemberKind.AnyAttribute,
-                memberType: typeof(XmlAttribute[]),
-                itemType: typeof(XmlAttribute),
-                itemValueKind: XmlValueKind.XmlAttribute,
-                isNullable: true,
-                useSpecified: true,
-                getValue: (__o) => ((AttributedQNameType)__o).AnyAttr,
-                setValue: (__o, __v) => ((AttributedQNameType)__o).AnyAttr = (XmlAttribute[])__v!,
-                defaultValue: () => Array.Empty<XmlAttribute>(),
-                createArray: (__count) => new XmlAttribute[__count])
+            new XmlMember("Value", XmlMemberKind.Text, typeof(XmlQualifiedName), typeof(XmlQualifiedName), XmlValueKind.Primitive, false, null, null, 0, false, (__o) => ((AttributedQNameType)__o).Value, (__o, __v) => ((AttributedQNameType)__o).Value = (XmlQualifiedName)__v!),
+            new XmlMember("AnyAttr", XmlMemberKind.AnyAttribute, typeof(XmlAttribute[]), typeof(XmlAttribute), XmlValueKind.XmlAttribute, false, null, null, 0, true, (__o) => ((AttributedQNameType)__o).AnyAttr, (__o, __v) => ((AttributedQNameType)__o).AnyAttr = (XmlAttribute[])__v!, null, null, () => Array.Empty<XmlAttribute>(), null, (__count) => new XmlAttribute[__count])
         };
     }
 }

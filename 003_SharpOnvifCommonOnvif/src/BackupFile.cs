@@ -101,16 +101,8 @@ namespace SharpOnvifCommon.Onvif
         /// </summary>
         private static XmlMember[] BuildXmlMembers() {
             return new XmlMember[] {
-                new XmlMember("Name", XmlMemberKind.Element, typeof(string), typeof(string),
-                    XmlValueKind.Primitive, xmlName: "Name", xmlNamespace: "http://www.onvif.org/ver10/schema", order: 0,
-                    getFunc: o => ((BackupFile)o).Name,
-                    setFunc: (o, v) => ((BackupFile)o).Name = (string)v!),
-                new XmlMember("Data", XmlMemberKind.Element, typeof(AttachmentData), typeof(AttachmentData),
-                    XmlValueKind.Contract, xmlName: "Data", xmlNamespace: "http://www.onvif.org/ver10/schema", order: 1,
-                    getFunc: o => ((BackupFile)o).Data,
-                    setFunc: (o, v) => ((BackupFile)o).Data = (AttachmentData)v!,
-                    createContract: () => new AttachmentData(),
-                    defaultValue: () => new AttachmentData()),
+                new XmlMember("Name", XmlMemberKind.Element, typeof(string), typeof(string), XmlValueKind.Primitive, false, "Name", "http://www.onvif.org/ver10/schema", 0, false, o => ((BackupFile)o).Name, (o, v) => ((BackupFile)o).Name = (string)v!),
+                new XmlMember("Data", XmlMemberKind.Element, typeof(AttachmentData), typeof(AttachmentData), XmlValueKind.Contract, false, "Data", "http://www.onvif.org/ver10/schema", 1, false, o => ((BackupFile)o).Data, (o, v) => ((BackupFile)o).Data = (AttachmentData)v!, null, null, () => new AttachmentData(), () => new AttachmentData()),
             };
         }
     }

@@ -165,28 +165,10 @@ namespace SharpOnvifCommon.Onvif
         /// </summary>
         private static XmlMember[] BuildXmlMembers() {
             return new XmlMember[] {
-                new XmlMember("Category", XmlMemberKind.Element, typeof(string), typeof(string),
-                    XmlValueKind.Primitive, xmlName: "Category", xmlNamespace: "http://www.onvif.org/ver20/analytics/humanbody", order: 0, isNullable: true,
-                    getFunc: o => ((Bag)o).Category,
-                    setFunc: (o, v) => ((Bag)o).Category = (string)v!),
-                new XmlMember("Color", XmlMemberKind.Element, typeof(ColorDescriptor), typeof(ColorDescriptor),
-                    XmlValueKind.Contract, xmlName: "Color", xmlNamespace: "http://www.onvif.org/ver20/analytics/humanbody", order: 1, isNullable: true,
-                    getFunc: o => ((Bag)o).Color,
-                    setFunc: (o, v) => ((Bag)o).Color = (ColorDescriptor)v!,
-                    createContract: () => new ColorDescriptor(),
-                    defaultValue: () => new ColorDescriptor()),
-                new XmlMember("Any", XmlMemberKind.AnyElement, typeof(System.Xml.XmlElement[]), typeof(System.Xml.XmlElement),
-                    XmlValueKind.XmlElement, isArray: true, xmlName: "", xmlNamespace: null, order: 2,
-                    getFunc: o => ((Bag)o).Any,
-                    setFunc: (o, v) => ((Bag)o).Any = (System.Xml.XmlElement[])v!,
-                    emptyArray: () => new System.Xml.XmlElement[0], enumDefault: null,
-                    newArray: n => new System.Xml.XmlElement[n], enumValues: null, createContract: null, defaultValue: null),
-                new XmlMember("AnyAttr", XmlMemberKind.AnyAttribute, typeof(System.Xml.XmlAttribute[]), typeof(System.Xml.XmlAttribute),
-                    XmlValueKind.XmlAttribute, isArray: true, xmlName: "", xmlNamespace: null, order: 0, isAttribute: true,
-                    getFunc: o => ((Bag)o).AnyAttr,
-                    setFunc: (o, v) => ((Bag)o).AnyAttr = (System.Xml.XmlAttribute[])v!,
-                    emptyArray: () => new System.Xml.XmlAttribute[0], enumDefault: null,
-                    newArray: n => new System.Xml.XmlAttribute[n], enumValues: null, createContract: null, defaultValue: null),
+                new XmlMember("Category", XmlMemberKind.Element, typeof(string), typeof(string), XmlValueKind.Primitive, false, "Category", "http://www.onvif.org/ver20/analytics/humanbody", 0, true, o => ((Bag)o).Category, (o, v) => ((Bag)o).Category = (string)v!),
+                new XmlMember("Color", XmlMemberKind.Element, typeof(ColorDescriptor), typeof(ColorDescriptor), XmlValueKind.Contract, false, "Color", "http://www.onvif.org/ver20/analytics/humanbody", 1, true, o => ((Bag)o).Color, (o, v) => ((Bag)o).Color = (ColorDescriptor)v!, null, null, () => new ColorDescriptor(), () => new ColorDescriptor()),
+                new XmlMember("Any", XmlMemberKind.AnyElement, typeof(System.Xml.XmlElement[]), typeof(System.Xml.XmlElement), XmlValueKind.XmlElement, true, "", null, 2, false, o => ((Bag)o).Any, (o, v) => ((Bag)o).Any = (System.Xml.XmlElement[])v!, null, null, () => new System.Xml.XmlElement[0], null, n => new System.Xml.XmlElement[n], null),
+                new XmlMember("AnyAttr", XmlMemberKind.AnyAttribute, typeof(System.Xml.XmlAttribute[]), typeof(System.Xml.XmlAttribute), XmlValueKind.XmlAttribute, true, "", null, 0, false, o => ((Bag)o).AnyAttr, (o, v) => ((Bag)o).AnyAttr = (System.Xml.XmlAttribute[])v!, null, null, () => new System.Xml.XmlAttribute[0], null, n => new System.Xml.XmlAttribute[n], null),
             };
         }
     }

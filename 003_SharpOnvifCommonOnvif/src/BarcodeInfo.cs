@@ -188,41 +188,11 @@ namespace SharpOnvifCommon.Onvif
         /// setSpecified so that generic handling honours the same flag.
         /// </summary>
         static XmlMember[] BuildXmlMembers() => new XmlMember[] {
-                new XmlMember("Data", XmlMemberKind.Element, typeof(StringLikelihood),
-                    typeof(StringLikelihood), XmlValueKind.Contract, isWrappedElement: false, elementName: "Data",
-                    @namespace: "http://www.onvif.org/ver10/schema", order: 0, isNillable: false,
-                    get: o => ((BarcodeInfo)o).Data, set: (o, v) => ((BarcodeInfo)o).Data = (StringLikelihood)v,
-                    getSpecified: null, setSpecified: null, factory: () => new StringLikelihood(),
-                    itemFactory: () => new StringLikelihood(), itemsFactory: null, arrayFactory: null,
-                    dictionaryFactory: null, comparer: null),
-                new XmlMember("Type", XmlMemberKind.Element, typeof(StringLikelihood),
-                    typeof(StringLikelihood), XmlValueKind.Contract, isWrappedElement: false, elementName: "Type",
-                    @namespace: "http://www.onvif.org/ver10/schema", order: 1, isNillable: true,
-                    get: o => ((BarcodeInfo)o).Type, set: (o, v) => ((BarcodeInfo)o).Type = (StringLikelihood)v,
-                    getSpecified: null, setSpecified: null, factory: () => new StringLikelihood(),
-                    itemFactory: () => new StringLikelihood(), itemsFactory: null, arrayFactory: null,
-                    dictionaryFactory: null, comparer: null),
-                new XmlMember("PPM", XmlMemberKind.Element, typeof(float),
-                    typeof(float), XmlValueKind.Primitive, isWrappedElement: false, elementName: "PPM",
-                    @namespace: "http://www.onvif.org/ver10/schema", order: 2, isNillable: true,
-                    get: o => ((BarcodeInfo)o).PPM, set: (o, v) => ((BarcodeInfo)o).PPM = (float)v,
-                    getSpecified: o => ((BarcodeInfo)o).PPMSpecified, setSpecified: (o, v) => ((BarcodeInfo)o).PPMSpecified = v,
-                    factory: () => default(float), itemFactory: () => default(float),
-                    itemsFactory: null, arrayFactory: null, dictionaryFactory: null, comparer: null),
-                new XmlMember("Any", XmlMemberKind.AnyElement, typeof(XmlElement[]),
-                    typeof(XmlElement), XmlValueKind.XmlElement, isWrappedElement: true, elementName: "",
-                    @namespace: null, order: 3, isNillable: false,
-                    get: o => ((BarcodeInfo)o).Any, set: (o, v) => ((BarcodeInfo)o).Any = (XmlElement[])v,
-                    getSpecified: null, setSpecified: null, factory: () => new XmlElement[0],
-                    itemFactory: null, itemsFactory: n => new XmlElement[n], arrayFactory: null,
-                    dictionaryFactory: null, comparer: null),
-                new XmlMember("AnyAttr", XmlMemberKind.AnyAttribute, typeof(XmlAttribute[]),
-                    typeof(XmlAttribute), XmlValueKind.XmlAttribute, isWrappedElement: true, elementName: "",
-                    @namespace: null, order: 0, isNillable: true,
-                    get: o => ((BarcodeInfo)o).AnyAttr, set: (o, v) => ((BarcodeInfo)o).AnyAttr = (XmlAttribute[])v,
-                    getSpecified: null, setSpecified: null, factory: () => new XmlAttribute[0],
-                    itemFactory: null, itemsFactory: n => new XmlAttribute[n], arrayFactory: null,
-                    dictionaryFactory: null, comparer: null)
+                new XmlMember("Data", XmlMemberKind.Element, typeof(StringLikelihood), typeof(StringLikelihood), XmlValueKind.Contract, false, "Data", "http://www.onvif.org/ver10/schema", 0, false, o => ((BarcodeInfo)o).Data, (o, v) => ((BarcodeInfo)o).Data = (StringLikelihood)v, null, null, () => new StringLikelihood(), () => new StringLikelihood(), null),
+                new XmlMember("Type", XmlMemberKind.Element, typeof(StringLikelihood), typeof(StringLikelihood), XmlValueKind.Contract, false, "Type", "http://www.onvif.org/ver10/schema", 1, true, o => ((BarcodeInfo)o).Type, (o, v) => ((BarcodeInfo)o).Type = (StringLikelihood)v, null, null, () => new StringLikelihood(), () => new StringLikelihood(), null),
+                new XmlMember("PPM", XmlMemberKind.Element, typeof(float), typeof(float), XmlValueKind.Primitive, false, "PPM", "http://www.onvif.org/ver10/schema", 2, true, o => ((BarcodeInfo)o).PPM, (o, v) => ((BarcodeInfo)o).PPM = (float)v, o => ((BarcodeInfo)o).PPMSpecified, (o, v) => ((BarcodeInfo)o).PPMSpecified = v, () => default(float), () => default(float), null),
+                new XmlMember("Any", XmlMemberKind.AnyElement, typeof(XmlElement[]), typeof(XmlElement), XmlValueKind.XmlElement, true, "", null, 3, false, o => ((BarcodeInfo)o).Any, (o, v) => ((BarcodeInfo)o).Any = (XmlElement[])v, null, null, () => new XmlElement[0], null, n => new XmlElement[n]),
+                new XmlMember("AnyAttr", XmlMemberKind.AnyAttribute, typeof(XmlAttribute[]), typeof(XmlAttribute), XmlValueKind.XmlAttribute, true, "", null, 0, true, o => ((BarcodeInfo)o).AnyAttr, (o, v) => ((BarcodeInfo)o).AnyAttr = (XmlAttribute[])v, null, null, () => new XmlAttribute[0], null, n => new XmlAttribute[n])
         };
     }
 }

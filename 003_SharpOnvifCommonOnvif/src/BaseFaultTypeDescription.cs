@@ -92,20 +92,8 @@ namespace SharpOnvifCommon.Onvif
         /// element.
         /// </summary>
         static XmlMember[] BuildXmlMembers() => new XmlMember[] {
-                new XmlMember("Value", XmlMemberKind.Text, typeof(string),
-                    typeof(string), XmlValueKind.Primitive, isWrappedElement: false, elementName: "",
-                    @namespace: null, order: 0, isNillable: false,
-                    get: o => ((BaseFaultTypeDescription)o).Value, set: (o, v) => ((BaseFaultTypeDescription)o).Value = (string)v,
-                    getSpecified: null, setSpecified: null, factory: null,
-                    itemFactory: null, itemsFactory: null, arrayFactory: null,
-                    dictionaryFactory: null, comparer: null),
-                new XmlMember("lang", XmlMemberKind.Attribute, typeof(string),
-                    typeof(string), XmlValueKind.Primitive, isWrappedElement: false, elementName: "lang",
-                    @namespace: "http://www.w3.org/XML/1998/namespace", order: 0, isNillable: true,
-                    get: o => ((BaseFaultTypeDescription)o).lang, set: (o, v) => ((BaseFaultTypeDescription)o).lang = (string)v,
-                    getSpecified: null, setSpecified: null, factory: null,
-                    itemFactory: null, itemsFactory: null, arrayFactory: null,
-                    dictionaryFactory: null, comparer: null)
+                new XmlMember("Value", XmlMemberKind.Text, typeof(string), typeof(string), XmlValueKind.Primitive, false, "", null, 0, false, o => ((BaseFaultTypeDescription)o).Value, (o, v) => ((BaseFaultTypeDescription)o).Value = (string)v, null, null, null, null, null),
+                new XmlMember("lang", XmlMemberKind.Attribute, typeof(string), typeof(string), XmlValueKind.Primitive, false, "lang", "http://www.w3.org/XML/1998/namespace", 0, true, o => ((BaseFaultTypeDescription)o).lang, (o, v) => ((BaseFaultTypeDescription)o).lang = (string)v, null, null, null, null, null)
         };
     }
 }

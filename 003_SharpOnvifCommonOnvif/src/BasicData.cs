@@ -3,7 +3,6 @@ namespace SharpOnvifCommon.Onvif {
     using System.Xml;
     using System.Xml.Serialization;
     using SharpOnvifCommon.Xml;
-    using SharpOnvifCommon.Dynamic;
     
     
     /// <summary>

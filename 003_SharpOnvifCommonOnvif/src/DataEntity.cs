@@ -59,15 +59,7 @@ namespace SharpOnvifCommon.Onvif
         public override XmlContract CreateXmlInstance() => new DataEntity();
 
         private static XmlMember[] BuildXmlMembers() => [
-            new XmlMember("token",
-                XmlMemberKind.Attribute,
-                typeof(string),
-                typeof(string),
-                XmlValueKind.Primitive,
-                isNullable: false,
-                xmlName: "token",
-                getter: o => ((DataEntity)o).token,
-                setter: (o, v) => ((DataEntity)o).token = (System.String)v),
+            new XmlMember("token", XmlMemberKind.Attribute, typeof(string), typeof(string), XmlValueKind.Primitive, false, "token", null, 0, false, o => ((DataEntity)o).token, (o, v) => ((DataEntity)o).token = (System.String)v),
         ];
     }
 }

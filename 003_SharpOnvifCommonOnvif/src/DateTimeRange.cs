@@ -145,14 +145,10 @@ namespace SharpOnvifCommon.Onvif
             // sequence WriteXmlContent uses. Keep all three aligned when adding a member.
             return
         [
-            new XmlMember("From", XmlMemberKind.Element, typeof(DateTime), typeof(DateTime), XmlValueKind.Primitive, false, "From", "http://www.onvif.org/ver10/schema", 0, false,
-                        o => ((DateTimeRange)o).From, (o, v) => ((DateTimeRange)o).From = (DateTime)v, null, null, getEmpty: () => default(DateTime), createNew: () => default(DateTime)),
-            new XmlMember("Until", XmlMemberKind.Element, typeof(DateTime), typeof(DateTime), XmlValueKind.Primitive, false, "Until", "http://www.onvif.org/ver10/schema", 1, false,
-                        o => ((DateTimeRange)o).Until, (o, v) => ((DateTimeRange)o).Until = (DateTime)v, null, null, getEmpty: () => default(DateTime), createNew: () => default(DateTime)),
-            new XmlMember("Any", XmlMemberKind.AnyElement, typeof(System.Xml.XmlElement[]), typeof(System.Xml.XmlElement), XmlValueKind.XmlElement, true, "", null, 2, false,
-                        o => ((DateTimeRange)o).Any, (o, v) => ((DateTimeRange)o).Any = (System.Xml.XmlElement[])v, null, null, getEmpty: () => new System.Xml.XmlElement[0], createArray: n => new System.Xml.XmlElement[n]),
-            new XmlMember("AnyAttr", XmlMemberKind.AnyAttribute, typeof(System.Xml.XmlAttribute[]), typeof(System.Xml.XmlAttribute), XmlValueKind.XmlAttribute, true, "", null, 0, true,
-                        o => ((DateTimeRange)o).AnyAttr, (o, v) => ((DateTimeRange)o).AnyAttr = (System.Xml.XmlAttribute[])v, null, null, getEmpty: () => new System.Xml.XmlAttribute[0], createArray: n => new System.Xml.XmlAttribute[n])
+            new XmlMember("From", XmlMemberKind.Element, typeof(DateTime), typeof(DateTime), XmlValueKind.Primitive, false, "From", "http://www.onvif.org/ver10/schema", 0, false, o => ((DateTimeRange)o).From, (o, v) => ((DateTimeRange)o).From = (DateTime)v, null, null, () => default(DateTime), () => default(DateTime)),
+            new XmlMember("Until", XmlMemberKind.Element, typeof(DateTime), typeof(DateTime), XmlValueKind.Primitive, false, "Until", "http://www.onvif.org/ver10/schema", 1, false, o => ((DateTimeRange)o).Until, (o, v) => ((DateTimeRange)o).Until = (DateTime)v, null, null, () => default(DateTime), () => default(DateTime)),
+            new XmlMember("Any", XmlMemberKind.AnyElement, typeof(System.Xml.XmlElement[]), typeof(System.Xml.XmlElement), XmlValueKind.XmlElement, true, "", null, 2, false, o => ((DateTimeRange)o).Any, (o, v) => ((DateTimeRange)o).Any = (System.Xml.XmlElement[])v, null, null, () => new System.Xml.XmlElement[0], null, n => new System.Xml.XmlElement[n]),
+            new XmlMember("AnyAttr", XmlMemberKind.AnyAttribute, typeof(System.Xml.XmlAttribute[]), typeof(System.Xml.XmlAttribute), XmlValueKind.XmlAttribute, true, "", null, 0, true, o => ((DateTimeRange)o).AnyAttr, (o, v) => ((DateTimeRange)o).AnyAttr = (System.Xml.XmlAttribute[])v, null, null, () => new System.Xml.XmlAttribute[0], null, n => new System.Xml.XmlAttribute[n])
         ];
         }
         #endregion

@@ -160,12 +160,9 @@ namespace SharpOnvifCommon.Onvif
         [
             new XmlMember("Mode", XmlMemberKind.Element, typeof(string), typeof(string), XmlValueKind.Primitive, false, "Mode", "http://www.onvif.org/ver10/schema", 0, false,
                         o => ((Defogging)o).Mode, (o, v) => ((Defogging)o).Mode = (string)v),
-            new XmlMember("Level", XmlMemberKind.Element, typeof(float), typeof(float), XmlValueKind.Primitive, false, "Level", "http://www.onvif.org/ver10/schema", 1, true,
-                        o => ((Defogging)o).Level, (o, v) => ((Defogging)o).Level = (float)v, o => ((Defogging)o).LevelSpecified, (o, v) => ((Defogging)o).LevelSpecified = v, getEmpty: () => 0f, createNew: () => 0f),
-            new XmlMember("Extension", XmlMemberKind.Element, typeof(DefoggingExtension), typeof(DefoggingExtension), XmlValueKind.Contract, false, "Extension", "http://www.onvif.org/ver10/schema", 2, true,
-                        o => ((Defogging)o).Extension, (o, v) => ((Defogging)o).Extension = (DefoggingExtension)v, null, null, getEmpty: () => new DefoggingExtension(), createNew: () => new DefoggingExtension()),
-            new XmlMember("AnyAttr", XmlMemberKind.AnyAttribute, typeof(System.Xml.XmlAttribute[]), typeof(System.Xml.XmlAttribute), XmlValueKind.XmlAttribute, true, "", null, 0, true,
-                        o => ((Defogging)o).AnyAttr, (o, v) => ((Defogging)o).AnyAttr = (System.Xml.XmlAttribute[])v, null, null, getEmpty: () => new System.Xml.XmlAttribute[0], createArray: n => new System.Xml.XmlAttribute[n])
+            new XmlMember("Level", XmlMemberKind.Element, typeof(float), typeof(float), XmlValueKind.Primitive, false, "Level", "http://www.onvif.org/ver10/schema", 1, true, o => ((Defogging)o).Level, (o, v) => ((Defogging)o).Level = (float)v, o => ((Defogging)o).LevelSpecified, (o, v) => ((Defogging)o).LevelSpecified = v, () => 0f, () => 0f),
+            new XmlMember("Extension", XmlMemberKind.Element, typeof(DefoggingExtension), typeof(DefoggingExtension), XmlValueKind.Contract, false, "Extension", "http://www.onvif.org/ver10/schema", 2, true, o => ((Defogging)o).Extension, (o, v) => ((Defogging)o).Extension = (DefoggingExtension)v, null, null, () => new DefoggingExtension(), () => new DefoggingExtension()),
+            new XmlMember("AnyAttr", XmlMemberKind.AnyAttribute, typeof(System.Xml.XmlAttribute[]), typeof(System.Xml.XmlAttribute), XmlValueKind.XmlAttribute, true, "", null, 0, true, o => ((Defogging)o).AnyAttr, (o, v) => ((Defogging)o).AnyAttr = (System.Xml.XmlAttribute[])v, null, null, () => new System.Xml.XmlAttribute[0], null, n => new System.Xml.XmlAttribute[n])
         ];
         }
         #endregion

@@ -74,8 +74,7 @@ namespace SharpOnvifCommon.Onvif
         {
             return
         [
-            new XmlMember("Any", XmlMemberKind.AnyElement, typeof(System.Xml.XmlElement[]), typeof(System.Xml.XmlElement), XmlValueKind.XmlElement, true, "", null, 0, false,
-                        o => ((DefoggingExtension)o).Any, (o, v) => ((DefoggingExtension)o).Any = (System.Xml.XmlElement[])v, null, null, getEmpty: () => new System.Xml.XmlElement[0], createArray: n => new System.Xml.XmlElement[n])
+            new XmlMember("Any", XmlMemberKind.AnyElement, typeof(System.Xml.XmlElement[]), typeof(System.Xml.XmlElement), XmlValueKind.XmlElement, true, "", null, 0, false, o => ((DefoggingExtension)o).Any, (o, v) => ((DefoggingExtension)o).Any = (System.Xml.XmlElement[])v, null, null, () => new System.Xml.XmlElement[0], null, n => new System.Xml.XmlElement[n])
         ];
         }
         #endregion

@@ -4,7 +4,6 @@ namespace SharpOnvifCommon.Onvif
     using System.Xml;
     using System.Xml.Serialization;
     using SharpOnvifCommon.Xml;
-    using SharpOnvifCommon.Dynamic;
     using System.Collections.Generic;
     
     

@@ -149,15 +149,9 @@ namespace SharpOnvifCommon.Onvif
         {
             return new XmlMember[]
             {
-                new XmlMember("PaneLayoutOptions", XmlMemberKind.Element, typeof(PaneLayoutOptions[]), typeof(PaneLayoutOptions), XmlValueKind.Contract, true, "PaneLayoutOptions", "http://www.onvif.org/ver10/schema", 0,
-                    getter: static o => ((LayoutOptions)o).PaneLayoutOptions, setter: static (o, v) => ((LayoutOptions)o).PaneLayoutOptions = (PaneLayoutOptions[])v,
-                    defaultValue: static () => new PaneLayoutOptions[0], defaultInstanceFactory: static () => new PaneLayoutOptions(), arrayFactory: static n => new PaneLayoutOptions[n])
-                ,new XmlMember("Extension", XmlMemberKind.Element, typeof(LayoutOptionsExtension), typeof(LayoutOptionsExtension), XmlValueKind.Contract, false, "Extension", "http://www.onvif.org/ver10/schema", 1, isNillable: true,
-                    getter: static o => ((LayoutOptions)o).Extension, setter: static (o, v) => ((LayoutOptions)o).Extension = (LayoutOptionsExtension)v,
-                    defaultValue: static () => new LayoutOptionsExtension(), defaultInstanceFactory: static () => new LayoutOptionsExtension())
-                ,new XmlMember("AnyAttr", XmlMemberKind.AnyAttribute, typeof(XmlAttribute[]), typeof(XmlAttribute), XmlValueKind.XmlAttribute, true, "", null, 0, isNillable: true,
-                    getter: static o => ((LayoutOptions)o).AnyAttr, setter: static (o, v) => ((LayoutOptions)o).AnyAttr = (XmlAttribute[])v,
-                    defaultValue: static () => new XmlAttribute[0], defaultInstanceFactory: null, arrayFactory: static n => new XmlAttribute[n])
+                new XmlMember("PaneLayoutOptions", XmlMemberKind.Element, typeof(PaneLayoutOptions[]), typeof(PaneLayoutOptions), XmlValueKind.Contract, true, "PaneLayoutOptions", "http://www.onvif.org/ver10/schema", 0, false, static o => ((LayoutOptions)o).PaneLayoutOptions, static (o, v) => ((LayoutOptions)o).PaneLayoutOptions = (PaneLayoutOptions[])v, null, null, static () => new PaneLayoutOptions[0], static () => new PaneLayoutOptions(), static n => new PaneLayoutOptions[n])
+                ,new XmlMember("Extension", XmlMemberKind.Element, typeof(LayoutOptionsExtension), typeof(LayoutOptionsExtension), XmlValueKind.Contract, false, "Extension", "http://www.onvif.org/ver10/schema", 1, true, static o => ((LayoutOptions)o).Extension, static (o, v) => ((LayoutOptions)o).Extension = (LayoutOptionsExtension)v, null, null, static () => new LayoutOptionsExtension(), static () => new LayoutOptionsExtension())
+                ,new XmlMember("AnyAttr", XmlMemberKind.AnyAttribute, typeof(XmlAttribute[]), typeof(XmlAttribute), XmlValueKind.XmlAttribute, true, "", null, 0, true, static o => ((LayoutOptions)o).AnyAttr, static (o, v) => ((LayoutOptions)o).AnyAttr = (XmlAttribute[])v, null, null, static () => new XmlAttribute[0], null, static n => new XmlAttribute[n])
             };
         }
     }
@@ -230,9 +224,7 @@ namespace SharpOnvifCommon.Onvif
         {
             return new XmlMember[]
             {
-                new XmlMember("Any", XmlMemberKind.AnyElement, typeof(XmlElement[]), typeof(XmlElement), XmlValueKind.XmlElement, true, "", null, 0,
-                    getter: static o => ((LayoutOptionsExtension)o).Any, setter: static (o, v) => ((LayoutOptionsExtension)o).Any = (XmlElement[])v,
-                    defaultValue: static () => new XmlElement[0], defaultInstanceFactory: null, arrayFactory: static n => new XmlElement[n])
+                new XmlMember("Any", XmlMemberKind.AnyElement, typeof(XmlElement[]), typeof(XmlElement), XmlValueKind.XmlElement, true, "", null, 0, false, static o => ((LayoutOptionsExtension)o).Any, static (o, v) => ((LayoutOptionsExtension)o).Any = (XmlElement[])v, null, null, static () => new XmlElement[0], null, static n => new XmlElement[n])
             };
         }
     }

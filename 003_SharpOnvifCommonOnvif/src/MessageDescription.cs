@@ -235,99 +235,12 @@ namespace SharpOnvifCommon.Onvif
             // as WriteXmlAttributes. AnyAttr has an empty local name because it is not bound to
             // one attribute.
             return new[] {
-                new XmlMember(
-                    name: "Source",
-                    localName: "Source",
-                    ns: "http://www.onvif.org/ver10/schema",
-                    memberKind: XmlMemberKind.Element,
-                    type: typeof(ItemListDescription),
-                    itemType: typeof(ItemListDescription),
-                    valueKind: XmlValueKind.Contract,
-                    order: 0,
-                    isOptional: true,
-                    getter: o => ((MessageDescription)o).Source,
-                    setter: (o, v) => ((MessageDescription)o).Source = ((ItemListDescription)v),
-                    createValue: () => (new ItemListDescription()),
-                    createItem: () => (new ItemListDescription())
-                    ),
-                new XmlMember(
-                    name: "Key",
-                    localName: "Key",
-                    ns: "http://www.onvif.org/ver10/schema",
-                    memberKind: XmlMemberKind.Element,
-                    type: typeof(ItemListDescription),
-                    itemType: typeof(ItemListDescription),
-                    valueKind: XmlValueKind.Contract,
-                    order: 1,
-                    isOptional: true,
-                    getter: o => ((MessageDescription)o).Key,
-                    setter: (o, v) => ((MessageDescription)o).Key = ((ItemListDescription)v),
-                    createValue: () => (new ItemListDescription()),
-                    createItem: () => (new ItemListDescription())
-                    ),
-                new XmlMember(
-                    name: "Data",
-                    localName: "Data",
-                    ns: "http://www.onvif.org/ver10/schema",
-                    memberKind: XmlMemberKind.Element,
-                    type: typeof(ItemListDescription),
-                    itemType: typeof(ItemListDescription),
-                    valueKind: XmlValueKind.Contract,
-                    order: 2,
-                    isOptional: true,
-                    getter: o => ((MessageDescription)o).Data,
-                    setter: (o, v) => ((MessageDescription)o).Data = ((ItemListDescription)v),
-                    createValue: () => (new ItemListDescription()),
-                    createItem: () => (new ItemListDescription())
-                    ),
-                new XmlMember(
-                    name: "Extension",
-                    localName: "Extension",
-                    ns: "http://www.onvif.org/ver10/schema",
-                    memberKind: XmlMemberKind.Element,
-                    type: typeof(MessageDescriptionExtension),
-                    itemType: typeof(MessageDescriptionExtension),
-                    valueKind: XmlValueKind.Contract,
-                    order: 3,
-                    isOptional: true,
-                    getter: o => ((MessageDescription)o).Extension,
-                    setter: (o, v) => ((MessageDescription)o).Extension = ((MessageDescriptionExtension)v),
-                    createValue: () => (new MessageDescriptionExtension()),
-                    createItem: () => (new MessageDescriptionExtension())
-                    ),
-                new XmlMember(
-                    name: "IsProperty",
-                    localName: "IsProperty",
-                    ns: null,
-                    memberKind: XmlMemberKind.Attribute,
-                    type: typeof(bool),
-                    itemType: typeof(bool),
-                    valueKind: XmlValueKind.Primitive,
-                    order: 0,
-                    isOptional: true,
-                    getter: o => ((MessageDescription)o).IsProperty,
-                    setter: (o, v) => ((MessageDescription)o).IsProperty = ((bool)v),
-                    isSpecifiedGetter: o => ((MessageDescription)o).IsPropertySpecified,
-                    isSpecifiedSetter: (o, v) => ((MessageDescription)o).IsPropertySpecified = ((bool)v),
-                    createValue: () => (false),
-                    createItem: () => (false)
-                    ),
-                new XmlMember(
-                    name: "AnyAttr",
-                    localName: "",
-                    ns: null,
-                    memberKind: XmlMemberKind.AnyAttribute,
-                    type: typeof(System.Xml.XmlAttribute[]),
-                    itemType: typeof(System.Xml.XmlAttribute),
-                    valueKind: XmlValueKind.XmlAttribute,
-                    order: 0,
-                    isArray: true,
-                    isOptional: true,
-                    getter: o => ((MessageDescription)o).AnyAttr,
-                    setter: (o, v) => ((MessageDescription)o).AnyAttr = ((System.Xml.XmlAttribute[])v),
-                    createValue: () => (new System.Xml.XmlAttribute[0]),
-                    createArray: n => (new System.Xml.XmlAttribute[(int)n])
-                    )
+                new XmlMember("Source", XmlMemberKind.Element, typeof(ItemListDescription), typeof(ItemListDescription), XmlValueKind.Contract, false, "Source", "http://www.onvif.org/ver10/schema", 0, true, o => ((MessageDescription)o).Source, (o, v) => ((MessageDescription)o).Source = ((ItemListDescription)v), null, null, null, () => (new ItemListDescription())),
+                new XmlMember("Key", XmlMemberKind.Element, typeof(ItemListDescription), typeof(ItemListDescription), XmlValueKind.Contract, false, "Key", "http://www.onvif.org/ver10/schema", 1, true, o => ((MessageDescription)o).Key, (o, v) => ((MessageDescription)o).Key = ((ItemListDescription)v), null, null, null, () => (new ItemListDescription())),
+                new XmlMember("Data", XmlMemberKind.Element, typeof(ItemListDescription), typeof(ItemListDescription), XmlValueKind.Contract, false, "Data", "http://www.onvif.org/ver10/schema", 2, true, o => ((MessageDescription)o).Data, (o, v) => ((MessageDescription)o).Data = ((ItemListDescription)v), null, null, null, () => (new ItemListDescription())),
+                new XmlMember("Extension", XmlMemberKind.Element, typeof(MessageDescriptionExtension), typeof(MessageDescriptionExtension), XmlValueKind.Contract, false, "Extension", "http://www.onvif.org/ver10/schema", 3, true, o => ((MessageDescription)o).Extension, (o, v) => ((MessageDescription)o).Extension = ((MessageDescriptionExtension)v), null, null, null, () => (new MessageDescriptionExtension())),
+                new XmlMember("IsProperty", XmlMemberKind.Attribute, typeof(bool), typeof(bool), XmlValueKind.Primitive, false, "IsProperty", null, 0, true, o => ((MessageDescription)o).IsProperty, (o, v) => ((MessageDescription)o).IsProperty = ((bool)v), o => ((MessageDescription)o).IsPropertySpecified, (o, v) => ((MessageDescription)o).IsPropertySpecified = ((bool)v), null, () => (false)),
+                new XmlMember("AnyAttr", XmlMemberKind.AnyAttribute, typeof(System.Xml.XmlAttribute[]), typeof(System.Xml.XmlAttribute), XmlValueKind.XmlAttribute, true, "", null, 0, true, o => ((MessageDescription)o).AnyAttr, (o, v) => ((MessageDescription)o).AnyAttr = ((System.Xml.XmlAttribute[])v), null, null, null, () => (new System.Xml.XmlAttribute[0]), n => (new System.Xml.XmlAttribute[(int)n]))
             };
         }
     }

@@ -59,21 +59,7 @@ namespace SharpOnvifCommon.Onvif
             // An empty local name and a null namespace mean this member is not bound to any single
             // element name.
             return new[] {
-                new XmlMember(
-                    name: "Any",
-                    localName: "",
-                    ns: null,
-                    memberKind: XmlMemberKind.AnyElement,
-                    type: typeof(System.Xml.XmlElement[]),
-                    itemType: typeof(System.Xml.XmlElement),
-                    valueKind: XmlValueKind.XmlElement,
-                    order: 0,
-                    isArray: true,
-                    getter: o => ((MessageDescriptionExtension)o).Any,
-                    setter: (o, v) => ((MessageDescriptionExtension)o).Any = ((System.Xml.XmlElement[])v),
-                    createValue: () => (new System.Xml.XmlElement[0]),
-                    createArray: n => (new System.Xml.XmlElement[(int)n])
-                    )
+                new XmlMember("Any", XmlMemberKind.AnyElement, typeof(System.Xml.XmlElement[]), typeof(System.Xml.XmlElement), XmlValueKind.XmlElement, true, "", null, 0, false, o => ((MessageDescriptionExtension)o).Any, (o, v) => ((MessageDescriptionExtension)o).Any = ((System.Xml.XmlElement[])v), null, null, null, () => (new System.Xml.XmlElement[0]), n => (new System.Xml.XmlElement[(int)n]))
             };
         }
     }

@@ -58,21 +58,7 @@ namespace SharpOnvifCommon.Onvif
         {
             // The single member has no fixed name or namespace because it stands for any element.
             return new[] {
-                new XmlMember(
-                    name: "Any",
-                    localName: "",
-                    ns: null,
-                    memberKind: XmlMemberKind.AnyElement,
-                    type: typeof(System.Xml.XmlElement[]),
-                    itemType: typeof(System.Xml.XmlElement),
-                    valueKind: XmlValueKind.XmlElement,
-                    order: 0,
-                    isArray: true,
-                    getter: o => ((MessageExtension)o).Any,
-                    setter: (o, v) => ((MessageExtension)o).Any = ((System.Xml.XmlElement[])v),
-                    createValue: () => (new System.Xml.XmlElement[0]),
-                    createArray: n => (new System.Xml.XmlElement[(int)n])
-                    )
+                new XmlMember("Any", XmlMemberKind.AnyElement, typeof(System.Xml.XmlElement[]), typeof(System.Xml.XmlElement), XmlValueKind.XmlElement, true, "", null, 0, false, o => ((MessageExtension)o).Any, (o, v) => ((MessageExtension)o).Any = ((System.Xml.XmlElement[])v), null, null, null, () => (new System.Xml.XmlElement[0]), n => (new System.Xml.XmlElement[(int)n]))
             };
         }
     }

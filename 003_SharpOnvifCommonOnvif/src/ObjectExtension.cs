@@ -71,28 +71,7 @@ namespace SharpOnvifCommon.Onvif
         {
             return new[]
             {
-                new XmlMember(
-                "Any",
-                XmlMemberKind.AnyElement,
-                typeof(XmlElement[]),
-                typeof(XmlElement),
-                XmlValueKind.XmlElement,
-                isSequence: true,
-                elementName: "",
-                @namespace: null,
-                order: 0,
-                canBeNull: false,
-                getter: static o => ((ObjectExtension)o).Any,
-                setter: static (o, v) => ((ObjectExtension)o).Any = (XmlElement[])v,
-                specifiedGetter: null,
-                specifiedSetter: null,
-                createDefault: static () => Array.Empty<XmlElement>(),
-                createAndAdd: null,
-                createArray: static n => new global::System.Xml.XmlElement[n],
-                canCreate: null,
-                createIfNull: null,
-                createElementOrAttribute: null
-                )
+                new XmlMember("Any", XmlMemberKind.AnyElement, typeof(XmlElement[]), typeof(XmlElement), XmlValueKind.XmlElement, true, "", null, 0, false, static o => ((ObjectExtension)o).Any, static (o, v) => ((ObjectExtension)o).Any = (XmlElement[])v, null, null, static () => Array.Empty<XmlElement>(), null, static n => new global::System.Xml.XmlElement[n])
             };
         }
     }

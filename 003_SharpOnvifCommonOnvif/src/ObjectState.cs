@@ -65,20 +65,6 @@ public class ObjectState : OnvifObject
     /// </summary>
     private static XmlMember[] BuildXmlMembers() => XmlMember.Combine(OnvifObject.GetXmlMembers(), new XmlMember[]
     {
-        new XmlMember(
-            "CaptureTime",
-            XmlMemberKind.Attribute,
-            typeof(System.DateTime),
-            typeof(System.DateTime),
-            XmlValueKind.Primitive,
-            false,
-            "CaptureTime",
-            null,
-            0,
-            false,
-            o => ((ObjectState)o).CaptureTime,
-            (o, v) => ((ObjectState)o).CaptureTime = (System.DateTime)v!,
-            defaultValueFactory: () => default(System.DateTime),
-            emptyValueFactory: () => default(System.DateTime)),
+        new XmlMember("CaptureTime", XmlMemberKind.Attribute, typeof(System.DateTime), typeof(System.DateTime), XmlValueKind.Primitive, false, "CaptureTime", null, 0, false, o => ((ObjectState)o).CaptureTime, (o, v) => ((ObjectState)o).CaptureTime = (System.DateTime)v!, null, null, () => default(System.DateTime), () => default(System.DateTime)),
     });
 }

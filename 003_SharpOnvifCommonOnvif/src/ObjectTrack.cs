@@ -100,36 +100,7 @@ public class ObjectTrack : XmlContract
     /// </summary>
     private static XmlMember[] BuildXmlMembers() => new XmlMember[]
     {
-        new XmlMember(
-            "ObjectState",
-            XmlMemberKind.Element,
-            typeof(ObjectState[]),
-            typeof(ObjectState),
-            XmlValueKind.Contract,
-            true,
-            "ObjectState",
-            "http://www.onvif.org/ver10/schema",
-            0,
-            false,
-            o => ((ObjectTrack)o).ObjectState,
-            (o, v) => ((ObjectTrack)o).ObjectState = (ObjectState[])v!,
-            defaultValueFactory: () => Array.Empty<ObjectState>(),
-            itemFactory: () => new ObjectState(),
-            arrayFactory: static length => new ObjectState[length]),
-        new XmlMember(
-            "AnyAttr",
-            XmlMemberKind.AnyAttribute,
-            typeof(System.Xml.XmlAttribute[]),
-            typeof(System.Xml.XmlAttribute),
-            XmlValueKind.XmlAttribute,
-            true,
-            string.Empty,
-            null,
-            0,
-            true,
-            o => ((ObjectTrack)o).AnyAttr,
-            (o, v) => ((ObjectTrack)o).AnyAttr = (System.Xml.XmlAttribute[])v!,
-            defaultValueFactory: () => new System.Xml.XmlAttribute[] { },
-            arrayFactory: static length => new System.Xml.XmlAttribute[length]),
+        new XmlMember("ObjectState", XmlMemberKind.Element, typeof(ObjectState[]), typeof(ObjectState), XmlValueKind.Contract, true, "ObjectState", "http://www.onvif.org/ver10/schema", 0, false, o => ((ObjectTrack)o).ObjectState, (o, v) => ((ObjectTrack)o).ObjectState = (ObjectState[])v!, null, null, () => Array.Empty<ObjectState>(), () => new ObjectState(), static length => new ObjectState[length]),
+        new XmlMember("AnyAttr", XmlMemberKind.AnyAttribute, typeof(System.Xml.XmlAttribute[]), typeof(System.Xml.XmlAttribute), XmlValueKind.XmlAttribute, true, string.Empty, null, 0, true, o => ((ObjectTrack)o).AnyAttr, (o, v) => ((ObjectTrack)o).AnyAttr = (System.Xml.XmlAttribute[])v!, null, null, () => new System.Xml.XmlAttribute[] { }, null, static length => new System.Xml.XmlAttribute[length]),
     };
 }

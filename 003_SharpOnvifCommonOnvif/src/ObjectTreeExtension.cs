@@ -51,20 +51,6 @@ public class ObjectTreeExtension : XmlContract
 
     private static XmlMember[] BuildXmlMembers() => new XmlMember[]
     {
-        new XmlMember(
-            "Any",
-            XmlMemberKind.AnyElement,
-            typeof(System.Xml.XmlElement[]),
-            typeof(System.Xml.XmlElement),
-            XmlValueKind.XmlElement,
-            true,
-            string.Empty,
-            null,
-            0,
-            false,
-            o => ((ObjectTreeExtension)o).Any,
-            (o, v) => ((ObjectTreeExtension)o).Any = (System.Xml.XmlElement[])v!,
-            defaultValueFactory: () => new System.Xml.XmlElement[] { },
-            arrayFactory: static length => new System.Xml.XmlElement[length]),
+        new XmlMember("Any", XmlMemberKind.AnyElement, typeof(System.Xml.XmlElement[]), typeof(System.Xml.XmlElement), XmlValueKind.XmlElement, true, string.Empty, null, 0, false, o => ((ObjectTreeExtension)o).Any, (o, v) => ((ObjectTreeExtension)o).Any = (System.Xml.XmlElement[])v!, null, null, () => new System.Xml.XmlElement[] { }, null, static length => new System.Xml.XmlElement[length]),
     };
 }

@@ -187,38 +187,13 @@ namespace SharpOnvifCommon.Onvif
         /// </summary>
         private static XmlMember[] BuildXmlMembers() =>
         [
-            new XmlMember("State", XmlMemberKind.Element, typeof(ReceiverState), typeof(ReceiverState),
-                XmlValueKind.Enum, false, "State", xmlNamespace: "http://www.onvif.org/ver10/schema",
-                order: 0, allowMultipleInOrderGroup: false,
-                get: static o => ((ReceiverStateInformation)o).State,
-                set: static (o, v) => ((ReceiverStateInformation)o).State = (ReceiverState)v!,
-                createDefaultValue: static () => ReceiverState.NotConnected, 
-                createEmptyValue: static () => ReceiverState.NotConnected, 
-                getEnumValues: static () => EnumXml.ValuesOfReceiverState()),
+            new XmlMember("State", XmlMemberKind.Element, typeof(ReceiverState), typeof(ReceiverState), XmlValueKind.Enum, false, "State", "http://www.onvif.org/ver10/schema", 0, false, static o => ((ReceiverStateInformation)o).State, static (o, v) => ((ReceiverStateInformation)o).State = (ReceiverState)v!, null, null, static () => ReceiverState.NotConnected, static () => ReceiverState.NotConnected, null, static () => EnumXml.ValuesOfReceiverState()),
 
-            new XmlMember("AutoCreated", XmlMemberKind.Element, typeof(bool), typeof(bool),
-                XmlValueKind.Primitive, false, "AutoCreated", xmlNamespace: "http://www.onvif.org/ver10/schema",
-                order: 1, allowMultipleInOrderGroup: false,
-                get: static o => ((ReceiverStateInformation)o).AutoCreated,
-                set: static (o, v) => ((ReceiverStateInformation)o).AutoCreated = (bool)v!,
-                createDefaultValue: static () => (bool)default, 
-                createEmptyValue: static () => (bool)default),
+            new XmlMember("AutoCreated", XmlMemberKind.Element, typeof(bool), typeof(bool), XmlValueKind.Primitive, false, "AutoCreated", "http://www.onvif.org/ver10/schema", 1, false, static o => ((ReceiverStateInformation)o).AutoCreated, static (o, v) => ((ReceiverStateInformation)o).AutoCreated = (bool)v!, null, null, static () => (bool)default, static () => (bool)default),
 
-            new XmlMember("Any", XmlMemberKind.AnyElement, typeof(XmlElement[]), typeof(XmlElement),
-                XmlValueKind.XmlElement, true, "", xmlNamespace: null,
-                order: 2, allowMultipleInOrderGroup: false,
-                get: static o => ((ReceiverStateInformation)o).Any,
-                set: static (o, v) => ((ReceiverStateInformation)o).Any = (XmlElement[])v!,
-                createDefaultValue: static () => new XmlElement[0], 
-                createArray: static n => new XmlElement[n]),
+            new XmlMember("Any", XmlMemberKind.AnyElement, typeof(XmlElement[]), typeof(XmlElement), XmlValueKind.XmlElement, true, "", null, 2, false, static o => ((ReceiverStateInformation)o).Any, static (o, v) => ((ReceiverStateInformation)o).Any = (XmlElement[])v!, null, null, static () => new XmlElement[0], null, static n => new XmlElement[n]),
 
-            new XmlMember("AnyAttr", XmlMemberKind.AnyAttribute, typeof(XmlAttribute[]), typeof(XmlAttribute),
-                XmlValueKind.XmlAttribute, true, "", xmlNamespace: null,
-                order: 0, allowMultipleInOrderGroup: true,
-                get: static o => ((ReceiverStateInformation)o).AnyAttr,
-                set: static (o, v) => ((ReceiverStateInformation)o).AnyAttr = (XmlAttribute[])v!,
-                createDefaultValue: static () => new XmlAttribute[0], 
-                createArray: static n => new XmlAttribute[n]),
+            new XmlMember("AnyAttr", XmlMemberKind.AnyAttribute, typeof(XmlAttribute[]), typeof(XmlAttribute), XmlValueKind.XmlAttribute, true, "", null, 0, false, static o => ((ReceiverStateInformation)o).AnyAttr, static (o, v) => ((ReceiverStateInformation)o).AnyAttr = (XmlAttribute[])v!, null, null, static () => new XmlAttribute[0], null, static n => new XmlAttribute[n]),
         ];
     }
 }
