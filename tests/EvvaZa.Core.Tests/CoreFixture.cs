@@ -1,0 +1,40 @@
+using System.Runtime.CompilerServices;
+using EvvaZa.Core;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace EvvaZa.Core.Tests;
+
+/// <summary>
+/// The core keeps its files under the application data folder and its services on the global
+/// shelf, so all tests share one temporary data folder and one CoreInitializer run.
+/// </summary>
+internal static class CoreFixture
+{
+    public static readonly string DataDirectory = Path.Combine(Path.GetTempPath(), "evvaza-core-tests-" + Environment.ProcessId);
+
+    [ModuleInitializer]
+    internal static void PointApplicationDataAtTempFolder()
+    {
+        Directory.CreateDirectory(DataDirectory);
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", DataDirectory);
+    }
+
+    private static readonly object Gate = new();
+    private static bool _initialized;
+
+    public static void InitializeCore()
+    {
+        lock (Gate)
+        {
+            if (_initialized)
+            {
+                return;
+            }
+
+            AppRuntime.AppRuntimeType = AppRuntimeType.CLI;
+            CoreInitializer.InitializeCore(waitForInitialization: true);
+            _initialized = true;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using EvvaZa.Core;
+
+namespace EvvaZa.Core.Tests;
+
+public class IniConfigurationTests
+{
+    [Fact]
+    public void SettingsAreWrittenToTheIniFileAndReadBack()
+    {
+        CoreFixture.InitializeCore();
+        var ini = new IniConfiguration();
+        ini.DeleteEventLogsAfterXDays = 12;
+
+        Assert.Contains("DeleteEventLogsAfterXDays = 12", File.ReadAllText(CoreHelper.IniConfigurationFilePath));
+        Assert.Equal(12, new IniConfiguration().DeleteEventLogsAfterXDays);
+
+        ini.DeleteEventLogsAfterXDays = 0;
+        Assert.Equal(1, new IniConfiguration().DeleteEventLogsAfterXDays);
+        ini.DeleteEventLogsAfterXDays = 30;
+    }
+}

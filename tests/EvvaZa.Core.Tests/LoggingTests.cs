@@ -1,0 +1,22 @@
+using EvvaZa.Core;
+
+namespace EvvaZa.Core.Tests;
+
+public class LoggingTests
+{
+    [Fact]
+    public async Task LogLinesAreWrittenWithSecretsMasked()
+    {
+        CoreFixture.InitializeCore();
+        var secret = new SecretString("hunter2-" + Guid.NewGuid().ToString("N"));
+        var marker = Guid.NewGuid().ToString("N");
+
+        Logging.Info($"{marker} password is {secret.Value}");
+        await Logging.FlushAsync();
+
+        var line = File.ReadAllLines(Logging.LogFilePath).Single(l => l.Contains(marker));
+        Assert.Contains($"{marker} password is SECRET", line);
+        Assert.DoesNotContain(secret.Value, line);
+        Assert.Contains("<L>Info</L>", line);
+    }
+}
