@@ -3,8 +3,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Threading.Channels;
 
-using EvvaZa.Core.Cameras;
-using EvvaZa.Core.Cameras.CameraThumbnailRenderer;
 
 
 namespace EvvaZa.Core

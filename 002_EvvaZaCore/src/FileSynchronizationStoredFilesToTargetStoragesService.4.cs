@@ -7,7 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using EvvaZa.Core.Services;
 
 namespace EvvaZa.Core;
 

@@ -1,15 +1,11 @@
 #nullable enable
 using Avalonia.Controls.Notifications;
 using Avalonia.Threading;
-using EvvaZa.Core.FileSynchronizationService;
-using EvvaZa.Global.Contexts;
-using EvvaZa.StorageAccessorService;
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
-using static EvvaZa.Core.FileSynchronizationService.FileStorageSynchronizer;
 
 namespace EvvaZa.Core
 {

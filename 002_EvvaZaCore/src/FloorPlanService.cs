@@ -72,7 +72,7 @@ public class FloorPlanService : IFloorPlanService
     /// <param name="imageStream">The image stream to save</param>
     /// <param name="fileName">The original file name</param>
     /// <returns>The local file path where the image was saved</returns>
-    public async Task<string> SaveFloorPlanImageAsync(Stream imageStream, string fileName)
+    public async Task<FilePath> SaveFloorPlanImageAsync(Stream imageStream, string fileName)
     {
         Logging.Debug($"{GetType().Name}.SaveFloorPlanImageAsync started - FileName: {fileName}, StreamLength: {imageStream?.Length ?? 0}");
 
@@ -171,7 +171,7 @@ public class FloorPlanService : IFloorPlanService
     /// <param name="imageStream">The image stream to save</param>
     /// <param name="fileName">The original file name</param>
     /// <returns>The local file path where the image was saved</returns>
-    public async Task<string> SaveFloorPlanImageForFloorAsync(Floor floor, Stream imageStream, string fileName)
+    public async Task<FilePath> SaveFloorPlanImageForFloorAsync(Floor floor, Stream imageStream, string fileName)
     {
         Logging.Debug($"{GetType().Name}.SaveFloorPlanImageForFloorAsync started - FloorId: {floor?.Identifier}, FileName: {fileName}, StreamLength: {imageStream?.Length ?? 0}");
 
@@ -293,7 +293,7 @@ public class FloorPlanService : IFloorPlanService
     /// </summary>
     /// <param name="imagePath">The path to the image file</param>
     /// <returns>True if the image was deleted successfully, false if it didn't exist</returns>
-    public async Task<bool> DeleteFloorPlanImageAsync(string imagePath)
+    public async Task<bool> DeleteFloorPlanImageAsync(FilePath imagePath)
     {
         Logging.Debug($"{GetType().Name}.DeleteFloorPlanImageAsync started - ImagePath: {imagePath}");
         try
@@ -351,7 +351,7 @@ public class FloorPlanService : IFloorPlanService
     /// </summary>
     /// <param name="imagePath">The path to the image file</param>
     /// <returns>The loaded Avalonia Bitmap, or null if the image doesn't exist</returns>
-    public async Task<Bitmap?> LoadFloorPlanImageAsync(string imagePath)
+    public async Task<Bitmap?> LoadFloorPlanImageAsync(FilePath imagePath)
     {
         Logging.Debug($"{GetType().Name}.LoadFloorPlanImageAsync started - ImagePath: {imagePath}");
         try
@@ -557,7 +557,7 @@ public class FloorPlanService : IFloorPlanService
     /// <param name="name">The floor name</param>
     /// <param name="imagePath">Optional path to the floor plan image</param>
     /// <returns>The created floor</returns>
-    public async Task<Floor> CreateFloorAsync(Guid buildingId, string name, string? imagePath = null)
+    public async Task<Floor> CreateFloorAsync(Guid buildingId, string name, FilePath? imagePath = null)
     {
         Logging.Debug($"{GetType().Name}.CreateFloorAsync started - BuildingId: {buildingId}, Name: {name}, ImagePath: {imagePath}");
         if (string.IsNullOrWhiteSpace(name))
@@ -1134,7 +1134,7 @@ public class FloorPlanService : IFloorPlanService
     /// <param name="floor">The floor to associate the image with</param>
     /// <param name="sourceImagePath">The source image file path</param>
     /// <returns>The saved image path, or null if validation failed</returns>
-    public async Task<string?> ValidateAndSaveFloorPlanImageAsync(Floor floor, string sourceImagePath)
+    public async Task<FilePath?> ValidateAndSaveFloorPlanImageAsync(Floor floor, FilePath sourceImagePath)
     {
         // A missing source gives null rather than an exception. The other validation failures
         // throw.
@@ -1187,7 +1187,7 @@ public class FloorPlanService : IFloorPlanService
     /// A null or empty stored path gives string.Empty, never null. Callers test it with
     /// IsNullOrWhiteSpace before deleting.
     /// </summary>
-    public string GetFloorPlanImagePath(Floor floor)
+    public FilePath? GetFloorPlanImagePath(Floor floor)
     {
         if (string.IsNullOrEmpty(floor.FloorPlanImagePath))
         {

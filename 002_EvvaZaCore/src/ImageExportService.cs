@@ -13,7 +13,7 @@ namespace EvvaZa.Core
             Logging.Debug($"{GetType().Name}.Constructor completed");
         }
 
-        public async Task ExportFloorToImage(Floor floor, string filePath, bool includeCameras = true)
+        public async Task ExportFloorToImage(Floor floor, FilePath filePath, bool includeCameras = true)
         {
             Logging.Debug($"{GetType().Name}.ExportFloorToImage started - Floor: {floor?.Name}, FilePath: {filePath}, IncludeCameras: {includeCameras}");
 
@@ -60,7 +60,7 @@ namespace EvvaZa.Core
             }
         }
 
-        public async Task ExportBuildingToImageFolder(Building building, string folderPath, bool includeCameras = true)
+        public async Task ExportBuildingToImageFolder(Building building, FilePath folderPath, bool includeCameras = true)
         {
             Logging.Debug($"{GetType().Name}.ExportBuildingToImageFolder started - Building: {building?.Name}, FolderPath: {folderPath}, IncludeCameras: {includeCameras}");
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using static EvvaZa.Core.TrayIconService;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Security.Cryptography;

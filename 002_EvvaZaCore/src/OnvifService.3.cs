@@ -1,4 +1,3 @@
-using EvvaZa.Core.Types;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -10,7 +9,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
 
-using EvvaZa.Core.NetworkProtocol.Onvif.Types;
 
 namespace EvvaZa.Core {
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using EvvaZa.Core.NetworkProtocol.Onvif;
 
 namespace EvvaZa.Core
 {

@@ -1,5 +1,3 @@
-using EvvaZa.Core.Device.StreamFormat;
-using EvvaZa.Core.RecordingTargets;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Concurrent;

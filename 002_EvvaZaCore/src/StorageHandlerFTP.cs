@@ -4,7 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
-using CoreHelper = EvvaZa.Core.Helper;
+using CoreHelper = EvvaZa.Core.CoreHelper;
 using System.Runtime.ExceptionServices;
 using System.Threading.Channels;
 using System.Threading;
