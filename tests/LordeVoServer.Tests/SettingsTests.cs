@@ -1,0 +1,39 @@
+using System.IO.Compression;
+using System.Net.Http.Json;
+using LordeVo.Shared.Player;
+
+namespace LordeVoServer.Tests;
+
+[Collection(nameof(ServerCollection))]
+public sealed class SettingsTests(ServerFixture server)
+{
+    [Fact]
+    public async Task SavedSetting_IsReadBack()
+    {
+        var client = await server.SignedInClientAsync();
+        var before = (await client.GetFromJsonAsync<PlayerSettingsDto>("api/player/settings"))!;
+
+        var response = await client.PutAsJsonAsync("api/player/settings", new UpdatePlayerSettingsRequestDto(
+            !before.DebugMode, before.ExtendedLogging, 1.25, before.MaximumTempSizeGiB, before.RememberEncryptionPasswordInSession, 17));
+        response.EnsureSuccessStatusCode();
+
+        var after = (await client.GetFromJsonAsync<PlayerSettingsDto>("api/player/settings"))!;
+        Assert.Equal(!before.DebugMode, after.DebugMode);
+        Assert.Equal(1.25, after.GlobalUiScale);
+        Assert.Equal(17, after.StorageAutoRefreshIntervalMinutes);
+        Assert.Contains("DebugMode", File.ReadAllText(Path.Combine(server.Root, "EvvaZa", "Configuration.ini")));
+    }
+
+    [Fact]
+    public async Task SupportZip_HoldsTheSystemInformation()
+    {
+        var client = await server.SignedInClientAsync();
+
+        var response = await client.GetAsync("api/player/support-log-zip");
+
+        response.EnsureSuccessStatusCode();
+        Assert.Equal("application/zip", response.Content.Headers.ContentType!.MediaType);
+        using var zip = new ZipArchive(await response.Content.ReadAsStreamAsync());
+        Assert.Contains(zip.Entries, entry => entry.FullName == "SystemInfo.txt");
+    }
+}
