@@ -572,12 +572,12 @@ namespace EvvaZa.Core
 
             // Attach CollectionChanged event handler to RecordingConfigurations collection
 
-            RecordingConfigurations.CollectionChanged += (sender, e) => OnPropertyChanged(nameof(HasAnySubHierarchyNodes));
+            RecordingConfigurations.CollectionChanged += (sender, e) => OnPropertyChanged(nameof(IHierarchyNode.HasAnySubHierarchyNodes));
             // These handlers are attached only after deserialization. A Device built with the
             // constructor raises no change notifications for these properties when its
             // configurations change.
-            RecordingConfigurations.CollectionChanged += (sender, e) => OnPropertyChanged(nameof(IsSortableUnderCurrentParentUp));
-            RecordingConfigurations.CollectionChanged += (sender, e) => OnPropertyChanged(nameof(IsSortableUnderCurrentParentDown));
+            RecordingConfigurations.CollectionChanged += (sender, e) => OnPropertyChanged(nameof(IHierarchyNode.IsSortableUnderCurrentParentUp));
+            RecordingConfigurations.CollectionChanged += (sender, e) => OnPropertyChanged(nameof(IHierarchyNode.IsSortableUnderCurrentParentDown));
             Logging.Debug($"{GetType().Name}.OnDeserializedMethod completed - Attached collection change handlers, RecordingConfigurations count: {RecordingConfigurations.Count}");
         }
 
