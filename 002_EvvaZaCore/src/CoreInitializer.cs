@@ -294,12 +294,10 @@ namespace EvvaZa.Core
             }
             CoreHelper.TryCatchLogAndIgnore(() =>
             {
-#if ISSUE_9_STORAGE
                 if (GlobalShelf.TryGetFromShelf<ITempDirectoryCleanupService>(out var cleanupService) && cleanupService != null)
                 {
                     cleanupService.StartOperations();
                 }
-#endif
             });
         }
 
@@ -514,9 +512,7 @@ namespace EvvaZa.Core
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_9_STORAGE
                     GlobalShelf.AddOrUpdateShelf<ITempDirectoryCleanupService>(new TempDirectoryCleanupService());
-#endif
                 });
             });
             var level1Tasks = new[] { task1, task2, task3, task4, task5, task6, task7, task8, task9, task10, task11, task12, task13, task14, task15, task16, task17, task18 };
@@ -745,7 +741,6 @@ namespace EvvaZa.Core
                 }
             }
 
-#if ISSUE_9_STORAGE
             if (GlobalShelf.TryGetFromShelf<ITempDirectoryCleanupService>(out var cleanupService) && cleanupService != null)
             {
                 Logging.Debug($"CoreInitializer.Shutdown - Disposing temp directory cleanup service");
@@ -760,7 +755,6 @@ namespace EvvaZa.Core
                     Logging.Warning($"CoreInitializer.Shutdown - Error disposing temp directory cleanup service: {ex}");
                 }
             }
-#endif
 
             // Save persistence object state (this handles creating backup, updating versions, and saving)
             Logging.Debug($"CoreInitializer.Shutdown - Saving persistence object state");
