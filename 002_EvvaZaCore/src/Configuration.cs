@@ -32,6 +32,11 @@ public class Configuration
     public ConcurrentObservableCollection<int> SubProcessPIDs { get; set; } = new();
 
     /// <summary>
+    /// Buildings with their floors and the camera positions on each floor plan.
+    /// </summary>
+    public ObservableCollection<Building> Buildings { get; set; } = new();
+
+    /// <summary>
     /// When set, the configuration file is saved encrypted with this password.
     /// </summary>
     public SecretString? ConfigurationEncryptionPassword { get; set; }
@@ -75,6 +80,24 @@ public class Configuration
                 yield return (device, recordingConfiguration);
             }
         }
+    }
+
+    /// <summary>
+    /// Every camera position on every floor of every building.
+    /// </summary>
+    public IEnumerable<CameraPosition> GetAllCameraPositionsRecursively()
+    {
+        return Buildings.ToList()
+            .SelectMany(building => building.Floors.ToList())
+            .SelectMany(floor => floor.CameraPositions.ToList());
+    }
+
+    /// <summary>
+    /// The camera position linked to this device, or null when the device is on no floor plan.
+    /// </summary>
+    public CameraPosition? GetCameraPositionByDeviceId(Guid deviceId)
+    {
+        return GetAllCameraPositionsRecursively().FirstOrDefault(cameraPosition => cameraPosition.DeviceId == deviceId);
     }
 
     /// <summary>
