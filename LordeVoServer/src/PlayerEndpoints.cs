@@ -39,6 +39,9 @@ public static class PlayerEndpoints
             return Settings();
         });
 
+        // The core's cleanup deletes the oldest temp files until the folder fits its configured size.
+        player.MapPost("settings/temp/clear", () => Try(GlobalShelf.GetFromShelf<ITempDirectoryCleanupService>().EnforceLimit));
+
         player.MapGet("settings/backups", () => GlobalShelf.GetFromShelf<IConfigurationBackupService>()
             .GetValidBackups(PlayerCore.ConfigurationFilePath)
             .Select(backup => new PlayerBackupInfoDto(backup.FileName, backup.CreatedAtUtc,

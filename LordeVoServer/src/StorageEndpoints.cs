@@ -185,7 +185,7 @@ public static class StorageEndpoints
 
     private static IEnumerable<PropertyInfo> SettingProperties(Type handlerType) => handlerType
         .GetProperties(BindingFlags.Public | BindingFlags.Instance)
-        .Where(property => property.CanRead && property.CanWrite && property.SetMethod!.IsPublic
+        .Where(property => property.CanRead && property.CanWrite && property.SetMethod!.IsPublic && property.GetCustomAttribute<Newtonsoft.Json.JsonIgnoreAttribute>() is null
             && (property.PropertyType == typeof(string) || property.PropertyType == typeof(SecretString) || property.PropertyType == typeof(int) || property.PropertyType == typeof(bool)));
 
     private static StorageFieldInputType InputType(PropertyInfo property) =>
