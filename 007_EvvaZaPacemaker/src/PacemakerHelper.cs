@@ -1,0 +1,7 @@
+namespace EvvaZa.Pacemaker
+{
+    internal static class PacemakerHelper
+    {
+        public static string Version => UpdateHelper.Version;
+    }
+}
