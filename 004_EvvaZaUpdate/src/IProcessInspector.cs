@@ -4,7 +4,7 @@ namespace EvvaZa.Update;
 /// <param name="Id">The process id, unique while the process is running.</param>
 /// <param name="ProcessName">The process name without the executable file extension.</param>
 /// <param name="ExecutablePath">The full executable file path, or an empty string if unknown.</param>
-public sealed record ProcessSnapshot(
+public sealed partial record ProcessSnapshot(
     int Id,
     string ProcessName,
     string ExecutablePath);

@@ -805,7 +805,7 @@ public static class UpdateCommand
             {
                 if (!process.HasExited)
                 {
-                    runningProcesses.Add((process.Name, process.Id));
+                    runningProcesses.Add((process.ProcessName, process.Id));
                 }
             }
         }
@@ -906,7 +906,7 @@ public static class UpdateCommand
         }
     }
 
-    private static void PressAnyKeyToContinue()
+    internal static void PressAnyKeyToContinue()
     {
         const int timeoutSeconds = 10;
         var timeoutText = timeoutSeconds.ToString(CultureInfo.InvariantCulture);

@@ -1,0 +1,6 @@
+namespace EvvaZa.Update;
+
+public sealed class RuntimeSleepProvider : ISleepProvider
+{
+    public void Sleep(TimeSpan delay) => Thread.Sleep(delay);
+}
