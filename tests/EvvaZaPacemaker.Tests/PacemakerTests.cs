@@ -163,7 +163,7 @@ public class PacemakerTests
     private static class StandIn
     {
         /// <summary>
-        /// Processes named EvvaZaCLI are machine-wide; the updater tests use the same lock file.
+        /// Processes named EvvaZaCLI are machine-wide; other tests that start one can take the same lock file.
         /// </summary>
         public static FileStream Lock()
         {
