@@ -196,12 +196,10 @@ namespace EvvaZa.Core
 
                     CoreHelper.TryCatchLogAndIgnore(() =>
                     {
-#if ISSUE_12_LICENCE
                         if (GlobalShelf.TryGetFromShelf<IStatisticsService>(out var statisticsService) && statisticsService != null)
                         {
                             statisticsService.StartOperations();
                         }
-#endif
                     });
 
                     // Start PTZ sequence execution service after other services
@@ -503,9 +501,7 @@ namespace EvvaZa.Core
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_12_LICENCE
                     GlobalShelf.AddOrUpdateShelf<IUpdateVersionProvider>(new UpdateVersionProvider());
-#endif
                 });
             });
             var task18 = System.Threading.Tasks.Task.Run(() =>

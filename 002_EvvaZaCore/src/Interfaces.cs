@@ -30,7 +30,7 @@ public interface IGPSCoordinates
 
 public interface IRecordingConfigurationFactory
 {
-    IRecordingConfiguration Create();
+    IRecordingConfiguration Create(ISpecificRecordingConfiguration specificRecordingConfiguration);
     /// <summary>
     /// Creates a separate instance from an existing configuration, so editing the copy does not
     /// change the source.
@@ -38,11 +38,15 @@ public interface IRecordingConfigurationFactory
     IRecordingConfiguration CreateCopy(IRecordingConfiguration recordingConfiguration);
 }
 
-public interface IRecordingConfiguration : IHasIdentifier, IIdentifiable, IRecordingTimestampConfiguration, IHasRecordingLengthConfiguration, IHasRecordingQualityConfiguration, IHasAudioRecordingConfiguration, IIsEnabled, INotifyPropertyChanged
+public interface IRecordingConfiguration : IHierarchyNode, IHasIdentifier, IIdentifiable, IIsEnabled, INotifyPropertyChanged
 {
-    FileNameMode FileNameMode { get; set; }
-    string? FixedName { get; set; }
-    DiskSpace? CurrentUsedSpace { get; set; }
+    ISpecificRecordingConfiguration SpecificRecordingConfiguration { get; set; }
+    ObservableCollection<ITargetStorage> TargetStorages { get; set; }
+    IDeviceStream SelectedDeviceStream { get; set; }
+    bool ShouldCurrentlyRecord { get; }
+    bool IsCurrentlyRecording { get; }
+    IDevice GetParentDevice();
+    void OnPropertyChangedEveryProperty();
 }
 
 public interface IDurationFormatting

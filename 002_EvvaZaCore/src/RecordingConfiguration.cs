@@ -157,15 +157,15 @@ namespace EvvaZa.Core
             EnsureConcurrentTargetStorages();
             TargetStorages.CollectionChanged += (sender, e) =>
             {
-                OnPropertyChanged(nameof(HasAnySubHierarchyNodes));
+                OnPropertyChanged(nameof(IHierarchyNode.HasAnySubHierarchyNodes));
             };
             TargetStorages.CollectionChanged += (sender, e) =>
             {
-                OnPropertyChanged(nameof(IsSortableUnderCurrentParentUp));
+                OnPropertyChanged(nameof(IHierarchyNode.IsSortableUnderCurrentParentUp));
             };
             TargetStorages.CollectionChanged += (sender, e) =>
             {
-                OnPropertyChanged(nameof(IsSortableUnderCurrentParentDown));
+                OnPropertyChanged(nameof(IHierarchyNode.IsSortableUnderCurrentParentDown));
             };
         }
 

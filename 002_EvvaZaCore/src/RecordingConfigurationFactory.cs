@@ -14,5 +14,7 @@ namespace EvvaZa.Core
             Logging.Debug($"{GetType().Name}.Create completed - Created RecordingConfiguration with ID: {result.Identifier}");
             return result;
         }
+
+        public IRecordingConfiguration CreateCopy(IRecordingConfiguration recordingConfiguration) => recordingConfiguration.DeepCopy();
     }
 }
