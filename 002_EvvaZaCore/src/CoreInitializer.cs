@@ -86,7 +86,6 @@ namespace EvvaZa.Core
                     Logging.Debug($"CoreInitializer.InitializeCore - DotNetCoreEncoding providers initialized");
 
                     // Initialize platform helper if not already initialized (e.g., if Avalonia Designer was not used)
-#if ISSUE_8_RECORDING
                     var hasPlatformHelper = GlobalShelf.TryGetFromShelf<IPlatformHelper>(out var platformHelper);
                     Logging.Debug($"CoreInitializer.InitializeCore - PlatformHelper available: {hasPlatformHelper}, deferred: {deferPlatformHelperInit}");
                     // With deferPlatformHelperInit, the caller becomes responsible for
@@ -96,7 +95,6 @@ namespace EvvaZa.Core
                     {
                         platformHelper.Initialize();
                     }
-#endif
 
                     Logging.Debug($"CoreInitializer.InitializeCore - Initializing local services");
                     // Registration has to finish before the process exit hook and the player
@@ -401,9 +399,7 @@ namespace EvvaZa.Core
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_8_RECORDING
                     GlobalShelf.AddOrUpdateShelf<IDeviceFactory>(new DeviceFactory());
-#endif
                 });
             });
             var task6 = System.Threading.Tasks.Task.Run(() =>
@@ -424,9 +420,7 @@ namespace EvvaZa.Core
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_8_RECORDING
                     GlobalShelf.AddOrUpdateShelf<IRecordingConfigurationFactory>(new RecordingConfigurationFactory());
-#endif
                 });
             });
             var task9 = System.Threading.Tasks.Task.Run(() =>
@@ -912,7 +906,6 @@ namespace EvvaZa.Core
 
             // Dispose platform helper
             Logging.Debug($"CoreInitializer.Shutdown - Disposing platform helper");
-#if ISSUE_8_RECORDING
             if (GlobalShelf.TryGetFromShelf<IPlatformHelper>(out var platformHelper))
             {
                 if (platformHelper != null)
@@ -920,7 +913,6 @@ namespace EvvaZa.Core
                     platformHelper.Dispose();
                 }
             }
-#endif
 
             // Runs a second time at the end to catch subprocesses that services spawned while they
             // were being disposed.

@@ -3,7 +3,6 @@ using System.Net;
 using System.Net.Http;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using QuestPDF.Infrastructure;
 
 namespace EvvaZa.Core
 {

@@ -8,7 +8,6 @@ using System.Net.NetworkInformation;
 using EvvaZa.Core.Properties;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using QuestPDF.Infrastructure;
 
 namespace EvvaZa.Core
 {

@@ -58,7 +58,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     $"{GetType().Name} constructor completed",
                     memberName: ".ctor",
-                    filePath: "EvvaZa.Core/StatisticsService/StatisticsService.cs",
+                    sourceFilePath: "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 41
                 );
             }
@@ -67,7 +67,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: ".ctor",
-                    filePath: "EvvaZa.Core/StatisticsService/StatisticsService.cs",
+                    sourceFilePath: "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 43
                 );
             }
@@ -109,7 +109,7 @@ namespace EvvaZa.Core
                     Logging.Info(
                         $"StatisticsService started - logging every {LogIntervalMinutes} minutes",
                         memberName: "StartOperations",
-                        filePath:
+                        sourceFilePath:
                             "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                         lineNumber: 65
                     );
@@ -120,7 +120,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "StartOperations",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 68
                 );
@@ -147,7 +147,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "StopOperations",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 86
                 );
@@ -168,7 +168,7 @@ namespace EvvaZa.Core
                     Logging.Info(
                         snapshot.ToLogString(),
                         memberName: "OnTimerCallback",
-                        filePath:
+                        sourceFilePath:
                             "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                         lineNumber: 99
                     );
@@ -179,7 +179,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "OnTimerCallback",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 101
                 );
@@ -197,7 +197,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "CollectStatistics",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 114
                 );
@@ -246,7 +246,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "CollectStatisticsInternal",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 135
                 );
@@ -271,7 +271,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "CollectStatisticsInternal",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 149
                 );
@@ -288,7 +288,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "CollectStatisticsInternal",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 153
                 );
@@ -303,7 +303,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "CollectStatisticsInternal",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 154
                 );
@@ -338,7 +338,7 @@ namespace EvvaZa.Core
                         Logging.Debug(
                             exception,
                             memberName: "CollectStatisticsInternal",
-                            filePath:
+                            sourceFilePath:
                                 "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                             lineNumber: 172
                         );
@@ -350,7 +350,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "CollectStatisticsInternal",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 175
                 );
@@ -384,7 +384,7 @@ namespace EvvaZa.Core
                         Logging.Debug(
                             exception,
                             memberName: "CollectStatisticsInternal",
-                            filePath:
+                            sourceFilePath:
                                 "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                             lineNumber: 192
                         );
@@ -396,7 +396,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "CollectStatisticsInternal",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 195
                 );
@@ -428,7 +428,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "CollectStatisticsInternal",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 211
                 );
@@ -444,7 +444,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "CollectStatisticsInternal",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 214
                 );
@@ -462,7 +462,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "CollectStatisticsInternal",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 217
                 );
@@ -479,7 +479,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "CollectStatisticsInternal",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 220
                 );
@@ -532,7 +532,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "CalculateFileStatisticsBytesPerHour",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 265
                 );
@@ -551,7 +551,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "CalculateRecordedBytesPerHour",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 280
                 );
@@ -570,7 +570,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "CalculateTransferredBytesPerHour",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 295
                 );
@@ -592,7 +592,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "CalculateTransferredBytesPerHourForTargetStorage",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 311
                 );
@@ -633,7 +633,7 @@ namespace EvvaZa.Core
                     exception,
                     memberName:
                         "CalculateTransferredBytesPerHourByTargetStorage",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 340
                 );
@@ -659,7 +659,7 @@ namespace EvvaZa.Core
                     exception,
                     memberName:
                         "CalculateRecordedBytesPerHourForRecordingConfiguration",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 356
                 );
@@ -697,7 +697,7 @@ namespace EvvaZa.Core
                     exception,
                     memberName:
                         "CalculateRecordedBytesPerHourByRecordingConfiguration",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 385
                 );
@@ -780,7 +780,7 @@ namespace EvvaZa.Core
                             exception,
                             memberName:
                                 "CollectRecordedFileStatisticsSamples",
-                            filePath:
+                            sourceFilePath:
                                 "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                             lineNumber: 427
                         );
@@ -792,7 +792,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "CollectRecordedFileStatisticsSamples",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 430
                 );
@@ -873,7 +873,7 @@ namespace EvvaZa.Core
                             exception,
                             memberName:
                                 "CollectTransferFileStatisticsSamples",
-                            filePath:
+                            sourceFilePath:
                                 "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                             lineNumber: 460
                         );
@@ -885,7 +885,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "CollectTransferFileStatisticsSamples",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 463
                 );
@@ -1034,7 +1034,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "Dispose",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 578
                 );
@@ -1061,7 +1061,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "Dispose",
-                    filePath:
+                    sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
                     lineNumber: 594
                 );
@@ -1107,7 +1107,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "CollectProcessMetrics",
-                    filePath: "EvvaZa.Core/StatisticsService/StatisticsService.ProcessMetrics.cs",
+                    sourceFilePath: "EvvaZa.Core/StatisticsService/StatisticsService.ProcessMetrics.cs",
                     lineNumber: 47
                 );
             }
@@ -1130,7 +1130,7 @@ namespace EvvaZa.Core
                             Logging.Debug(
                                 exception,
                                 memberName: "CollectProcessMetrics",
-                                filePath: "EvvaZa.Core/StatisticsService/StatisticsService.ProcessMetrics.cs",
+                                sourceFilePath: "EvvaZa.Core/StatisticsService/StatisticsService.ProcessMetrics.cs",
                                 lineNumber: 55
                             );
                             return false;
@@ -1178,7 +1178,7 @@ namespace EvvaZa.Core
                             Logging.Debug(
                                 exception,
                                 memberName: "CollectProcessMetrics",
-                                filePath: "EvvaZa.Core/StatisticsService/StatisticsService.ProcessMetrics.cs",
+                                sourceFilePath: "EvvaZa.Core/StatisticsService/StatisticsService.ProcessMetrics.cs",
                                 lineNumber: 83
                             );
                         }
@@ -1196,7 +1196,7 @@ namespace EvvaZa.Core
                             Logging.Debug(
                                 exception,
                                 memberName: "CollectProcessMetrics",
-                                filePath: "EvvaZa.Core/StatisticsService/StatisticsService.ProcessMetrics.cs",
+                                sourceFilePath: "EvvaZa.Core/StatisticsService/StatisticsService.ProcessMetrics.cs",
                                 lineNumber: 87
                             );
                         }
@@ -1213,7 +1213,7 @@ namespace EvvaZa.Core
                 Logging.Debug(
                     exception,
                     memberName: "CollectProcessMetrics",
-                    filePath: "EvvaZa.Core/StatisticsService/StatisticsService.ProcessMetrics.cs",
+                    sourceFilePath: "EvvaZa.Core/StatisticsService/StatisticsService.ProcessMetrics.cs",
                     lineNumber: 93
                 );
             }

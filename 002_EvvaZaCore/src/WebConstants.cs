@@ -1,7 +1,5 @@
 using System;
 using System.Text;
-using Mictlanix.DotNet.Onvif.Common;
-using SharpOnvifCommon;
 
 namespace EvvaZa.Core;
 
