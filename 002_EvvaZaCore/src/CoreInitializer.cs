@@ -162,9 +162,7 @@ namespace EvvaZa.Core
                     // following ones from starting.
                     CoreHelper.TryCatchLogAndIgnore(() =>
                     {
-#if ISSUE_8_RECORDING
                         GlobalShelf.GetFromShelf<IRecordingService>().StartOperations();
-#endif
                     });
 
                     Logging.Debug($"CoreInitializer.InitializeHeavyServices - Preloading pending target storage metadata from temp cache");
@@ -436,18 +434,14 @@ namespace EvvaZa.Core
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_8_RECORDING
                     GlobalShelf.AddOrUpdateShelf<IVideoBackendService>(new VideoBackendService());
-#endif
                 });
             });
             var task11 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_8_RECORDING
                     GlobalShelf.AddOrUpdateShelf<IRecordingExportService>(new RecordingExportService());
-#endif
                 });
             });
             var task12 = System.Threading.Tasks.Task.Run(() =>
@@ -553,9 +547,7 @@ namespace EvvaZa.Core
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_8_RECORDING
                     GlobalShelf.AddOrUpdateShelf<IRestreamService>(new RestreamService());
-#endif
                 });
             });
             var task24 = System.Threading.Tasks.Task.Run(() =>
@@ -785,7 +777,6 @@ namespace EvvaZa.Core
 
             // Stop and dispose recording instances
             Logging.Debug($"CoreInitializer.Shutdown - Stopping all recording instances");
-#if ISSUE_8_RECORDING
             if (GlobalShelf.TryGetFromShelf<IRecordingService>(out var recordingService) && recordingService != null)
             {
                 try
@@ -800,11 +791,9 @@ namespace EvvaZa.Core
                     Logging.Warning($"CoreInitializer.Shutdown - Error disposing RecordingService: {ex}");
                 }
             }
-#endif
 
             // Stop restreams
             Logging.Debug($"CoreInitializer.Shutdown - Stopping all restreams");
-#if ISSUE_8_RECORDING
             if (GlobalShelf.TryGetFromShelf<IRestreamService>(out var restreamService) && restreamService != null)
             {
                 // Stopping and disposing each have their own try block, so a failed stop still
@@ -831,7 +820,6 @@ namespace EvvaZa.Core
                     Logging.Warning($"CoreInitializer.Shutdown - Error disposing RestreamService: {ex}");
                 }
             }
-#endif
 
             // Dispose file synchronization services
             Logging.Debug($"CoreInitializer.Shutdown - Disposing file synchronization services");

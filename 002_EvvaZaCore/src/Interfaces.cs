@@ -721,6 +721,7 @@ public interface IStoredFile : INotifyPropertyChanged, IIdentifiable, ITempFileP
     MillisecondsTimeSpan? Duration { get; set; }
     System.DateTimeOffset? StartTime { get; set; }
     System.DateTimeOffset? EndTime { get; set; }
+    DateTime CreatedAt { get; set; }
     string Extension { get; }
     bool PlaybackPositionSupported { get; }
     Task<TimeSpan?> GetCurrentChunkPositionInStreamAsync(double chunkPositionPercentage);

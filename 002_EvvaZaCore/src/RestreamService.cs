@@ -891,8 +891,8 @@ public class RestreamService : IRestreamService, IDisposable, IRestreamHealthSer
 		bool cameraReachable;
 		try
 		{
-			// The probe uses only saved credentials. If it fails or throws, fallback stays off.
-			cameraReachable = backendService.TestConnectionWithFFmpeg(device, useSavedCredentialsOnly: true);
+			// The probe goes to the camera directly, past the restream. If it fails or throws, fallback stays off.
+			cameraReachable = backendService.TestConnectionWithFFmpeg(device, forceDirectConnectionWithoutRestream: true);
 		}
 		catch (Exception ex)
 		{
@@ -973,7 +973,7 @@ public class RestreamService : IRestreamService, IDisposable, IRestreamHealthSer
 			// plus the probe times.
 			for (var attempt = 1; attempt <= RestreamHealthCheckAttempts; attempt++)
 			{
-				var healthy = backendService.TestConnectionWithFFmpeg(device, useSavedCredentialsOnly: false);
+				var healthy = backendService.TestConnectionWithFFmpeg(device, forceDirectConnectionWithoutRestream: false);
 				Logging.Debug($"{GetType().Name}.VerifyRestreamHealth - Attempt {attempt}/{RestreamHealthCheckAttempts} for device {device.Name}: {healthy}");
 				if (healthy)
 				{

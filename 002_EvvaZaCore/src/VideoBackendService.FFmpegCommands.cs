@@ -7,7 +7,6 @@ namespace EvvaZa.Core
     {
         private const string StreamRouteDirect = "direct";
         private const string StreamRouteRestream = "restream";
-        private const string VideoProcessingFallbackCodec = "libx264";
 
         /// <summary>
         ///     Estimates if the configured FFmpeg codecs are known to be incompatible.
@@ -96,10 +95,10 @@ namespace EvvaZa.Core
                 return true;
             }
 
-            // Opus with Slow is only rejected at or below Optimal, and AAC with Slow only at or
+            // Opus with Slow is only rejected at or below Medium, and AAC with Slow only at or
             // below High. This relies on the declared order of VideoQualityType values.
             if (videoType == VideoCodecType.AV1 && audioType == AudioCodecType.Opus && speed == CompressionSpeedType.Slow &&
-                quality.HasValue && quality.Value <= VideoQualityType.Optimal)
+                quality.HasValue && quality.Value <= VideoQualityType.Medium)
             {
                 return true;
             }

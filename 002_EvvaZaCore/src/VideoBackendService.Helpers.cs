@@ -1,4 +1,3 @@
-using OpenCvSharp;
 using System;
 using System.Diagnostics;
 using System.Globalization;

@@ -30,7 +30,7 @@ public partial class VideoBackendService
         return ExecuteSnapshot(device, deviceStream, outputFilePath, recordingConfiguration, addEvvaZaWatermark, "yuvj420p", null, $"-q:v {quality}");
     }
 
-    private bool ExecuteSnapshot(IDevice device, IDeviceStream deviceStream, string outputFilePath, IRecordingConfiguration? recordingConfiguration, bool addEvvaZaWatermark, string defaultPixelFormat, string? additionalScale = null, string? additionalParams = null)
+    private bool ExecuteSnapshot(IDevice device, IDeviceStream deviceStream, string outputFilePath, IRecordingConfiguration? recordingConfiguration, bool addEvvaZaWatermark, string defaultPixelFormat, string? scaleFilter = null, string? additionalParams = null)
     {
         Logging.Info($"[VideoBackend] ExecuteSnapshot - Device: {device?.Name}, RecordingConfig: {recordingConfiguration?.Name}");
         try
@@ -50,7 +50,7 @@ public partial class VideoBackendService
             // Build the FFmpeg command using dedicated method
             var fullFFmpegCommand = BuildSnapshotCommandInternal(device, deviceStream, outputFilePath, 
                 recordingConfiguration, addEvvaZaWatermark, outputPixelFormat, 
-                additionalScale, additionalParams);
+                scaleFilter, additionalParams);
             
             // Execute the command
             string stdout = string.Empty;

@@ -6,8 +6,14 @@ namespace EvvaZa.Core
 {
     public partial class VideoBackendService
     {
-        // Cache for stream auto-selection: stores last selected source and resolution per device
-        private readonly System.Collections.Concurrent.ConcurrentDictionary<Guid, (string source, string resolution)> _lastStreamSelectionByDevice = new System.Collections.Concurrent.ConcurrentDictionary<Guid, (string source, string resolution)>();
+        // Cache for stream auto-selection: stores last selected route and reason per device
+        private readonly System.Collections.Concurrent.ConcurrentDictionary<Guid, (string Route, string Reason)> _lastStreamSelectionByDevice = new System.Collections.Concurrent.ConcurrentDictionary<Guid, (string Route, string Reason)>();
+
+        /// <summary>
+        /// The built-in watermark image, beside the program; callers go on without it when it is
+        /// missing.
+        /// </summary>
+        private static string GetWatermarkFilePath() => Path.Combine(CoreHelper.CurrentApplicationDirectory, "Watermark.png");
 
         /// <summary>
         /// Returns an ffmpeg filter graph, or an empty string when no watermark image exists, so
