@@ -32,11 +32,18 @@ public static class PlayerCore
     public static bool IsInvalid => FileKind == ConfigurationFileKind.Invalid;
 
     /// <summary>
-    /// Starts the core the way the CLI does, in the Player runtime, and loads the configuration.
+    /// Starts the core the way the CLI does, in the Player runtime with the platform helper, and
+    /// loads the configuration.
     /// </summary>
     public static void Start()
     {
         AppRuntime.AppRuntimeType = AppRuntimeType.Player;
+        // InitializeCore initializes the platform helper registered before it (ffmpeg for exports).
+        if (!GlobalShelf.TryGetFromShelf<IPlatformHelper>(out var platformHelper) || platformHelper is null)
+        {
+            GlobalShelf.AddOrUpdateShelf<IPlatformHelper>(new PlatformHelper());
+        }
+
         CoreInitializer.InitializeCore(waitForInitialization: true);
         LoadConfiguration();
     }
