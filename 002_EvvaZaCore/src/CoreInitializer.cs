@@ -529,9 +529,7 @@ namespace EvvaZa.Core
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_12_LICENCE
                     GlobalShelf.AddOrUpdateShelf<ILicenseUsageService>(new LicenseUsageService());
-#endif
                 });
             });
             var task22 = System.Threading.Tasks.Task.Run(() =>

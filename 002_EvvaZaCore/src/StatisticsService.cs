@@ -59,7 +59,7 @@ namespace EvvaZa.Core
                     $"{GetType().Name} constructor completed",
                     memberName: ".ctor",
                     sourceFilePath: "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 41
+                    sourceLineNumber: 41
                 );
             }
             catch (Exception exception)
@@ -68,7 +68,7 @@ namespace EvvaZa.Core
                     exception,
                     memberName: ".ctor",
                     sourceFilePath: "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 43
+                    sourceLineNumber: 43
                 );
             }
         }
@@ -111,7 +111,7 @@ namespace EvvaZa.Core
                         memberName: "StartOperations",
                         sourceFilePath:
                             "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                        lineNumber: 65
+                        sourceLineNumber: 65
                     );
                 }
             }
@@ -122,7 +122,7 @@ namespace EvvaZa.Core
                     memberName: "StartOperations",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 68
+                    sourceLineNumber: 68
                 );
             }
         }
@@ -149,7 +149,7 @@ namespace EvvaZa.Core
                     memberName: "StopOperations",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 86
+                    sourceLineNumber: 86
                 );
             }
         }
@@ -170,7 +170,7 @@ namespace EvvaZa.Core
                         memberName: "OnTimerCallback",
                         sourceFilePath:
                             "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                        lineNumber: 99
+                        sourceLineNumber: 99
                     );
                 }
             }
@@ -181,7 +181,7 @@ namespace EvvaZa.Core
                     memberName: "OnTimerCallback",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 101
+                    sourceLineNumber: 101
                 );
             }
         }
@@ -199,7 +199,7 @@ namespace EvvaZa.Core
                     memberName: "CollectStatistics",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 114
+                    sourceLineNumber: 114
                 );
                 // An empty snapshot is returned instead of throwing, so callers and the timer
                 // always receive a value.
@@ -248,7 +248,7 @@ namespace EvvaZa.Core
                     memberName: "CollectStatisticsInternal",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 135
+                    sourceLineNumber: 135
                 );
             }
 
@@ -273,7 +273,7 @@ namespace EvvaZa.Core
                     memberName: "CollectStatisticsInternal",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 149
+                    sourceLineNumber: 149
                 );
             }
 
@@ -290,7 +290,7 @@ namespace EvvaZa.Core
                     memberName: "CollectStatisticsInternal",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 153
+                    sourceLineNumber: 153
                 );
             }
             try
@@ -305,7 +305,7 @@ namespace EvvaZa.Core
                     memberName: "CollectStatisticsInternal",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 154
+                    sourceLineNumber: 154
                 );
             }
 
@@ -340,7 +340,7 @@ namespace EvvaZa.Core
                             memberName: "CollectStatisticsInternal",
                             sourceFilePath:
                                 "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                            lineNumber: 172
+                            sourceLineNumber: 172
                         );
                     }
                 }
@@ -352,7 +352,7 @@ namespace EvvaZa.Core
                     memberName: "CollectStatisticsInternal",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 175
+                    sourceLineNumber: 175
                 );
             }
             // Sizes are in binary gigabytes. For example, 1073741824 bytes gives 1.0.
@@ -386,7 +386,7 @@ namespace EvvaZa.Core
                             memberName: "CollectStatisticsInternal",
                             sourceFilePath:
                                 "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                            lineNumber: 192
+                            sourceLineNumber: 192
                         );
                     }
                 }
@@ -398,7 +398,7 @@ namespace EvvaZa.Core
                     memberName: "CollectStatisticsInternal",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 195
+                    sourceLineNumber: 195
                 );
             }
             var targetStoragesUsageGB =
@@ -430,7 +430,7 @@ namespace EvvaZa.Core
                     memberName: "CollectStatisticsInternal",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 211
+                    sourceLineNumber: 211
                 );
             }
 
@@ -446,7 +446,7 @@ namespace EvvaZa.Core
                     memberName: "CollectStatisticsInternal",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 214
+                    sourceLineNumber: 214
                 );
             }
 
@@ -464,7 +464,7 @@ namespace EvvaZa.Core
                     memberName: "CollectStatisticsInternal",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 217
+                    sourceLineNumber: 217
                 );
             }
 
@@ -481,7 +481,7 @@ namespace EvvaZa.Core
                     memberName: "CollectStatisticsInternal",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 220
+                    sourceLineNumber: 220
                 );
             }
 
@@ -534,7 +534,7 @@ namespace EvvaZa.Core
                     memberName: "CalculateFileStatisticsBytesPerHour",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 265
+                    sourceLineNumber: 265
                 );
                 return new FileStatisticsRateResult(0.0, 0.0, 0);
             }
@@ -553,7 +553,7 @@ namespace EvvaZa.Core
                     memberName: "CalculateRecordedBytesPerHour",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 280
+                    sourceLineNumber: 280
                 );
                 return 0.0;
             }
@@ -572,7 +572,7 @@ namespace EvvaZa.Core
                     memberName: "CalculateTransferredBytesPerHour",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 295
+                    sourceLineNumber: 295
                 );
                 return 0.0;
             }
@@ -594,7 +594,7 @@ namespace EvvaZa.Core
                     memberName: "CalculateTransferredBytesPerHourForTargetStorage",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 311
+                    sourceLineNumber: 311
                 );
                 return 0.0;
             }
@@ -635,7 +635,7 @@ namespace EvvaZa.Core
                         "CalculateTransferredBytesPerHourByTargetStorage",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 340
+                    sourceLineNumber: 340
                 );
             }
 
@@ -661,7 +661,7 @@ namespace EvvaZa.Core
                         "CalculateRecordedBytesPerHourForRecordingConfiguration",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 356
+                    sourceLineNumber: 356
                 );
                 return 0.0;
             }
@@ -699,7 +699,7 @@ namespace EvvaZa.Core
                         "CalculateRecordedBytesPerHourByRecordingConfiguration",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 385
+                    sourceLineNumber: 385
                 );
             }
 
@@ -782,7 +782,7 @@ namespace EvvaZa.Core
                                 "CollectRecordedFileStatisticsSamples",
                             sourceFilePath:
                                 "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                            lineNumber: 427
+                            sourceLineNumber: 427
                         );
                     }
                 }
@@ -794,7 +794,7 @@ namespace EvvaZa.Core
                     memberName: "CollectRecordedFileStatisticsSamples",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 430
+                    sourceLineNumber: 430
                 );
             }
 
@@ -875,7 +875,7 @@ namespace EvvaZa.Core
                                 "CollectTransferFileStatisticsSamples",
                             sourceFilePath:
                                 "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                            lineNumber: 460
+                            sourceLineNumber: 460
                         );
                     }
                 }
@@ -887,7 +887,7 @@ namespace EvvaZa.Core
                     memberName: "CollectTransferFileStatisticsSamples",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 463
+                    sourceLineNumber: 463
                 );
             }
 
@@ -1036,7 +1036,7 @@ namespace EvvaZa.Core
                     memberName: "Dispose",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 578
+                    sourceLineNumber: 578
                 );
             }
         }
@@ -1063,7 +1063,7 @@ namespace EvvaZa.Core
                     memberName: "Dispose",
                     sourceFilePath:
                         "EvvaZa.Core/StatisticsService/StatisticsService.cs",
-                    lineNumber: 594
+                    sourceLineNumber: 594
                 );
             }
         }
@@ -1108,7 +1108,7 @@ namespace EvvaZa.Core
                     exception,
                     memberName: "CollectProcessMetrics",
                     sourceFilePath: "EvvaZa.Core/StatisticsService/StatisticsService.ProcessMetrics.cs",
-                    lineNumber: 47
+                    sourceLineNumber: 47
                 );
             }
 
@@ -1131,7 +1131,7 @@ namespace EvvaZa.Core
                                 exception,
                                 memberName: "CollectProcessMetrics",
                                 sourceFilePath: "EvvaZa.Core/StatisticsService/StatisticsService.ProcessMetrics.cs",
-                                lineNumber: 55
+                                sourceLineNumber: 55
                             );
                             return false;
                         }
@@ -1179,7 +1179,7 @@ namespace EvvaZa.Core
                                 exception,
                                 memberName: "CollectProcessMetrics",
                                 sourceFilePath: "EvvaZa.Core/StatisticsService/StatisticsService.ProcessMetrics.cs",
-                                lineNumber: 83
+                                sourceLineNumber: 83
                             );
                         }
                     }
@@ -1197,7 +1197,7 @@ namespace EvvaZa.Core
                                 exception,
                                 memberName: "CollectProcessMetrics",
                                 sourceFilePath: "EvvaZa.Core/StatisticsService/StatisticsService.ProcessMetrics.cs",
-                                lineNumber: 87
+                                sourceLineNumber: 87
                             );
                         }
                     }
@@ -1214,7 +1214,7 @@ namespace EvvaZa.Core
                     exception,
                     memberName: "CollectProcessMetrics",
                     sourceFilePath: "EvvaZa.Core/StatisticsService/StatisticsService.ProcessMetrics.cs",
-                    lineNumber: 93
+                    sourceLineNumber: 93
                 );
             }
 

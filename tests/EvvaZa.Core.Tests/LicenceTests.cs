@@ -74,6 +74,63 @@ public class LicenceTests
         Assert.False(File.Exists(LicenseConfirmationConstants.GetLicenseConfirmationFilePath(placeholder.KeyString)));
     }
 
+    [Fact]
+    public void WithoutLicenceOnlyOneCameraIsRecorded()
+    {
+        CoreFixture.InitializeCore();
+        var runtime = GlobalShelf.GetFromShelf<IAppRuntime>();
+        runtime.ResetPersistenceObject();
+        var shelved = GlobalShelf.GetFromShelf<ILicenseUsageService>();
+        var shelvedEventLog = GlobalShelf.GetFromShelf<IEventLogService>();
+        var eventLog = new CapturedEventLog();
+        GlobalShelf.AddOrUpdateShelf<IEventLogService>(eventLog);
+        using var usage = new LicenseUsageService();
+        GlobalShelf.AddOrUpdateShelf<ILicenseUsageService>(usage);
+        try
+        {
+            var entrance = AddRecordingCamera(runtime, "Entrance");
+            var yard = AddRecordingCamera(runtime, "Yard");
+
+            Assert.Equal(LicenseDefaults.FreeSlotCount, usage.LicensedSlotLimit);
+            Assert.True(entrance.RecordingConfigurations.Single().ShouldCurrentlyRecord);
+            Assert.False(yard.RecordingConfigurations.Single().ShouldCurrentlyRecord);
+            Assert.True(usage.HasActiveSlotForDevice(entrance));
+            Assert.False(usage.HasActiveSlotForDevice(yard));
+            Assert.Contains(eventLog.EventLogEntries.OfType<LicenseSlotUnavailableEventLogEntry>(), e => e.Identifiers.Contains(yard.Identifier));
+        }
+        finally
+        {
+            GlobalShelf.AddOrUpdateShelf<ILicenseUsageService>(shelved);
+            GlobalShelf.AddOrUpdateShelf<IEventLogService>(shelvedEventLog);
+            runtime.ResetPersistenceObject();
+        }
+    }
+
+    private static IDevice AddRecordingCamera(IAppRuntime runtime, string name)
+    {
+        var device = GlobalShelf.GetFromShelf<IDeviceFactory>().Create();
+        device.CustomName = name;
+        var recording = GlobalShelf.GetFromShelf<IRecordingConfigurationFactory>().Create(new VideoRecordingConfiguration());
+        recording.IsEnabled = true;
+        device.RecordingConfigurations.Add(recording);
+        runtime.Configuration.NodeHierarchy.Add(device);
+        return device;
+    }
+
+    /// <summary>
+    /// Keeps entries in the calling thread; the core's event log posts them to the UI dispatcher,
+    /// which no test pumps.
+    /// </summary>
+    private sealed class CapturedEventLog : IEventLogService
+    {
+        public ConcurrentObservableCollection<IEventLogEntry> EventLogEntries { get; } = new();
+        public void AddLogEntry(IEventLogEntry eventLogEntry) => EventLogEntries.Add(eventLogEntry);
+        public void AddLogEntriesInBulk(IEnumerable<IEventLogEntry> entries) { foreach (var entry in entries) EventLogEntries.Add(entry); }
+        public void ClearEventLog() => EventLogEntries.Clear();
+        public void ClearEventLogBeforeDate(DateTime date) { }
+        public void RemoveOldEventLogs() { }
+    }
+
     /// <summary>
     /// Sends the licence API request, unchanged in path, to a port on 127.0.0.1 where nothing
     /// listens, instead of the fixed licence host.
