@@ -168,9 +168,7 @@ namespace EvvaZa.Core
                     Logging.Debug($"CoreInitializer.InitializeHeavyServices - Preloading pending target storage metadata from temp cache");
                     // The pending metadata preload has to finish before the synchronization
                     // services below start.
-#if ISSUE_9_STORAGE
                     CoreHelper.TryCatchLogAndIgnore(FileSynchronizationServiceMetadataCache.PreloadPendingMetadataFromTemp);
-#endif
 
                     // Start file synchronization services after the initial UI has been presented to the user
                     // These services are resource-intensive and should not block the initial window display
@@ -425,9 +423,7 @@ namespace EvvaZa.Core
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_9_STORAGE
                     GlobalShelf.AddOrUpdateShelf<ITargetStorageFactory>(new TargetStorageFactory());
-#endif
                 });
             });
             var task10 = System.Threading.Tasks.Task.Run(() =>
@@ -448,27 +444,21 @@ namespace EvvaZa.Core
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_11_DETECTION
                     GlobalShelf.AddOrUpdateShelf<IFloorPlanService>(new FloorPlanService());
-#endif
                 });
             });
             var task13 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_11_DETECTION
                     GlobalShelf.AddOrUpdateShelf<IPdfExportService>(new PdfExportService());
-#endif
                 });
             });
             var task14 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_11_DETECTION
                     GlobalShelf.AddOrUpdateShelf<IImageExportService>(new ImageExportService());
-#endif
                 });
             });
             var task15 = System.Threading.Tasks.Task.Run(() =>
@@ -536,9 +526,7 @@ namespace EvvaZa.Core
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_8_RECORDING
                     GlobalShelf.AddOrUpdateShelf<IRecordingService>(new RecordingService());
-#endif
                 });
             });
             var task23 = System.Threading.Tasks.Task.Run(() =>
@@ -552,27 +540,21 @@ namespace EvvaZa.Core
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_9_STORAGE
                     GlobalShelf.AddOrUpdateShelf<IFileSynchronizationTempFoldersToStoredFilesService>(new FileSynchronizationTempFoldersToStoredFilesService());
-#endif
                 });
             });
             var task25 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_9_STORAGE
                     GlobalShelf.AddOrUpdateShelf<IFileSynchronizationStoredFilesToTargetStoragesService>(new FileSynchronizationStoredFilesToTargetStoragesService());
-#endif
                 });
             });
             var task26 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_9_STORAGE
                     GlobalShelf.AddOrUpdateShelf<IFileSynchronizationTargetStoragesToStoredFilesService>(new FileSynchronizationTargetStoragesToStoredFilesService());
-#endif
                 });
             });
             var task27 = System.Threading.Tasks.Task.Run(() =>

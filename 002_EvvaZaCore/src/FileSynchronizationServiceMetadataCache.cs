@@ -226,7 +226,7 @@ namespace EvvaZa.Core
                 var targetStorages = FileSynchronizationHelper.CreateStableSnapshot(
                         appRuntime.Configuration.GetAllDevicesAndRecordingConfigurationsPairsRecursively(),
                         nameof(PreloadPendingMetadataFromTemp) + ".ConfigPairs")
-                    .SelectMany(pair => FileSynchronizationHelper.CreateStableSnapshot(pair.RecordingConfiguration?.TargetStorages, nameof(PreloadPendingMetadataFromTemp) + ".TargetStorages"))
+                    .SelectMany(pair => FileSynchronizationHelper.CreateStableSnapshot(pair.recordingConfiguration?.TargetStorages, nameof(PreloadPendingMetadataFromTemp) + ".TargetStorages"))
                     .Where(targetStorage => targetStorage != null)
                     .GroupBy(targetStorage => targetStorage.Identifier)
                     .Select(group => group.First())

@@ -97,7 +97,7 @@ namespace EvvaZa.Core
         {
             // Any single due item is enough, so the enumeration stops at the first one instead of
             // building the whole list.
-            foreach (var _ in GetPendingTargetStorageTransfersInternal(requireAnyDue: true))
+            foreach (var _ in GetPendingTargetStorageTransfersInternal(allowOldFileByAgeFallback: true))
             {
                 return true;
             }

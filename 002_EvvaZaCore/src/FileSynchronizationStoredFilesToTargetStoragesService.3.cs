@@ -251,8 +251,8 @@ namespace EvvaZa.Core
                 .Where(sf => IsStoredFileReadyOnDisk(
                     sf,
                     recordingConfig,
-                    includeProcessing: false,
-                    allowProgressFlagFallback: false,
+                    applyCooldown: false,
+                    logReason: false,
                     allowOldFileByAgeFallback: allowOldFileByAgeFallback))
                 .ToList();
         }

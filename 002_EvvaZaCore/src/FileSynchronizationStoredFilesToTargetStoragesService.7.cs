@@ -35,7 +35,7 @@ internal sealed partial class FileSynchronizationStoredFilesToTargetStoragesServ
     private DateTime _lastTransferLoopStartedAtUtc = DateTime.UtcNow;
     private DateTime _lastTransferLoopCompletedAtUtc = DateTime.UtcNow;
     private readonly ConcurrentDictionary<(Guid StoredFileId, Guid TargetStorageId), (IStoredFile StoredFile, ITargetStorage TargetStorage)> _activeTargetStorageTransfers = new();
-    private readonly ConcurrentQueue<(IStoredFile StoredFile, ITargetStorage TargetStorage, DateTime CompletedAtUtc, double ElapsedSeconds)> _completedTargetStorageTransfers = new();
+    private readonly ConcurrentQueue<(IStoredFile storedFile, ITargetStorage targetStorage, DateTime completedAt, double averageSpeedKibPerSecond)> _completedTargetStorageTransfers = new();
     private readonly ConcurrentDictionary<(Guid StoredFileId, Guid TargetStorageId), DateTime> _activeTargetStorageTransferStartTimes = new();
     private readonly ConcurrentDictionary<Guid, TransferTaskInfo> _runningTransferTasks = new();
     private readonly ConcurrentDictionary<Guid, TargetStorageFailureState> _targetStorageFailureStates = new();

@@ -275,6 +275,10 @@ public interface IIniConfiguration
     bool NotifyWhenANewVersionIsAvailable { get; set; }
 
     bool OnvifDiscoveryEnabled { get; set; }
+    /// <summary>
+    /// Where ONVIF WS-Discovery probes are sent: "host" (port 3702) or "host:port".
+    /// </summary>
+    string OnvifDiscoveryAddress { get; set; }
 
     bool RtspDiscoveryEnabled { get; set; }
 
@@ -510,13 +514,11 @@ public interface IGoogleDriveClientAdapter : IDisposable
     Task<Google.Apis.Drive.v3.Data.File> CreateFileAsync(
         Google.Apis.Drive.v3.Data.File metadata,
         string fields);
-#if ISSUE_9_STORAGE // GoogleDriveUploadResult lives in ProviderAdapters.cs (issue 9)
     Task<GoogleDriveUploadResult> UploadFileAsync(
         Google.Apis.Drive.v3.Data.File metadata,
         System.IO.Stream stream,
         string contentType,
         string fields);
-#endif
     Task DownloadFileAsync(string fileId, System.IO.Stream output);
     Task DeleteFileAsync(string fileId);
     Task<Google.Apis.Drive.v3.Data.File> UpdateFileAsync(
@@ -593,9 +595,7 @@ public interface IFtpClientAdapter : IDisposable
 
 public interface IGoogleDriveOAuthAdapter
 {
-#if ISSUE_9_STORAGE // GoogleDriveOAuthTokenResponse lives in ProviderAdapters.cs (issue 9)
     Task<GoogleDriveOAuthTokenResponse> RefreshAccessTokenAsync(string refreshToken);
-#endif
 }
 
 public interface IDropboxOAuthAdapter
@@ -710,23 +710,26 @@ public interface ILicenseUsageService
     void RefreshDeviceNameSharing();
 }
 
-public interface IStoredFile : INotifyPropertyChanged, IIdentifiable, ITempFilePathIdentifier
+public interface IStoredFile : IIdentifiable, ITempFilePathIdentifier
 {
-    string Name { get; set; }
-    string? CustomName { get; set; }
-    bool Locked { get; set; }
-    string? Notes { get; set; }
-    IStoredFolder Folder { get; set; }
-    DiskSpace UsedSpace { get; set; }
-    MillisecondsTimeSpan? Duration { get; set; }
-    System.DateTimeOffset? StartTime { get; set; }
-    System.DateTimeOffset? EndTime { get; set; }
+    Guid DeviceIdentifier { get; set; }
+    Guid RecordingConfigurationIdentifier { get; set; }
+    string FilePath { get; set; }
+    string FileName { get; set; }
     DateTime CreatedAt { get; set; }
-    string Extension { get; }
-    bool PlaybackPositionSupported { get; }
-    Task<TimeSpan?> GetCurrentChunkPositionInStreamAsync(double chunkPositionPercentage);
-    Task<double?> GetCurrentRecordingPositionInPercentAsync();
-    DisplayName DisplayName { get; }
+    Bytes Size { get; set; }
+    System.Collections.ObjectModel.ObservableCollection<ITargetStorageFileProcess> TargetStorageFileProcesses { get; set; }
+    /// <summary>
+    /// The target storages a file listed from a storage was found on.
+    /// </summary>
+    System.Collections.ObjectModel.ObservableCollection<ITargetStorage> SourceTargetStorages { get; set; }
+    /// <summary>
+    /// Null while unknown.
+    /// </summary>
+    Seconds Duration { get; set; }
+    string? FileHash { get; set; }
+    IDevice? GetDevice();
+    IRecordingConfiguration? GetRecordingConfiguration();
 }
 
 public interface IFileSynchronizationTempFoldersToStoredFilesService : IDisposable
@@ -753,7 +756,7 @@ public interface IFileSynchronizationStoredFilesToTargetStoragesService : IDispo
     /// Returns at most maxCount entries, each with its completion time in UTC and its transfer
     /// speed.
     /// </summary>
-    IEnumerable<(IStoredFile StoredFile, ITargetStorage TargetStorage, System.DateTime CompletedAtUtc, double TransferSpeedKibPerSecond)> GetCompletedTargetStorageTransfers(int maxCount);
+    IEnumerable<(IStoredFile storedFile, ITargetStorage targetStorage, System.DateTime completedAt, double averageSpeedKibPerSecond)> GetCompletedTargetStorageTransfers(int maxCount);
 
     double GetCurrentTransferSpeedKibPerSecond();
 
@@ -998,9 +1001,7 @@ public interface IAudioDetectionService : IDisposable
     event EventHandler<SecurityAudioEventArgs>? SecurityEventDetected;
     List<string> GetEnabledCategories();
     void SetEnabledCategories(List<string> categories);
-#if ISSUE_11_DETECTION // AudioDetectionStatistics lives in AudioDetectionService.cs (issue 11)
     AudioDetectionStatistics GetStatistics();
-#endif
 }
 
 public interface IImageExportService

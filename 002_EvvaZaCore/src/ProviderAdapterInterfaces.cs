@@ -33,7 +33,7 @@ public interface IOneDriveTransferAdapter
     Task<DriveItem?> UploadLargeFileAsync(UploadSession uploadSession, Stream stream);
 }
 
-public interface ISftpClientAdapter
+public interface ISftpClientAdapter : IDisposable
 {
     bool IsConnected { get; }
     void Connect();

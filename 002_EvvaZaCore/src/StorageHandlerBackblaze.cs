@@ -741,7 +741,7 @@ namespace EvvaZa.Core
         /// <summary>
         /// Gets a list of files with their file sizes from Backblaze B2 storage as a streaming tuple of (name, size) pairs.
         /// </summary>
-        public Task<FailableReturn<IAsyncEnumerable<(string Name, Bytes Size)>>> ListFilesWithByteSizeAsync(int timeoutInSeconds)
+        public Task<FailableReturn<IAsyncEnumerable<(string FileName, Bytes FileSize)>>> ListFilesWithByteSizeAsync(int timeoutInSeconds)
         {
             Logging.Debug($"{GetType().Name}.ListFilesWithByteSizeAsync started - BucketName: {BucketName}, FolderPath: {FolderPath}");
             // Same lazy behaviour as ListFilesAsync: errors show up in exceptionList only after

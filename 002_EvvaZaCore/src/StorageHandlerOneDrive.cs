@@ -121,7 +121,7 @@ namespace EvvaZa.Core
                     }
                     else
                     {
-                        Process.Start(new ProcessStartInfo { FileName = authUrl, UseShellExecute = true });
+                        System.Diagnostics.Process.Start(new ProcessStartInfo { FileName = authUrl, UseShellExecute = true });
                     }
                 }
                 catch (Exception ex)
@@ -797,7 +797,7 @@ namespace EvvaZa.Core
         /// <summary>
         /// Enumerates all files in the OneDrive storage
         /// </summary>
-        public Task<FailableReturn<IAsyncEnumerable<(string Path, Bytes Size)>>> ListFilesWithByteSizeAsync(int timeoutInSeconds)
+        public Task<FailableReturn<IAsyncEnumerable<(string FileName, Bytes FileSize)>>> ListFilesWithByteSizeAsync(int timeoutInSeconds)
         {
             Logging.Debug($"{GetType().Name}.ListFilesWithByteSizeAsync started - FolderName: {FolderName}");
 

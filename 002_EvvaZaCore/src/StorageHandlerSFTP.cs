@@ -469,7 +469,7 @@ public class StorageHandlerSFTP : IStorageHandler
     /// </summary>
     /// <param name="timeoutInSeconds">Operation timeout in seconds</param>
     /// <returns>List of files with sizes and possible exceptions</returns>
-    public Task<FailableReturn<IAsyncEnumerable<(string FileName, Bytes Size)>>> ListFilesWithByteSizeAsync(int timeoutInSeconds)
+    public Task<FailableReturn<IAsyncEnumerable<(string FileName, Bytes FileSize)>>> ListFilesWithByteSizeAsync(int timeoutInSeconds)
     {
         Logging.Debug($"{GetType().Name}.ListFilesWithByteSizeAsync started - RemotePath: {RemotePath}");
         var exceptionList = new List<Exception>();

@@ -476,7 +476,7 @@ namespace EvvaZa.Core
             return Task.FromResult(new FailableReturn<IAsyncEnumerable<string>>(fileNames, exceptionList));
         }
 
-        public Task<FailableReturn<IAsyncEnumerable<(string filePath, Bytes sizeInBytes)>>> ListFilesWithByteSizeAsync(int timeoutInSeconds)
+        public Task<FailableReturn<IAsyncEnumerable<(string FileName, Bytes FileSize)>>> ListFilesWithByteSizeAsync(int timeoutInSeconds)
         {
             Logging.Debug($"{GetType().Name}.ListFilesWithByteSizeAsync started - RemotePath: {RemotePath}");
             var exceptionList = new List<Exception>();
