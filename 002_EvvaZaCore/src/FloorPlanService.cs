@@ -211,7 +211,7 @@ public class FloorPlanService : IFloorPlanService
         var destPath = Path.Combine(floorDir, safeFileName);
         // The old path is resolved before the floor is changed, so it still points at the image
         // this upload replaces. The old file is only deleted after the new one is fully written.
-        var oldImagePath = GetFloorPlanImagePath(floor);
+        string oldImagePath = GetFloorPlanImagePath(floor);
 
         try
         {

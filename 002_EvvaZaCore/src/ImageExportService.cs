@@ -154,9 +154,9 @@ namespace EvvaZa.Core
                         originalFloorPath,
                         cameraPositions,
                         GetCameraLabelText,
-                        includeRoomOverlays: true,
-                        outputFormat: imageFormat,
-                        jpegQuality: 90
+                        includeCameras: true,
+                        imageFormat: imageFormat,
+                        quality: 90
                     );
 
                     if (imageBytes != null)
