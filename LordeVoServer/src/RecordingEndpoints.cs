@@ -123,7 +123,7 @@ public static class PlayerRecordings
     {
         foreach (var storage in file.SourceTargetStorages)
         {
-            if (await storage.GetLocalPlaybackPathAsync(file.FilePath) is { } path)
+            if (storage is TargetStorage targetStorage && await targetStorage.GetLocalPlaybackPathAsync(file.FilePath) is { } path)
             {
                 return path;
             }

@@ -27,7 +27,7 @@ public static class StorageEndpoints
                 var handler = entry.Storage.StorageHandler;
                 return new StorageSummaryDto(entry.Storage.Identifier, entry.Storage.Name, entry.Storage.IsEnabled,
                     entry.Device.Name, entry.Device.Identifier, entry.Configuration.Name, entry.Configuration.Identifier,
-                    HandlerId(handler), handler?.Name ?? string.Empty, handler is StorageHandlerFilesystemPath,
+                    HandlerId(handler), DisplayName(handler), handler is StorageHandlerFilesystemPath,
                     storageFiles.Count, usedBytes, BinarySizeFormatter.FormatBytes(usedBytes, "0.##"),
                     index > 0, index < all.Count - 1);
             }).ToList();
@@ -36,8 +36,8 @@ public static class StorageEndpoints
         storages.MapGet("handlers", () => HandlerTypes().Select(type =>
         {
             var handler = (IStorageHandler)Activator.CreateInstance(type)!;
-            return new StorageHandlerDescriptorDto(HandlerId(handler), handler.Name, handler.Name,
-                handler is StorageHandlerFilesystemPath, handler is StorageHandlerOneDrive,
+            return new StorageHandlerDescriptorDto(HandlerId(handler), DisplayName(handler), DisplayName(handler),
+                handler is StorageHandlerFilesystemPath, handler is StorageHandlerOneDrive or StorageHandlerGoogleDrive or StorageHandlerDropbox,
                 SettingProperties(type).Select(property => new StorageHandlerFieldDto(property.Name, property.Name, InputType(property),
                     false, property.PropertyType == typeof(SecretString))).ToList());
         }).ToList());
@@ -169,7 +169,7 @@ public static class StorageEndpoints
             : SettingProperties(handler.GetType()).ToDictionary(property => property.Name,
                 property => Convert.ToString(property.GetValue(handler) is SecretString secret ? secret.Value : property.GetValue(handler), CultureInfo.InvariantCulture) ?? string.Empty);
         return new StorageDetailDto(entry.Storage.Identifier, entry.Storage.Name, entry.Storage.IsEnabled, entry.Device.Name, entry.Device.Identifier,
-            entry.Configuration.Name, entry.Configuration.Identifier, HandlerId(handler), handler?.Name ?? string.Empty,
+            entry.Configuration.Name, entry.Configuration.Identifier, HandlerId(handler), DisplayName(handler),
             handler is StorageHandlerFilesystemPath, settings);
     }
 
@@ -182,6 +182,12 @@ public static class StorageEndpoints
 
     private static string HandlerId(IStorageHandler? handler) =>
         handler is null ? string.Empty : handler.GetType().Name.Replace(HandlerPrefix, string.Empty).ToLowerInvariant();
+
+    /// <summary>
+    /// Every handler names itself by a Name property, which IStorageHandler does not carry.
+    /// </summary>
+    private static string DisplayName(IStorageHandler? handler) =>
+        handler?.GetType().GetProperty("Name")?.GetValue(handler) as string ?? HandlerId(handler);
 
     private static IEnumerable<PropertyInfo> SettingProperties(Type handlerType) => handlerType
         .GetProperties(BindingFlags.Public | BindingFlags.Instance)

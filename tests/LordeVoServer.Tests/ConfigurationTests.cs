@@ -57,3 +57,35 @@ public sealed class ConfigurationTests(ServerFixture server)
         Assert.True((await PostAsync(client, "configuration/remove-encryption", new ConfigurationPasswordRequestDto("pw-2"))).Success);
     }
 }
+
+[Collection(nameof(ServerCollection))]
+public sealed class ImportTests(ServerFixture server)
+{
+    [Fact]
+    public async Task ImportedConfigFile_AddsItsStoragesOnce_AndNeedsItsPassword()
+    {
+        var client = await server.SignedInClientAsync();
+        var device = new DeviceFactory().Create();
+        device.CustomName = "Imported camera";
+        var recordingConfiguration = new RecordingConfigurationFactory().Create(new VideoRecordingConfiguration());
+        recordingConfiguration.TargetStorages.Add(new TargetStorage(new StorageHandlerFilesystemPath { BasePath = server.Root }) { CustomName = "Imported" });
+        device.RecordingConfigurations.Add(recordingConfiguration);
+        var configuration = new Configuration();
+        configuration.NodeHierarchy.Add(device);
+        var payload = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(ConfigurationFileSerializer.Serialize(configuration, "import-pw")));
+
+        var refused = await client.PostAsJsonAsync("api/import/config", new ConfigImportRequestDto("export.json", payload, "wrong"));
+        Assert.Equal(System.Net.HttpStatusCode.BadRequest, refused.StatusCode);
+
+        var first = await client.PostAsJsonAsync("api/import/config", new ConfigImportRequestDto("export.json", payload, "import-pw"));
+        Assert.Equal(1, (await first.Content.ReadFromJsonAsync<ConfigImportResultDto>())!.AddedStorages);
+        var again = await client.PostAsJsonAsync("api/import/config", new ConfigImportRequestDto("export.json", payload, "import-pw"));
+        var result = (await again.Content.ReadFromJsonAsync<ConfigImportResultDto>())!;
+        Assert.Equal((0, 1), (result.AddedStorages, result.SkippedStorages));
+
+        var storages = (await client.GetFromJsonAsync<List<StorageSummaryDto>>("api/storages"))!;
+        var imported = Assert.Single(storages, storage => storage.Name == "Imported");
+        Assert.Equal("Imported camera", imported.DeviceName);
+        (await client.DeleteAsync($"api/storages/{imported.Id}")).EnsureSuccessStatusCode();
+    }
+}
