@@ -200,12 +200,10 @@ namespace EvvaZa.Core
                     Logging.Debug($"CoreInitializer.InitializeHeavyServices - Starting PTZ sequence execution service");
                     CoreHelper.TryCatchLogAndIgnore(() =>
                     {
-#if ISSUE_10_ONVIF
                         if (GlobalShelf.TryGetFromShelf<IPtzSequenceExecutionService>(out var ptzSequenceExecutionService) && ptzSequenceExecutionService != null)
                         {
                             ptzSequenceExecutionService.StartOperations();
                         }
-#endif
                     });
 
                     List<Task> backgroundTasksToWaitFor = [];
@@ -501,18 +499,14 @@ namespace EvvaZa.Core
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_10_ONVIF
                     GlobalShelf.AddOrUpdateShelf<IOnvifService>(new OnvifService());
-#endif
                 });
             });
             var task20 = System.Threading.Tasks.Task.Run(() =>
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_10_ONVIF
                     GlobalShelf.AddOrUpdateShelf<IRtspScannerService>(new RtspScannerService());
-#endif
                 });
             });
             var task21 = System.Threading.Tasks.Task.Run(() =>
@@ -561,9 +555,7 @@ namespace EvvaZa.Core
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_10_ONVIF
                     GlobalShelf.AddOrUpdateShelf<IPtzControllerFactory>(new PtzControllerFactory());
-#endif
                 });
             });
             var task28 = System.Threading.Tasks.Task.Run(() =>
@@ -579,9 +571,7 @@ namespace EvvaZa.Core
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_10_ONVIF
                     GlobalShelf.AddOrUpdateShelf<IPtzSequenceExecutionService>(new PtzSequenceExecutionService());
-#endif
                 });
             });
 
@@ -597,9 +587,7 @@ namespace EvvaZa.Core
                 {
                     CoreHelper.TryCatchLogAndIgnore(() =>
                     {
-#if ISSUE_10_ONVIF
                         GlobalShelf.AddOrUpdateShelf<IIPAddressChangeMonitoringService>(new IPAddressChangeMonitoringService());
-#endif
                     });
                 })
             };
@@ -849,7 +837,6 @@ namespace EvvaZa.Core
             Logging.Debug($"CoreInitializer.Shutdown - Disposing scanner services");
             // The scanner and platform helper disposals below have no try/catch. An exception
             // thrown here ends Shutdown before the final subprocess kill.
-#if ISSUE_10_ONVIF
             if (GlobalShelf.TryGetFromShelf<IOnvifService>(out var onvifService))
             {
                 if (onvifService is IDisposable disposableOnvif)
@@ -858,9 +845,7 @@ namespace EvvaZa.Core
                     disposableOnvif.Dispose();
                 }
             }
-#endif
 
-#if ISSUE_10_ONVIF
             if (GlobalShelf.TryGetFromShelf<IRtspScannerService>(out var rtspScannerService))
             {
                 // RtspScannerService is an IDisposable interface
@@ -870,7 +855,6 @@ namespace EvvaZa.Core
                     disposableRtsp.Dispose();
                 }
             }
-#endif
 
             // Dispose platform helper
             Logging.Debug($"CoreInitializer.Shutdown - Disposing platform helper");

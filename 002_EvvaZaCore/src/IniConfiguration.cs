@@ -921,6 +921,29 @@ public class IniConfiguration : IIniConfiguration
 		}
 	}
 
+	/// <summary>
+	/// Where ONVIF WS-Discovery probes go: "host" (port 3702) or "host:port"; the broadcast address
+	/// unless set, 127.0.0.1 for runs on one machine.
+	/// </summary>
+	public string OnvifDiscoveryAddress
+	{
+		get
+		{
+			lock (data)
+			{
+				return GetEvvaZaString("OnvifDiscoveryAddress", "255.255.255.255");
+			}
+		}
+		set
+		{
+			lock (data)
+			{
+				data[EvvaZa]["OnvifDiscoveryAddress"] = value;
+				Save();
+			}
+		}
+	}
+
 	public bool OnvifDiscoveryEnabled
 	{
 		get

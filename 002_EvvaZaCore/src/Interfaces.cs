@@ -807,17 +807,14 @@ public interface IAppRuntime
     DateTime ApplicationStartTime { get; }
 }
 
-public interface IPtzAction : IHierarchyNode
+public interface IPtzAction
 {
+    Guid Identifier { get; }
     string DisplayName { get; }
-    /// <summary>
-    /// The time this action takes when executed.
-    /// </summary>
-    TimeSpan Duration { get; set; }
 
     IPtzAction Duplicate();
     string Describe(CultureInfo culture);
-    Task ExecuteAsync(IPtzActionExecutionContext context, CancellationToken cancellationToken);
+    Task ExecuteAsync(IPtzController controller, CancellationToken cancellationToken);
 }
 
 public interface IActionSequence : IHasIdentifier

@@ -5,7 +5,6 @@ using System.Net.Http;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using Newtonsoft.Json;
-using XiaoFeng.Onvif.Util;
 namespace EvvaZa.Core
 {
     public partial class OnvifService : IOnvifService, INetworkProtocolDiscoveryService, IDisposable

@@ -338,10 +338,12 @@ public partial class OnvifService : IOnvifService, INetworkProtocolDiscoveryServ
             var overallStartTime = DateTime.UtcNow;
             // Discovered devices are read once, with a zero wait, and shared across all devices.
             // No new scan runs during validation.
-            var discoveredDevicesForUpdate = FindDeviceNetworkProtocolDiscoveryService()
-                .GetDiscoveredDevicesWaitAll(Seconds.Zero)
-                .Data
-                .ToArray();
+            var discoveredDevicesForUpdateList = new List<IDiscoveredDevice>();
+            await foreach (var discoveredDevice in DiscoverAsync((Seconds)2L, cancellationToken))
+            {
+                discoveredDevicesForUpdateList.Add(discoveredDevice);
+            }
+            var discoveredDevicesForUpdate = discoveredDevicesForUpdateList.ToArray();
 
             Logging.Info($"[ONVIF] ValidateOrUpdateDeviceIPsAsync started: {deviceArr.Length} devices, timeout={overallTimeout}");
 
@@ -362,7 +364,7 @@ public partial class OnvifService : IOnvifService, INetworkProtocolDiscoveryServ
                 }
 
                 var exceptionsList = new List<Exception>();
-                var returnObject = new INetworkProtocolDiscoveryService.ValidateOrUpdateDeviceIPsAsyncReturn();
+                var returnObject = new INetworkProtocolDiscoveryService.ValidateOrUpdateDeviceIPsAsyncReturn { Device = device };
                 // The entry is added before processing, so an exception still yields a result for
                 // this device. A duplicate Identifier throws here, outside the try.
                 resultDict.Add(device.Identifier, new FailableReturn<INetworkProtocolDiscoveryService.ValidateOrUpdateDeviceIPsAsyncReturn>(returnObject, exceptionsList));
@@ -374,14 +376,16 @@ public partial class OnvifService : IOnvifService, INetworkProtocolDiscoveryServ
                     var ipUpdated = TryUpdateDeviceIpFromDiscoveredDevices(
                         device,
                         discoveredDevicesForUpdate,
-                        discoveredDevicesForUpdate.FirstOrDefault()?.IPAddress?.PlatformHelper,
+                        GlobalShelf.GetFromShelf<IPlatformHelper>(),
                         out var oldIPAddress,
                         out var newIPAddress);
 
                     if (ipUpdated)
                     {
-                        Logging.Info($"[ONVIF] Device {device.DiscoveredDevice?.Name} IP updated from {oldIPAddress} to {device.DiscoveredDevice?.IPAddress} (resolved by MAC)");
-                        returnObject.EndpointIpAddressChanged = true;
+                        Logging.Info($"[ONVIF] Device {device.Name} IP updated from {oldIPAddress} to {device.DiscoveredDevice?.IPAddress} (resolved by MAC)");
+                        returnObject.IPHasBeenChanged = !Equals(oldIPAddress, newIPAddress);
+                        returnObject.OldIPAddress = oldIPAddress;
+                        returnObject.NewIPAddress = newIPAddress;
                     }
 
                     // The remaining budget is split over the devices not yet processed, including
@@ -406,23 +410,19 @@ public partial class OnvifService : IOnvifService, INetworkProtocolDiscoveryServ
                                 exceptionsList.AddRange(connectionResult.Exceptions);
                             }
                             Logging.Info($"[ONVIF] Updating device status to Offline due to connection failure");
-                            device.DeviceStatus.StatusTypeValue = StatusType.Offline;
-                            returnObject.EndpointStatusChanged = true;
+                            device.WasOnlineInLastTest = false;
+                            returnObject.IsReachable = false;
                         }
                     }
                     else
                     {
                         // Endpoint path: connection succeeded
-                        device.DeviceStatus.StatusTypeValue = StatusType.Online;
-                        returnObject.EndpointStatusChanged = true;
+                        device.WasOnlineInLastTest = true;
+                        returnObject.IsReachable = true;
 
-                        var ptzTokenResult = ResolvePreferredPtzProfileTokenFromProfiles(
-                            connectionResult.Data.DeviceStreams,
-                            device.DiscoveredDevice,
-                            device.DeviceCredentials);
+                        var ptzTokenResult = await GetProfileTokenAsync(device, connectionTimeout);
                         if (ptzTokenResult.HasNoExceptions && !string.IsNullOrWhiteSpace(ptzTokenResult.Data))
                         {
-                            device.DeviceProfileIdentifier = ptzTokenResult.Data;
                             if (device.PtzSettings == null)
                             {
                                 device.PtzSettings = new PtzDeviceSettings();
@@ -437,21 +437,9 @@ public partial class OnvifService : IOnvifService, INetworkProtocolDiscoveryServ
                             var wrapperType = device.PtzSettings?.OnvifLibraryType ?? OnvifLibraryType.OnvifCore;
                             if (Enum.IsDefined(typeof(OnvifLibraryType), wrapperType))
                             {
-                                ReportConnectivity($"{device.Identifier}|{BuildPtzProfileTokenCacheKey(device, wrapperType)}", r =>
-                                {
-                                    r.ConnectionKey = $"ONVIF:{device.DiscoveredDevice!.IPAddress}:{device.DiscoveredDevice.Port}:{device.DeviceCredentials?.Username}";
-                                    r.Protocol = "ONVIF";
-                                    r.Address = $"{device.DiscoveredDevice!.IPAddress}:{device.DiscoveredDevice.Port}";
-                                    r.Outcome = ConnectivityOutcome.Ok;
-                                    r.LastSuccessUtc = DateTime.UtcNow;
-                                });
-                                Logging.Info($"[ONVIF PTZ] Cached PTZ profile token '{ptzTokenResult.Data}' for {device.DiscoveredDevice!.IPAddress} (wrapper: {wrapperType}, override: {ptzTokenResult.Data != device.PtzSettings?.TokenProfile}).");
+                                Logging.Info($"[ONVIF PTZ] Cached PTZ profile token '{ptzTokenResult.Data}' for {device.DiscoveredDevice!.IPAddress} (wrapper: {wrapperType}).");
                             }
-                            returnObject.EndpointPtzProfilesChanged = true;
                         }
-
-                        returnObject.EndpointDiscoveredInformationsChanged = true;
-                        returnObject.EndpointEndpointSecretsChanged = true;
                     }
                 }
                 catch (Exception exception)
@@ -461,8 +449,8 @@ public partial class OnvifService : IOnvifService, INetworkProtocolDiscoveryServ
                     exceptionsList.Add(exception);
                     try
                     {
-                        device.DeviceStatus.StatusTypeValue = StatusType.Offline;
-                        returnObject.EndpointStatusChanged = true;
+                        device.WasOnlineInLastTest = false;
+                        returnObject.IsReachable = false;
                     }
                     catch (Exception statusException)
                     {
@@ -470,6 +458,9 @@ public partial class OnvifService : IOnvifService, INetworkProtocolDiscoveryServ
                         exceptionsList.Add(statusException);
                     }
                 }
+                // The return value is a struct: the entry added above holds a copy, so it takes
+                // the finished one.
+                resultDict[device.Identifier].Data = returnObject;
             }
 
             var totalTime = DateTime.UtcNow - overallStartTime;

@@ -42,9 +42,9 @@ namespace EvvaZa.Core
 
 			// Assure OnvifCore if currently xiaofeng is used (only OnvifCore does Night mode)
 			IOnvifLibraryWrapper wrapper = GetWrapperForDevice(device);
-			// XiaoFeng and None wrappers are swapped for OnvifCore here, even when the device's
+			// XiaoFeng and Unknown wrappers are swapped for OnvifCore here, even when the device's
 			// own wrapper is one of those, because only OnvifCore implements night mode.
-			if (wrapper.LibraryType == OnvifLibraryType.None || wrapper.LibraryType == OnvifLibraryType.XiaoFengOnvif)
+			if (wrapper.LibraryType == OnvifLibraryType.Unknown || wrapper.LibraryType == OnvifLibraryType.XiaoFengOnvif)
 			{
 				Logging.Debug($"[ONVIF Night Mode] Current wrapper {wrapper.LibraryType} doesn't support Night mode, trying OnvifCore");
 				wrapper = this._onvifCoreWrapper;
@@ -127,7 +127,7 @@ namespace EvvaZa.Core
 
 			// Assure OnvifCore if currently xiaofeng is used (only OnvifCore does Night mode)
 			IOnvifLibraryWrapper wrapper = GetWrapperForDevice(device);
-			if (wrapper.LibraryType == OnvifLibraryType.None || wrapper.LibraryType == OnvifLibraryType.XiaoFengOnvif)
+			if (wrapper.LibraryType == OnvifLibraryType.Unknown || wrapper.LibraryType == OnvifLibraryType.XiaoFengOnvif)
 			{
 				Logging.Debug($"[ONVIF Night Mode] Current wrapper {wrapper.LibraryType} doesn't support Night mode, trying OnvifCore");
 				wrapper = this._onvifCoreWrapper;

@@ -135,7 +135,7 @@ namespace EvvaZa.Core
 			IOnvifLibraryWrapper wrapper = GetWrapperForDevice(device);
 
 			(float emulationScaledPan, float emulationScaledTilt) = PtzPanTiltCoordinateScaler.ScalePanTilt(device, pan, tilt);
-			this.LogPanTiltCoordinateScalingIfNeeded(device, "RelativeMove", pan, tilt, emulationScaledPan, emulationScaledTilt);
+			LogPanTiltCoordinateScalingIfNeeded(device, "RelativeMove", pan, tilt, emulationScaledPan, emulationScaledTilt);
 
 			// Scaling runs before the direction is resolved, so the device-specific scaled pan and
 			// tilt feed into the direction components.
@@ -162,7 +162,7 @@ namespace EvvaZa.Core
 			}
 
 			// Le wrapper attend une valeur zoom dans sa propre convention (certains implémentent l'inversion interne).
-			float wrapperZoom = this.GetWrapperZoomValue(device, zoom, nameof(RelativeMove));
+			float wrapperZoom = GetWrapperZoomValue(device, zoom, nameof(RelativeMove));
 
 			if (GetPtzCommandEmulationMode(device) == PtzCommandEmulationMode.EmulateRelativeWithContinuous)
 			{

@@ -136,7 +136,7 @@ public class PtzCapabilityDetectionResult
 	/// Adds exceptions to the detection result.
 	/// </summary>
 	/// <param name="exceptions">Exceptions to add.</param>
-	public void AddExceptions(IEnumerable<Exception> exceptions)
+	public void AddExceptions(params IEnumerable<Exception> exceptions)
 	{
 		// Appends in call order; earlier exceptions are kept. A null sequence throws from
 		// AddRange.

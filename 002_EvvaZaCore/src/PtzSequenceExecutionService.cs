@@ -144,7 +144,7 @@ public class PtzSequenceExecutionService : IPtzSequenceExecutionService, IDispos
 						SequenceName: activeExecution.SequenceName,
 						StartedAtUtc: activeExecution.StartedAtUtc,
 						CompletedAtUtc: null,
-						IsActive: true));
+						IsRunning: true));
 				}
 
 				mergedExecutions.AddRange(_completedExecutions.Select(completed => new PtzSequenceExecutionItemSnapshot(
@@ -153,7 +153,7 @@ public class PtzSequenceExecutionService : IPtzSequenceExecutionService, IDispos
 					SequenceName: completed.SequenceName,
 					StartedAtUtc: completed.StartedAtUtc,
 					CompletedAtUtc: completed.CompletedAtUtc,
-					IsActive: false)));
+					IsRunning: false)));
 
 				// Active and completed runs are merged and sorted by start time before the limit
 				// applies, so a long-running active loop can fall out of view behind newer
@@ -969,7 +969,7 @@ public class PtzSequenceExecutionService : IPtzSequenceExecutionService, IDispos
 			cameras.Add(new PtzSequenceExecutionCameraSnapshot(
 				DeviceIdentifier: executionState.DeviceIdentifier,
 				DeviceName: executionState.DeviceName,
-				SequenceExecutions: executionState.CreateSequenceSnapshot(normalizedMaxSequencesPerDevice)));
+				Sequences: executionState.CreateSequenceSnapshot(normalizedMaxSequencesPerDevice)));
 		}
 
 		return new PtzSequenceExecutionSnapshot(

@@ -309,15 +309,15 @@ public class PtzVisualCapabilityTestService : IDisposable
 
         foreach (var direction in FocusDirections)
         {
-            tests.Add(new TestDefinition(new PtzVisualTestCaseKey(PtzVisualOperationType.Focus, focusDirection: direction)));
+            tests.Add(new TestDefinition(new PtzVisualTestCaseKey(PtzVisualOperationType.Focus, null, direction)));
         }
 
         foreach (var direction in FocusDirections)
         {
-            tests.Add(new TestDefinition(new PtzVisualTestCaseKey(PtzVisualOperationType.StepFocus, focusDirection: direction)));
+            tests.Add(new TestDefinition(new PtzVisualTestCaseKey(PtzVisualOperationType.StepFocus, null, direction)));
         }
 
-        tests.Add(new TestDefinition(new PtzVisualTestCaseKey(PtzVisualOperationType.NightVision)));
+        tests.Add(new TestDefinition(new PtzVisualTestCaseKey(PtzVisualOperationType.NightVision, null)));
 
         return tests;
     }

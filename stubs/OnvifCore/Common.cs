@@ -1,5 +1,5 @@
 // Stand-in, not part of the program: the Onvif.Core types that the core's PTZ model extends
-// (Onvif.Core is not served by NuGet here). The ONVIF issue adds what OnvifCoreWrapper calls.
+// (Onvif.Core is not served by NuGet here). What OnvifCoreWrapper calls is in OnvifClients.cs.
 namespace Onvif.Core.Client.Common
 {
     /// <summary>
@@ -12,12 +12,5 @@ namespace Onvif.Core.Client.Common
         public PTZVector PTZPosition { get; set; }
 
         public string token { get; set; }
-    }
-
-    /// <summary>
-    /// An ONVIF PTZ position (pan/tilt and zoom).
-    /// </summary>
-    public class PTZVector
-    {
     }
 }
