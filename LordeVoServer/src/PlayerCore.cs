@@ -41,7 +41,7 @@ public static class PlayerCore
         // InitializeCore initializes the platform helper registered before it (ffmpeg for exports).
         if (!GlobalShelf.TryGetFromShelf<IPlatformHelper>(out var platformHelper) || platformHelper is null)
         {
-            GlobalShelf.AddOrUpdateShelf<IPlatformHelper>(new PlatformHelper());
+            GlobalShelf.AddOrUpdateShelf<IPlatformHelper>(new StorageOAuthEndpoints.BrowserPlatformHelper(new PlatformHelper()));
         }
 
         CoreInitializer.InitializeCore(waitForInitialization: true);

@@ -15,7 +15,7 @@ public static class StorageEndpoints
 
     public static void Map(RouteGroupBuilder api)
     {
-        var storages = api.MapGroup("storages");
+        var storages = api.MapGroup("storages").AddEndpointFilter(RefuseChangesWhileUnreadable);
         storages.MapGet("", () =>
         {
             var all = PlayerStorages.All();
@@ -108,7 +108,7 @@ public static class StorageEndpoints
     /// Adds the storages of another configuration file (plain or encrypted) that this one lacks,
     /// under their own devices and recording configurations.
     /// </summary>
-    public static void MapImport(RouteGroupBuilder api) => api.MapPost("import/config", (ConfigImportRequestDto request) =>
+    public static void MapImport(RouteGroupBuilder api) => api.MapGroup("import").AddEndpointFilter(RefuseChangesWhileUnreadable).MapPost("config", (ConfigImportRequestDto request) =>
     {
         Configuration imported;
         try
@@ -161,6 +161,15 @@ public static class StorageEndpoints
         return Results.Ok(new ConfigImportResultDto(added, skipped, []));
     });
 
+    /// <summary>
+    /// While the configuration is locked or invalid, what is in memory is not the file's content,
+    /// so a change would overwrite the file with it.
+    /// </summary>
+    internal static async ValueTask<object?> RefuseChangesWhileUnreadable(EndpointFilterInvocationContext context, EndpointFilterDelegate next) =>
+        !HttpMethods.IsGet(context.HttpContext.Request.Method) && (PlayerCore.IsLocked || PlayerCore.IsInvalid)
+            ? Results.Conflict(PlayerCore.IsLocked ? "The configuration is locked: unlock it with its password first." : "The configuration file is invalid: restore a backup first.")
+            : await next(context);
+
     private static StorageDetailDto Detail(PlayerStorages.Entry entry)
     {
         var handler = entry.Storage.StorageHandler;
@@ -186,7 +195,7 @@ public static class StorageEndpoints
     /// <summary>
     /// Every handler names itself by a Name property, which IStorageHandler does not carry.
     /// </summary>
-    private static string DisplayName(IStorageHandler? handler) =>
+    internal static string DisplayName(IStorageHandler? handler) =>
         handler?.GetType().GetProperty("Name")?.GetValue(handler) as string ?? HandlerId(handler);
 
     private static IEnumerable<PropertyInfo> SettingProperties(Type handlerType) => handlerType
@@ -199,6 +208,11 @@ public static class StorageEndpoints
         : property.PropertyType == typeof(int) ? StorageFieldInputType.Number
         : property.PropertyType == typeof(bool) ? StorageFieldInputType.Checkbox
         : StorageFieldInputType.Text;
+
+    internal static IStorageHandler? CreateHandler(string? handlerId) =>
+        HandlerTypes().FirstOrDefault(candidate => candidate.Name.Equals(HandlerPrefix + handlerId, StringComparison.OrdinalIgnoreCase)) is { } type
+            ? (IStorageHandler)Activator.CreateInstance(type)!
+            : null;
 
     /// <summary>
     /// A new handler of the requested type with the request's settings; null with a message when
@@ -213,15 +227,13 @@ public static class StorageEndpoints
             return null;
         }
 
-        var type = HandlerTypes().FirstOrDefault(candidate => candidate.Name.Equals(HandlerPrefix + request.HandlerTypeId, StringComparison.OrdinalIgnoreCase));
-        if (type is null)
+        if (CreateHandler(request.HandlerTypeId) is not { } handler)
         {
             error = $"Unknown storage handler '{request.HandlerTypeId}'.";
             return null;
         }
 
-        var handler = (IStorageHandler)Activator.CreateInstance(type)!;
-        foreach (var property in SettingProperties(type))
+        foreach (var property in SettingProperties(handler.GetType()))
         {
             if (!request.Settings.TryGetValue(property.Name, out var text) || text is null)
             {
