@@ -25,6 +25,17 @@ public sealed class SettingsTests(ServerFixture server)
     }
 
     [Fact]
+    public async Task SettingOutsideItsRange_IsRefused()
+    {
+        var client = await server.SignedInClientAsync();
+
+        var response = await client.PutAsJsonAsync("api/player/settings", new UpdatePlayerSettingsRequestDto(false, true, 5.0, 4, true, 60));
+
+        Assert.Equal(System.Net.HttpStatusCode.BadRequest, response.StatusCode);
+        Assert.NotEqual(5.0, (await client.GetFromJsonAsync<PlayerSettingsDto>("api/player/settings"))!.GlobalUiScale);
+    }
+
+    [Fact]
     public async Task SupportZip_HoldsTheSystemInformation()
     {
         var client = await server.SignedInClientAsync();
