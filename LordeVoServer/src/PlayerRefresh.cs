@@ -15,8 +15,6 @@ public static class PlayerRefresh
 
     public static DateTime? LastSuccessUtc { get; private set; }
 
-    public static Task? Running { get; private set; }
-
     public static RefreshStatusDto Status()
     {
         lock (Sync)
@@ -35,7 +33,7 @@ public static class PlayerRefresh
             if (runningSinceUtc is null)
             {
                 runningSinceUtc = DateTime.UtcNow;
-                Running = Task.Run(() => RunAsync(targetStorage, force));
+                _ = Task.Run(() => RunAsync(targetStorage, force));
             }
         }
 
