@@ -1,0 +1,316 @@
+using System.Diagnostics;
+using Renci.SshNet;
+
+namespace EvvaZa.Core.Tests;
+
+/// <summary>
+/// The storage chain as CoreInitializer puts it on the shelf: a recorded file in a recording's temp
+/// folder becomes a stored file, goes to each kind of target storage, is listed back from a target,
+/// and is removed there by retention.
+/// </summary>
+public class StorageTests : IDisposable
+{
+    private readonly IIniConfiguration _previousIni;
+    private readonly StorageIniConfiguration _ini = new();
+    private readonly List<IDevice> _devices = new();
+    private readonly List<string> _folders = new();
+
+    public StorageTests()
+    {
+        CoreFixture.InitializeCore();
+        _previousIni = GlobalShelf.GetFromShelf<IIniConfiguration>();
+        GlobalShelf.AddOrUpdateShelf<IIniConfiguration>(_ini);
+    }
+
+    public void Dispose()
+    {
+        var configuration = GlobalShelf.GetFromShelf<IAppRuntime>().Configuration;
+        foreach (var device in _devices)
+        {
+            configuration.NodeHierarchy.Remove(device);
+        }
+
+        foreach (var folder in _folders)
+        {
+            try { Directory.Delete(folder, true); } catch (IOException) { }
+        }
+
+        GlobalShelf.AddOrUpdateShelf<IIniConfiguration>(_previousIni);
+    }
+
+    private sealed class StorageIniConfiguration : IniConfiguration
+    {
+        public StorageIniConfiguration()
+        {
+            data["EvvaZa"]["ServiceStartupDelaySeconds"] = "0";
+            data["EvvaZa"]["TargetStorageTimeoutSeconds"] = "120";
+        }
+    }
+
+    /// <summary>SSH.NET's client on the server's own port; the handler's client is otherwise its own.</summary>
+    private sealed class SftpOnPort : StorageHandlerSFTP
+    {
+        public int Port { get; init; }
+
+        protected override SftpClient CreateClient(int timeoutSeconds) => new(Host, Port, User, (string)Password);
+    }
+
+    private string NewFolder()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "evvaza-storage-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        _folders.Add(folder);
+        return folder;
+    }
+
+    private (IRecordingConfiguration RecordingConfiguration, ITargetStorage Target, string TempFolder) AddRecording(IStorageHandler handler, params IRecordingSetting[] settings)
+    {
+        var device = GlobalShelf.GetFromShelf<IDeviceFactory>().Create();
+        device.CustomName = "storage test camera";
+        var video = new VideoRecordingConfiguration();
+        foreach (var setting in settings)
+        {
+            video.RecordingSettings.Add(setting);
+        }
+
+        var recordingConfiguration = GlobalShelf.GetFromShelf<IRecordingConfigurationFactory>().Create(video);
+        var target = GlobalShelf.GetFromShelf<ITargetStorageFactory>().Create(handler);
+        target.IsEnabled = true;
+        recordingConfiguration.TargetStorages.Add(target);
+        device.RecordingConfigurations.Add(recordingConfiguration);
+        GlobalShelf.GetFromShelf<IAppRuntime>().Configuration.NodeHierarchy.Add(device);
+        _devices.Add(device);
+        string tempFolder = Path.Combine(CoreHelper.TempDirectoryPath, RecordingServiceHelper.GetCompositeIdentifier(device, recordingConfiguration));
+        Directory.CreateDirectory(tempFolder);
+        _folders.Add(tempFolder);
+        return (recordingConfiguration, target, tempFolder);
+    }
+
+    /// <summary>A finished segment as the recording leaves it: time-stamped name, last written a minute ago.</summary>
+    private static byte[] WriteRecording(string folder, DateTime start, int size, string extension = ".ts")
+    {
+        var bytes = new byte[size];
+        Random.Shared.NextBytes(bytes);
+        string path = Path.Combine(folder, start.ToString("yyyy-MM-dd_HH-mm-ss", System.Globalization.CultureInfo.InvariantCulture) + extension);
+        File.WriteAllBytes(path, bytes);
+        File.SetLastWriteTimeUtc(path, DateTime.UtcNow.AddMinutes(-1));
+        return bytes;
+    }
+
+    private static IStoredFile StoredFileOf(IRecordingConfiguration recordingConfiguration)
+    {
+        GlobalShelf.GetFromShelf<IFileSynchronizationTempFoldersToStoredFilesService>().SynchronizeTempFoldersToStoredFiles();
+        return GlobalShelf.GetFromShelf<IAppRuntime>().Configuration.StoredRecordingFiles
+            .Single(sf => sf.RecordingConfigurationIdentifier == recordingConfiguration.Identifier);
+    }
+
+    /// <summary>Triggers the stored files service until the file's process on the target says Success.</summary>
+    private static IStoredFile TransferToTarget(IRecordingConfiguration recordingConfiguration, ITargetStorage target)
+    {
+        var storedFile = StoredFileOf(recordingConfiguration);
+        var service = GlobalShelf.GetFromShelf<IFileSynchronizationStoredFilesToTargetStoragesService>();
+        var stopwatch = Stopwatch.StartNew();
+        while (stopwatch.Elapsed < TimeSpan.FromSeconds(60))
+        {
+            service.TriggerSynchronization();
+            Thread.Sleep(300);
+            var process = storedFile.TargetStorageFileProcesses.FirstOrDefault(p => p.TargetStorage.Identifier == target.Identifier);
+            if (process?.State == TargetStorageFileProcessState.Success)
+            {
+                return storedFile;
+            }
+        }
+
+        var state = storedFile.TargetStorageFileProcesses.FirstOrDefault(p => p.TargetStorage.Identifier == target.Identifier)?.State;
+        throw new Xunit.Sdk.XunitException($"'{storedFile.FileName}' did not reach '{target.Name}' ({state?.ToString() ?? "no process"})");
+    }
+
+    [Fact]
+    public void TempFolderFilesBecomeStoredFiles()
+    {
+        var (recordingConfiguration, _, tempFolder) = AddRecording(new StorageHandlerFilesystemPath { BasePath = NewFolder() });
+        var start = new DateTime(2025, 3, 4, 5, 6, 7);
+        WriteRecording(tempFolder, start, 1234);
+        // The recorder's segment list next to the segments is not a recording.
+        File.WriteAllText(RecordingSegmentListHelper.GetSegmentListFilePath(tempFolder), "x");
+
+        var storedFile = StoredFileOf(recordingConfiguration);
+
+        Assert.Equal("2025-03-04_05-06-07.ts", storedFile.FileName);
+        Assert.IsType<VideoStoredFile>(storedFile);
+        Assert.Equal(1234, storedFile.Size.Value);
+        Assert.Equal(start, storedFile.CreatedAt);
+        Assert.Equal(recordingConfiguration, storedFile.GetRecordingConfiguration());
+
+        // A file gone from the temp folder leaves the stored files on the next pass.
+        File.Delete(storedFile.FilePath);
+        GlobalShelf.GetFromShelf<IFileSynchronizationTempFoldersToStoredFilesService>().SynchronizeTempFoldersToStoredFiles();
+        Assert.DoesNotContain(storedFile, GlobalShelf.GetFromShelf<IAppRuntime>().Configuration.StoredRecordingFiles);
+    }
+
+    [Fact]
+    public void StoredFileIsCopiedToAFilesystemTarget()
+    {
+        string targetFolder = NewFolder();
+        var (recordingConfiguration, target, tempFolder) = AddRecording(new StorageHandlerFilesystemPath { BasePath = targetFolder });
+        var bytes = WriteRecording(tempFolder, DateTime.Now.AddMinutes(-2), 50_000);
+
+        var storedFile = TransferToTarget(recordingConfiguration, target);
+
+        Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(targetFolder, storedFile.FileName)));
+        // The upload went to a .partial name first and was renamed.
+        Assert.Single(Directory.GetFiles(targetFolder, "*.ts*"));
+    }
+
+    [Fact]
+    public void StoredFileIsUploadedToVsftpd()
+    {
+        using var server = StorageServer.StartFtp();
+        var (recordingConfiguration, target, tempFolder) = AddRecording(new StorageHandlerFTP
+        {
+            Host = "127.0.0.1",
+            Port = server.Port,
+            User = StorageServer.User,
+            Password = new SecretString(StorageServer.Password),
+            RemotePath = server.DataFolder,
+        });
+        var bytes = WriteRecording(tempFolder, DateTime.Now.AddMinutes(-2), 40_000);
+
+        var storedFile = TransferToTarget(recordingConfiguration, target);
+
+        Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(server.DataFolder, storedFile.FileName)));
+    }
+
+    [Fact]
+    public void StoredFileIsUploadedToOpensshSftp()
+    {
+        using var server = StorageServer.StartSftp();
+        var (recordingConfiguration, target, tempFolder) = AddRecording(new SftpOnPort
+        {
+            Host = "127.0.0.1",
+            Port = server.Port,
+            User = StorageServer.User,
+            Password = new SecretString(StorageServer.Password),
+            RemotePath = server.DataFolder,
+        });
+        var bytes = WriteRecording(tempFolder, DateTime.Now.AddMinutes(-2), 40_000);
+
+        var storedFile = TransferToTarget(recordingConfiguration, target);
+
+        Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(server.DataFolder, storedFile.FileName)));
+    }
+
+    [Fact]
+    public void StoredFileIsUploadedToApacheWebDav()
+    {
+        using var server = StorageServer.StartWebDav();
+        var (recordingConfiguration, target, tempFolder) = AddRecording(new StorageHandlerWebDAV
+        {
+            Url = $"http://127.0.0.1:{server.Port}/dav/",
+            Username = StorageServer.User,
+            Password = new SecretString(StorageServer.Password),
+            RemotePath = "recordings",
+        });
+        var bytes = WriteRecording(tempFolder, DateTime.Now.AddMinutes(-2), 40_000);
+
+        var storedFile = TransferToTarget(recordingConfiguration, target);
+
+        Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(server.DataFolder, "recordings", storedFile.FileName)));
+    }
+
+    [Fact(Skip = "s3rver 3.7.1 reads x-amz-copy-source with decodeURI, so the SDK's encoded 'bucket%2Fkey' names no bucket and the rename from .partial (CopyObject) fails; the upload itself arrives")]
+    public void StoredFileIsUploadedToS3rver()
+    {
+        using var server = StorageServer.StartS3("recordings");
+        var handler = new StorageHandlerS3Compatible
+        {
+            ServiceUrl = $"http://127.0.0.1:{server.Port}",
+            AccessKeyId = "S3RVER",
+            SecretAccessKey = new SecretString("S3RVER"),
+            BucketName = "recordings",
+        };
+        var (recordingConfiguration, target, tempFolder) = AddRecording(handler);
+        var bytes = WriteRecording(tempFolder, DateTime.Now.AddMinutes(-2), 40_000);
+
+        var storedFile = TransferToTarget(recordingConfiguration, target);
+
+        string downloaded = Path.Combine(NewFolder(), "download.ts");
+        Assert.True(handler.DownloadFileAsync(storedFile.FileName, downloaded, 30).Result.Data);
+        Assert.Equal(bytes, File.ReadAllBytes(downloaded));
+    }
+
+    [Fact]
+    public void TargetFilesAreListedBackAsStoredFiles()
+    {
+        string targetFolder = NewFolder();
+        var (recordingConfiguration, target, _) = AddRecording(new StorageHandlerFilesystemPath { BasePath = targetFolder });
+        File.WriteAllBytes(Path.Combine(targetFolder, "2024-01-02_03-04-05.mp4"), new byte[321]);
+        File.WriteAllBytes(Path.Combine(targetFolder, "notes.txt"), new byte[5]);
+        File.WriteAllBytes(Path.Combine(targetFolder, "no-date.mp4"), new byte[5]);
+
+        var service = GlobalShelf.GetFromShelf<IFileSynchronizationTargetStoragesToStoredFilesService>();
+        service.RefreshTargetStorageFilesAsync(forceRefresh: true).Wait(TimeSpan.FromSeconds(30));
+
+        var listed = Assert.Single(service.GetTargetStorageRecordingFiles(), f => f.RecordingConfigurationIdentifier == recordingConfiguration.Identifier);
+        Assert.Equal("2024-01-02_03-04-05.mp4", listed.FileName);
+        Assert.Equal(321, listed.Size.Value);
+        Assert.Equal(new DateTime(2024, 1, 2, 3, 4, 5), listed.CreatedAt);
+        Assert.Contains(target, listed.SourceTargetStorages);
+    }
+
+    [Fact]
+    public void RetentionRemovesFilesOlderThanTheKeptTimeAndBeyondTheMaximumSize()
+    {
+        string keepTimeFolder = NewFolder();
+        var (keepTimeConfiguration, _, keepTimeTemp) = AddRecording(
+            new StorageHandlerFilesystemPath { BasePath = keepTimeFolder },
+            new RecordingSettingKeepOnlyForXAmountOfTime { Amount = 2, TimeUnit = RecordingSettingKeepOnlyForXAmountOfTime.TimeUnitType.Days });
+        File.WriteAllBytes(Path.Combine(keepTimeFolder, DateTime.Now.AddDays(-3).ToString("yyyy-MM-dd_HH-mm-ss") + ".ts"), new byte[10]);
+        File.WriteAllBytes(Path.Combine(keepTimeFolder, DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd_HH-mm-ss") + ".ts"), new byte[10]);
+        WriteRecording(keepTimeTemp, DateTime.Now.AddMinutes(-5), 10);
+
+        // 2 KiB allowed: of three 1000-byte files on the target plus one pending, the two oldest go.
+        string maxSizeFolder = NewFolder();
+        var (maxSizeConfiguration, _, maxSizeTemp) = AddRecording(
+            new StorageHandlerFilesystemPath { BasePath = maxSizeFolder },
+            new RecordingSettingMaxTotalGB(2048.0 / (1024 * 1024 * 1024)));
+        for (int hour = 3; hour >= 1; hour--)
+        {
+            File.WriteAllBytes(Path.Combine(maxSizeFolder, DateTime.Now.AddHours(-hour).ToString("yyyy-MM-dd_HH-mm-ss") + ".ts"), new byte[1000]);
+        }
+        WriteRecording(maxSizeTemp, DateTime.Now.AddMinutes(-5), 1000);
+
+        var configuration = GlobalShelf.GetFromShelf<IAppRuntime>().Configuration;
+        GlobalShelf.GetFromShelf<IFileSynchronizationTempFoldersToStoredFilesService>().SynchronizeTempFoldersToStoredFiles();
+        // The shelf's service runs a cleanup at most once per StorageCleanupIntervalMinutes (1 minute
+        // at least); a second instance of the same class has its own clock.
+        new FileSynchronizationStoredFilesToTargetStoragesService().PerformTargetStorageCleanup(configuration.StoredRecordingFiles);
+
+        Assert.Equal(new[] { DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd") }, Directory.GetFiles(keepTimeFolder).Select(f => Path.GetFileName(f)[..10]).ToArray());
+        Assert.Single(Directory.GetFiles(maxSizeFolder));
+        Assert.Equal(DateTime.Now.AddHours(-1).ToString("yyyy-MM-dd_HH"), Path.GetFileName(Directory.GetFiles(maxSizeFolder)[0])[..13]);
+        Assert.NotNull(keepTimeConfiguration);
+        Assert.NotNull(maxSizeConfiguration);
+    }
+
+    [Fact]
+    public void TransferSpeedLimitHoldsBackTheUpload()
+    {
+        string targetFolder = NewFolder();
+        var (recordingConfiguration, target, tempFolder) = AddRecording(new StorageHandlerFilesystemPath { BasePath = targetFolder });
+        // One second of budget is free at once; the other 64 KiB take at least 1 s at 64 KiB/s.
+        WriteRecording(tempFolder, DateTime.Now.AddMinutes(-2), 128 * 1024);
+        _ini.GlobalTargetTransferSpeedLimitKibPerSecond = 64;
+        try
+        {
+            var stopwatch = Stopwatch.StartNew();
+            var storedFile = TransferToTarget(recordingConfiguration, target);
+            Assert.True(stopwatch.Elapsed >= TimeSpan.FromSeconds(1), $"took {stopwatch.Elapsed}");
+            Assert.Equal(128 * 1024, new FileInfo(Path.Combine(targetFolder, storedFile.FileName)).Length);
+        }
+        finally
+        {
+            _ini.GlobalTargetTransferSpeedLimitKibPerSecond = 0;
+        }
+    }
+}
