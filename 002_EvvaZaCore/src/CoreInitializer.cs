@@ -562,9 +562,7 @@ namespace EvvaZa.Core
             {
                 CoreHelper.TryCatchLogAndIgnore(() =>
                 {
-#if ISSUE_12_LICENCE
                     GlobalShelf.AddOrUpdateShelf<IStatisticsService>(new StatisticsService());
-#endif
                 });
             });
             var task29 = System.Threading.Tasks.Task.Run(() =>
