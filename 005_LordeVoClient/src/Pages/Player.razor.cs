@@ -354,8 +354,8 @@ public class Player : PlayerVM
                 AddAlert(stack, 8, _unlockError);
             }
 
-            // This field has no Immediate flag, so _unlockPassword, and with it the Resume
-            // button's enabled state, may update only when the field commits its value.
+            // Immediate keeps _unlockPassword, and with it the Resume button's enabled state,
+            // current while typing.
             stack.OpenComponent<MudTextField<string>>(12);
             stack.AddComponentParameter(13, "Label", S("Auth_PasswordLabel"));
             stack.AddComponentParameter(14, "title", S("Auth_PasswordLabel"));
@@ -363,6 +363,7 @@ public class Player : PlayerVM
             stack.AddComponentParameter(16, "Disabled", _isUnlockingConfiguration);
             stack.AddComponentParameter(17, "Value", _unlockPassword);
             stack.AddComponentParameter(18, "ValueChanged", EventCallback.Factory.Create<string>(this, value => _unlockPassword = value));
+            stack.AddComponentParameter(19, "Immediate", true);
             stack.CloseComponent();
 
             // The switch is locked while an unlock is running, so the remember choice cannot

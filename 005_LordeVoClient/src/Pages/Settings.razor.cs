@@ -194,6 +194,7 @@ public class Settings : SettingsVM
             stack.AddComponentParameter(24, "Disabled", _isUnlockingConfiguration);
             stack.AddComponentParameter(25, "Value", _unlockPassword);
             stack.AddComponentParameter(26, "ValueChanged", EventCallback.Factory.Create<string>(this, value => _unlockPassword = value));
+            stack.AddComponentParameter(27, "Immediate", true);
             stack.CloseComponent();
 
             // This switch is bound to the same _rememberPasswordInSession field and handler as the
