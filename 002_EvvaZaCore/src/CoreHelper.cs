@@ -27,7 +27,7 @@ public static class CoreHelper
 
     public static string CurrentApplicationDirectory => AppContext.BaseDirectory;
 
-    public static string ApplicationDataDirectory => Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+    public static string ApplicationDataDirectory => Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.Create);
 
     /// <summary>
     /// Cached after the first successful call. Throws IOException if the application data folder
