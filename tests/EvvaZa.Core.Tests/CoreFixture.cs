@@ -18,7 +18,28 @@ internal static class CoreFixture
     {
         Directory.CreateDirectory(DataDirectory);
         Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", DataDirectory);
+
+        // The core posts work (event log changes, ...) to Dispatcher.UIThread from other threads;
+        // as in EvvaZaCLI, one thread owns it, touching it before any test does, and runs the jobs.
+        using var owned = new ManualResetEventSlim();
+        new Thread(() =>
+        {
+            DispatcherHelper.CheckAccess(logThisLine: false);
+            owned.Set();
+            while (true)
+            {
+                DispatcherHelper.RunJobs(logThisLine: false);
+                Thread.Sleep(20);
+            }
+        }) { IsBackground = true, Name = "dispatcher" }.Start();
+        owned.Wait();
     }
+
+    /// <summary>
+    /// Returns once the jobs posted to the dispatcher so far have run.
+    /// </summary>
+    public static void RunDispatcherJobs() =>
+        DispatcherHelper.InvokeAsync(() => { }, Avalonia.Threading.DispatcherPriority.Background, logThisLine: false).GetTask().Wait();
 
     private static readonly object Gate = new();
     private static bool _initialized;

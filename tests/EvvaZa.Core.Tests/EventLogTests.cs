@@ -15,16 +15,19 @@ public class EventLogTests
 
         eventLog.AddLogEntry(new GenericEventLogEntry(DateTime.Now.AddHours(-5), new[] { "oldest" }));
         eventLog.AddLogEntriesInBulk(Enumerable.Range(1, 3).Select(i => new GenericEventLogEntry(DateTime.Now.AddMinutes(-i), new[] { "recent " + i })));
+        CoreFixture.RunDispatcherJobs();
         Assert.Equal(3, eventLog.EventLogEntries.Count);
         Assert.DoesNotContain(eventLog.EventLogEntries, e => e.EventData[0] == "oldest");
 
         eventLog.ClearEventLogBeforeDate(DateTime.Now.AddMinutes(-2).AddSeconds(-30));
+        CoreFixture.RunDispatcherJobs();
         Assert.Equal(new[] { "recent 1", "recent 2" }, eventLog.EventLogEntries.Select(e => e.EventData[0]).OrderBy(x => x));
 
         var reloaded = new EventLogService(ini);
         Assert.Equal(2, reloaded.EventLogEntries.Count);
 
         eventLog.AddLogEntry(new GenericEventLogEntry(DateTime.Now.AddDays(-(ini.DeleteEventLogsAfterXDays + 1)), new[] { "expired" }));
+        CoreFixture.RunDispatcherJobs();
         Assert.DoesNotContain(eventLog.EventLogEntries, e => e.EventData[0] == "expired");
         ini.MaxEventLogEntries = 1000;
     }

@@ -150,6 +150,13 @@ public class PtzTests : IClassFixture<RtspSourceFixture>, IDisposable
             }, 60);
             Assert.Equal(_fixture.Source.Url, camera.DeviceStreams[0].URL);
             Assert.Equal(_device.DeviceServiceUrl, camera.DiscoveredDevice.OnvifServiceAddress);
+            // The entry is posted to the dispatcher from the monitoring thread.
+            var eventLog = GlobalShelf.GetFromShelf<IEventLogService>();
+            await Until(() =>
+            {
+                CoreFixture.RunDispatcherJobs();
+                return eventLog.EventLogEntries.OfType<IPAddressHasBeenChangedLogEntry>().Any(e => e.EventData!.SequenceEqual(new[] { camera.Name, "127.0.0.2", "127.0.0.1" }));
+            });
         }
         finally
         {
