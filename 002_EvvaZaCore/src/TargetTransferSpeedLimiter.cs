@@ -175,10 +175,9 @@ internal static class TargetTransferSpeedLimiter
                     return;
                 }
 
+                // The tokens already there are kept: refill counts only the time since this pass,
+                // so after the wait they and the refill together cover the chunk.
                 var missingBytes = requiredBytes - availableBytes;
-                // Tokens are zeroed here, so the time already accounted for by the wait is not
-                // counted twice once refill runs again.
-                availableBytes = 0;
                 var waitSeconds = missingBytes / limitBytesPerSecond;
                 // A floor of 1 ms keeps the loop from spinning on very small waits.
                 if (waitSeconds < 0.001)
