@@ -151,8 +151,9 @@ public class UpdateTests : IDisposable
     /// <summary>Exit code of the first updater process and the output of both.</summary>
     private (int ExitCode, string Output) RunUpdate(bool startCli, Dictionary<string, string> environment, params string[] args)
     {
-        var startInfo = new ProcessStartInfo("unshare") { RedirectStandardOutput = true, RedirectStandardError = true };
-        foreach (var arg in (string[])["--pid", "--fork", "--mount-proc", "--kill-child", "sh", Path.Combine(_root, "run.sh"), _install, .. args])
+        // The parent namespace still sees the stand-in EvvaZaCLI: runs wait for the lock the pacemaker tests take.
+        var startInfo = new ProcessStartInfo("flock") { RedirectStandardOutput = true, RedirectStandardError = true };
+        foreach (var arg in (string[])[Path.Combine(Path.GetTempPath(), "EvvaZaCLI-stand-in.lock"), "unshare", "--pid", "--fork", "--mount-proc", "--kill-child", "sh", Path.Combine(_root, "run.sh"), _install, .. args])
         {
             startInfo.ArgumentList.Add(arg);
         }
