@@ -397,7 +397,7 @@ public class IniConfiguration : IIniConfiguration
 		{
             lock (data)
             {
-                var value = GetEvvaZaInt32("MaximumTempDirectorySize", DefaultMaxConcurrentTargetStorageTransfersGlobal);
+                var value = GetEvvaZaDouble("MaximumTempDirectorySize", DefaultMaxConcurrentTargetStorageTransfersGlobal);
                 // Values of zero or below read as 1 GiB. The setter stores the raw number.
                 return (Gibibytes)(value <= 0 ? 1 : value);
             }

@@ -18,4 +18,16 @@ public class IniConfigurationTests
         Assert.Equal(1, new IniConfiguration().DeleteEventLogsAfterXDays);
         ini.DeleteEventLogsAfterXDays = 30;
     }
+
+    [Fact]
+    public void FractionalMaximumTempDirectorySizeReadsBack()
+    {
+        CoreFixture.InitializeCore();
+        var ini = new IniConfiguration();
+        var previous = ini.MaximumTempDirectorySize;
+        ini.MaximumTempDirectorySize = (Gibibytes)2.5;
+
+        Assert.Equal(2.5, new IniConfiguration().MaximumTempDirectorySize.Value);
+        ini.MaximumTempDirectorySize = previous;
+    }
 }
