@@ -153,7 +153,9 @@ public class StorageHandlerS3Compatible : IStorageHandler, System.ComponentModel
         var config = new AmazonS3Config
         {
           ServiceURL = ServiceUrl,
-          ForcePathStyle = this.ForcePathStyle
+          ForcePathStyle = this.ForcePathStyle,
+          // S3-compatible servers need not take the SDK's default trailing checksums.
+          RequestChecksumCalculation = Amazon.Runtime.RequestChecksumCalculation.WHEN_REQUIRED
         };
 
         // A timeout of zero or less leaves the SDK's default HTTP timeout in place.

@@ -182,7 +182,11 @@ public sealed class StorageServer : IDisposable
     {
         var (folder, data) = CreateFolders("s3rver");
         int port = FreePort();
-        return new StorageServer(folder, Path.Combine(data, bucket), port, "s3rver", $"-d \"{data}\" -a 127.0.0.1 -p {port} --silent --configure-bucket {bucket}");
+        // @20minutes/s3rver (installed globally by .ci/run) ships no bin script: start its cli module. It reads
+        // x-amz-copy-source with decodeURI (its only use), which leaves the SDK's encoded "bucket%2Fkey" as it is.
+        File.WriteAllText(Path.Combine(folder, "s3rver.js"), "globalThis.decodeURI = decodeURIComponent;\nconst root = require('child_process').execSync('npm root -g').toString().trim();\n" +
+            "require(require('path').join(root, '@20minutes/s3rver/lib/cli.js')).parseAsync(process.argv);\n");
+        return new StorageServer(folder, Path.Combine(data, bucket), port, "node", $"\"{folder}/s3rver.js\" -d \"{data}\" -a 127.0.0.1 -p {port} --silent --configure-bucket {bucket}");
     }
 
     public void Dispose()

@@ -218,7 +218,7 @@ public class StorageTests : IDisposable
         Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(server.DataFolder, "recordings", storedFile.FileName)));
     }
 
-    [Fact(Skip = "s3rver 3.7.1 reads x-amz-copy-source with decodeURI (the SDK's encoded 'bucket%2Fkey' names no bucket, so the rename from .partial fails) and stores the SDK's aws-chunked upload body undecoded; the s3rver that fixes this needs Node 24")]
+    [Fact]
     public void StoredFileIsUploadedToS3rver()
     {
         using var server = StorageServer.StartS3("recordings");
