@@ -131,6 +131,61 @@ public class PtzTests : IClassFixture<RtspSourceFixture>, IDisposable
     }
 
     [Fact]
+    public async Task VisualCapabilityTestFindsNoMovementInAPictureThatPtzDoesNotChange()
+    {
+        // The source's picture moves only in its counter and gradient strip, outside the centre
+        // that the test compares, and never follows the PTZ. One case of the matrix is run (with
+        // the program's 1 s snapshot setting): the caller cancels once it is reported, and the
+        // service still takes the camera back to its reference position.
+        var ini = GlobalShelf.GetFromShelf<IIniConfiguration>();
+        GlobalShelf.AddOrUpdateShelf<IIniConfiguration>(new ShortSnapshotIniConfiguration());
+        try
+        {
+            var camera = Camera();
+            var state = _device.State;
+            using var cancel = new CancellationTokenSource();
+            var reported = new List<(PtzVisualTestCaseResult Result, float Tilt)>();
+            using var service = new PtzVisualCapabilityTestService();
+            var progress = new ReportAtOnce(p =>
+            {
+                if (p.CompletedTestResult != null)
+                {
+                    reported.Add((p.CompletedTestResult, state.Tilt));
+                    cancel.Cancel();
+                }
+            });
+
+            await Assert.ThrowsAnyAsync<OperationCanceledException>(() => service.RunAllTestsAsync(
+                GlobalShelf.GetFromShelf<IOnvifService>(), GlobalShelf.GetFromShelf<IVideoBackendService>(), camera, progress, cancel.Token));
+
+            var (result, tilt) = Assert.Single(reported);
+            Assert.Equal((PtzVisualOperationType.ContinuousMove, PtzDirection.Up), (result.OperationType, result.Direction));
+            // The camera did tilt up, but the picture showed no change: no movement, no signal.
+            Assert.True(tilt > 0, $"tilt {tilt}");
+            Assert.False(result.MovementDetected);
+            Assert.Equal(0, result.SignalCount);
+            // Both snapshots were taken and the accepted command was sent again on each of the two
+            // retries (after the headroom pulse).
+            Assert.Equal(4, _device.Calls.Count(c => c == "ContinuousMove"));
+            Assert.Equal((0f, 0f, 0.5f, false), (state.Pan, state.Tilt, state.Zoom, state.PtzMoving));
+        }
+        finally
+        {
+            GlobalShelf.AddOrUpdateShelf<IIniConfiguration>(ini);
+        }
+    }
+
+    private sealed class ShortSnapshotIniConfiguration : IniConfiguration
+    {
+        public ShortSnapshotIniConfiguration() => data["EvvaZa"]["SecondsOfTheStreamUntilASnapshotIsTaken"] = "1";
+    }
+
+    private sealed class ReportAtOnce(Action<PtzVisualCapabilityTestProgress> report) : IProgress<PtzVisualCapabilityTestProgress>
+    {
+        public void Report(PtzVisualCapabilityTestProgress value) => report(value);
+    }
+
+    [Fact]
     public async Task IPChangeMonitoringFollowsACameraToItsNewAddress()
     {
         // The camera was stored under 127.0.0.2; its stream answers only on 127.0.0.1.
