@@ -39,8 +39,8 @@ public static class PlayerEndpoints
             return Settings();
         });
 
-        // The core's cleanup deletes the oldest temp files until the folder fits its configured size.
-        player.MapPost("settings/temp/clear", () => Try(GlobalShelf.GetFromShelf<ITempDirectoryCleanupService>().EnforceLimit));
+        // The core's cleanup with a limit of 0 empties the temp folder; a file it can't delete stays.
+        player.MapPost("settings/temp/clear", () => Try(() => ((TempDirectoryCleanupService)GlobalShelf.GetFromShelf<ITempDirectoryCleanupService>()).EnforceLimit(CoreHelper.TempDirectoryPath, 0)));
 
         player.MapGet("settings/backups", () => GlobalShelf.GetFromShelf<IConfigurationBackupService>()
             .GetValidBackups(PlayerCore.ConfigurationFilePath)

@@ -36,6 +36,20 @@ public sealed class SettingsTests(ServerFixture server)
     }
 
     [Fact]
+    public async Task ClearTemp_EmptiesTheTempFolder()
+    {
+        var client = await server.SignedInClientAsync();
+        var file = Path.Combine(EvvaZa.Core.CoreHelper.TempDirectoryPath, "dev_cfg", "segment.mp4");
+        Directory.CreateDirectory(Path.GetDirectoryName(file)!);
+        File.WriteAllBytes(file, new byte[4096]);
+
+        var response = await client.PostAsync("api/player/settings/temp/clear", null);
+
+        Assert.True((await response.Content.ReadFromJsonAsync<PlayerActionResultDto>())!.Success);
+        Assert.False(File.Exists(file));
+    }
+
+    [Fact]
     public async Task SupportZip_HoldsTheSystemInformation()
     {
         var client = await server.SignedInClientAsync();
