@@ -53,7 +53,8 @@ internal sealed class FakePlayerServer : HttpMessageHandler
         On("GET", "api/storages/handlers", (_, _) => new[]
         {
             new StorageHandlerDescriptorDto("filesystem", "Filesystem Path", "A folder on this machine", true, false,
-                [new StorageHandlerFieldDto("path", "Folder", StorageFieldInputType.Text, true, false)])
+                [new StorageHandlerFieldDto("path", "Folder", StorageFieldInputType.Text, true, false),
+                 new StorageHandlerFieldDto("passive", "Passive mode", StorageFieldInputType.Checkbox, false, false)])
         });
         On("GET", "api/player/settings", (_, _) => Settings(IsLocked));
         On("PUT", "api/player/settings", (_, body) =>

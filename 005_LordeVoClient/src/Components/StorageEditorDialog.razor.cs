@@ -110,12 +110,11 @@ public partial class StorageEditorDialog : ComponentBase
             HandlerTypeId = SelectedHandler!.Id
         };
 
-        // Only the selected handler's own fields are sent; an unset switch is sent as "false".
+        // Only the selected handler's own fields are sent; an untouched switch is sent as null, so
+        // the server keeps the handler's own default.
         foreach (var field in SelectedHandler.Fields)
         {
-            request.Settings[field.Key] = field.InputType == StorageFieldInputType.Checkbox
-                ? (IsChecked(field) ? "true" : "false")
-                : GetValue(field);
+            request.Settings[field.Key] = GetValue(field);
         }
 
         MudDialog?.Close(DialogResult.Ok(request));
