@@ -44,6 +44,11 @@ internal sealed class FakePlayerServer : HttpMessageHandler
             IsAuthenticated = true;
             return new AuthStatusDto(true, WebPlayerAuthenticationMode.Password);
         });
+        On("POST", "api/auth/logout", (_, _) =>
+        {
+            IsAuthenticated = false;
+            return HttpStatusCode.OK;
+        });
         On("GET", "api/player/summary", (_, _) => new PlayerSummaryDto(null, 1, recordings.Length, 1, new RefreshStatusDto(false, null, null, null)));
         On("GET", "api/storages", (_, _) => new[]
         {
