@@ -48,7 +48,7 @@ public static class StorageEndpoints
         {
             if (CreateHandler(request, out var error) is not { } handler)
             {
-                return Results.BadRequest(error);
+                return Results.Text(error, statusCode: StatusCodes.Status400BadRequest);
             }
 
             var storage = new TargetStorage(handler) { CustomName = request.StorageName, IsEnabled = request.IsEnabled ?? true };
@@ -66,7 +66,7 @@ public static class StorageEndpoints
 
             if (CreateHandler(request, out var error) is not { } handler)
             {
-                return Results.BadRequest(error);
+                return Results.Text(error, statusCode: StatusCodes.Status400BadRequest);
             }
 
             var storage = (TargetStorage)entry.Storage;
@@ -118,7 +118,7 @@ public static class StorageEndpoints
         catch (Exception exception)
         {
             Logging.Debug(exception);
-            return Results.BadRequest(exception is System.Security.Cryptography.CryptographicException ? "Wrong password." : exception.Message);
+            return Results.Text(exception is System.Security.Cryptography.CryptographicException ? "Wrong password." : exception.Message, statusCode: StatusCodes.Status400BadRequest);
         }
 
         var configuration = PlayerCore.Runtime.Configuration;
@@ -167,7 +167,7 @@ public static class StorageEndpoints
     /// </summary>
     internal static async ValueTask<object?> RefuseChangesWhileUnreadable(EndpointFilterInvocationContext context, EndpointFilterDelegate next) =>
         !HttpMethods.IsGet(context.HttpContext.Request.Method) && (PlayerCore.IsLocked || PlayerCore.IsInvalid)
-            ? Results.Conflict(PlayerCore.IsLocked ? "The configuration is locked: unlock it with its password first." : "The configuration file is invalid: restore a backup first.")
+            ? Results.Text(PlayerCore.IsLocked ? "The configuration is locked: unlock it with its password first." : "The configuration file is invalid: restore a backup first.", statusCode: StatusCodes.Status409Conflict)
             : await next(context);
 
     private static StorageDetailDto Detail(PlayerStorages.Entry entry)

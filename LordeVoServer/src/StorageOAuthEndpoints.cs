@@ -91,7 +91,7 @@ public static class StorageOAuthEndpoints
         {
             if (!Flows.TryGetValue(request.State, out var flow) || flow.Provider != provider || flow.AuthorizationUrl is null)
             {
-                return Results.NotFound("No sign-in is waiting for this code.");
+                return Results.Text("No sign-in is waiting for this code.", statusCode: StatusCodes.Status404NotFound);
             }
 
             var handlerState = System.Web.HttpUtility.ParseQueryString(new Uri(flow.AuthorizationUrl).Query)["state"];
@@ -102,7 +102,7 @@ public static class StorageOAuthEndpoints
             }
             catch (HttpRequestException exception)
             {
-                return Results.BadRequest($"The sign-in is no longer waiting: {exception.Message}");
+                return Results.Text($"The sign-in is no longer waiting: {exception.Message}", statusCode: StatusCodes.Status400BadRequest);
             }
 
             for (var attempt = 0; attempt < 100 && !flow.Status.Completed; attempt++)

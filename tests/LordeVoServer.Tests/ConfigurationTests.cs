@@ -76,6 +76,7 @@ public sealed class ImportTests(ServerFixture server)
 
         var refused = await client.PostAsJsonAsync("api/import/config", new ConfigImportRequestDto("export.json", payload, "wrong"));
         Assert.Equal(System.Net.HttpStatusCode.BadRequest, refused.StatusCode);
+        Assert.Equal("Wrong password.", await refused.Content.ReadAsStringAsync());
 
         var first = await client.PostAsJsonAsync("api/import/config", new ConfigImportRequestDto("export.json", payload, "import-pw"));
         Assert.Equal(1, (await first.Content.ReadFromJsonAsync<ConfigImportResultDto>())!.AddedStorages);
