@@ -39,7 +39,9 @@ public static class StorageEndpoints
             return new StorageHandlerDescriptorDto(HandlerId(handler), DisplayName(handler), DisplayName(handler),
                 handler is StorageHandlerFilesystemPath, handler is StorageHandlerOneDrive or StorageHandlerGoogleDrive or StorageHandlerDropbox,
                 SettingProperties(type).Select(property => new StorageHandlerFieldDto(property.Name, property.Name, InputType(property),
-                    false, property.PropertyType == typeof(SecretString))).ToList());
+                    false, property.PropertyType == typeof(SecretString),
+                    // the fresh handler's value: a switch starts from it and a text field shows it
+                    Placeholder: property.PropertyType == typeof(SecretString) ? null : property.GetValue(handler)?.ToString())).ToList());
         }).ToList());
 
         storages.MapGet("{id:guid}", (Guid id) => PlayerStorages.Find(id) is { } entry ? Results.Ok(Detail(entry)) : Results.NotFound());

@@ -59,7 +59,7 @@ internal sealed class FakePlayerServer : HttpMessageHandler
         {
             new StorageHandlerDescriptorDto("filesystem", "Filesystem Path", "A folder on this machine", true, false,
                 [new StorageHandlerFieldDto("path", "Folder", StorageFieldInputType.Text, true, false),
-                 new StorageHandlerFieldDto("passive", "Passive mode", StorageFieldInputType.Checkbox, false, false)])
+                 new StorageHandlerFieldDto("passive", "Passive mode", StorageFieldInputType.Checkbox, false, false, Placeholder: "True")])
         });
         On("GET", "api/player/settings", (_, _) => Settings(IsLocked));
         On("PUT", "api/player/settings", (_, body) =>

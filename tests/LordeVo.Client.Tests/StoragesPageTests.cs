@@ -8,7 +8,7 @@ namespace LordeVo.Client.Tests;
 public sealed class StoragesPageTests : PageTestBase
 {
     [Fact]
-    public void AddingAStorageThroughTheEditorDialog_PostsTheHandlersFields_LeavingUntouchedSwitchesToTheHandler()
+    public void AddingAStorageThroughTheEditorDialog_PostsTheHandlersFields_UntouchedSwitchesAtTheHandlersDefault()
     {
         var cut = RenderPage<Storages>();
         Click(cut, "button", "Add Storage");
@@ -28,7 +28,7 @@ public sealed class StoragesPageTests : PageTestBase
         Assert.Equal("filesystem", body.GetProperty("handlerTypeId").GetString());
         Assert.True(body.GetProperty("isEnabled").GetBoolean());
         Assert.Equal("/srv/recordings", body.GetProperty("settings").GetProperty("path").GetString());
-        Assert.Equal(JsonValueKind.Null, body.GetProperty("settings").GetProperty("passive").ValueKind);
+        Assert.Equal("true", body.GetProperty("settings").GetProperty("passive").GetString());
     }
 
     [Fact]

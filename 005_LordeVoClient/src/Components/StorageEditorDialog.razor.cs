@@ -83,7 +83,7 @@ public partial class StorageEditorDialog : ComponentBase
 
     private string? GetValue(StorageHandlerFieldDto field) => _values.GetValueOrDefault(field.Key);
 
-    private bool IsChecked(StorageHandlerFieldDto field) => bool.TryParse(GetValue(field), out var value) && value;
+    private bool IsChecked(StorageHandlerFieldDto field) => bool.TryParse(GetValue(field) ?? field.Placeholder, out var value) && value;
 
     private static InputType InputTypeOf(StorageHandlerFieldDto field) => field.InputType switch
     {
@@ -110,11 +110,13 @@ public partial class StorageEditorDialog : ComponentBase
             HandlerTypeId = SelectedHandler!.Id
         };
 
-        // Only the selected handler's own fields are sent; an untouched switch is sent as null, so
-        // the server keeps the handler's own default.
+        // Only the selected handler's own fields are sent; an untouched switch is sent as it shows,
+        // the handler's own default.
         foreach (var field in SelectedHandler.Fields)
         {
-            request.Settings[field.Key] = GetValue(field);
+            request.Settings[field.Key] = field.InputType == StorageFieldInputType.Checkbox
+                ? (IsChecked(field) ? "true" : "false")
+                : GetValue(field);
         }
 
         MudDialog?.Close(DialogResult.Ok(request));
