@@ -9,8 +9,8 @@ namespace EvvaZa.Core
     /// <summary>
     /// Turns the files that recording instances write into their temp folders
     /// ({TempDirectoryPath}/{device}_{recording configuration}) into stored files of the configuration,
-    /// encrypting them first where the recording configuration asks for it, and drops stored files whose
-    /// local file is gone.
+    /// encrypting them first where the recording configuration asks for it, drops stored files whose
+    /// local file is gone, and deletes finished recordings that the configuration's retention no longer keeps.
     /// </summary>
     internal sealed class FileSynchronizationTempFoldersToStoredFilesService : IFileSynchronizationTempFoldersToStoredFilesService
     {
@@ -93,12 +93,22 @@ namespace EvvaZa.Core
                 var encryption = recordingConfiguration.SpecificRecordingConfiguration?.RecordingSettings
                     .OfType<RecordingSettingEncryption>()
                     .FirstOrDefault(e => e.IsEncryptionEnabled);
+                var retention = recordingConfiguration.SpecificRecordingConfiguration?.RecordingSettings
+                    .OfType<RecordingSettingKeepOnlyForXAmountOfTime>()
+                    .FirstOrDefault();
 
                 foreach (string filePath in Directory.GetFiles(tempFolder).OrderBy(p => p, StringComparer.Ordinal))
                 {
                     try
                     {
                         string path = filePath;
+                        if (retention != null && IsSupportedRecordingFile(path) && IsFinishedWriting(path) && !retention.ShouldKeepRecording(GetCreatedAt(path)))
+                        {
+                            DeleteDueToRetention(path, device, recordingConfiguration, storedFiles);
+                            knownPaths.Remove(path);
+                            continue;
+                        }
+
                         if (encryption != null && !RecordingSettingEncryption.IsEncryptedFile(path) && IsSupportedRecordingFile(path))
                         {
                             if (!IsFinishedWriting(path))
@@ -139,6 +149,29 @@ namespace EvvaZa.Core
             }
         }
 
+        private void DeleteDueToRetention(string path, IDevice device, IRecordingConfiguration recordingConfiguration, ConcurrentObservableCollection<IStoredFile> storedFiles)
+        {
+            File.Delete(path);
+            foreach (var storedFile in FileSynchronizationHelper.CreateStableSnapshot(storedFiles, nameof(DeleteDueToRetention)).Where(sf => sf != null && sf.FilePath == path).ToList())
+            {
+                storedFiles.Remove(storedFile);
+            }
+
+            string fileName = Path.GetFileName(path);
+            Logging.Info($"{GetType().Name} - Deleted '{fileName}' of '{device.Name}' / '{recordingConfiguration.Name}': older than the retention period");
+            GlobalShelf.TryGetFromShelf<IEventLogService>()?.AddLogEntry(new RecordingFileDeletedDueToRetentionEventLogEntry(
+                DateTime.Now, fileName, device.Name ?? string.Empty, recordingConfiguration.Name ?? string.Empty,
+                new[] { device.Identifier, recordingConfiguration.Identifier }));
+        }
+
+        /// <summary>
+        /// A recording's creation time: the start time in its file name, else its last write time.
+        /// </summary>
+        private static DateTime GetCreatedAt(string path)
+        {
+            return TargetStorage.ExtractDateTimeFromFileName(RecordingSettingEncryption.GetFileNameWithoutEncryptionSuffix(Path.GetFileName(path))) ?? File.GetLastWriteTime(path);
+        }
+
         private static bool IsSupportedRecordingFile(string path)
         {
             string ext = Path.GetExtension(RecordingSettingEncryption.GetFileNameWithoutEncryptionSuffix(path)).ToLowerInvariant();
@@ -161,7 +194,7 @@ namespace EvvaZa.Core
             string fileName = Path.GetFileName(path);
             string ext = Path.GetExtension(RecordingSettingEncryption.GetFileNameWithoutEncryptionSuffix(fileName)).ToLowerInvariant();
             var info = new FileInfo(path);
-            DateTime createdAt = TargetStorage.ExtractDateTimeFromFileName(RecordingSettingEncryption.GetFileNameWithoutEncryptionSuffix(fileName)) ?? info.LastWriteTime;
+            DateTime createdAt = GetCreatedAt(path);
 
             AStoredFile storedFile;
             if (ImageStoredFile.SupportedFileExtensions.Contains(ext))

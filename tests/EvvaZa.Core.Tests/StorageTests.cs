@@ -149,6 +149,33 @@ public class StorageTests : IDisposable
     }
 
     [Fact]
+    public void LocalRecordingsPastTheRetentionAreDeletedWithAnEventLogEntry()
+    {
+        var (recordingConfiguration, _, tempFolder) = AddRecording(new StorageHandlerFilesystemPath { BasePath = NewFolder() });
+        WriteRecording(tempFolder, DateTime.Now.AddDays(-3), 10);
+        WriteRecording(tempFolder, DateTime.Now.AddMinutes(-5), 10);
+        var service = GlobalShelf.GetFromShelf<IFileSynchronizationTempFoldersToStoredFilesService>();
+        var storedFiles = GlobalShelf.GetFromShelf<IAppRuntime>().Configuration.StoredRecordingFiles;
+        service.SynchronizeTempFoldersToStoredFiles();
+        var old = storedFiles.Single(sf => sf.RecordingConfigurationIdentifier == recordingConfiguration.Identifier && sf.CreatedAt < DateTime.Now.AddDays(-2));
+
+        recordingConfiguration.SpecificRecordingConfiguration!.RecordingSettings.Add(
+            new RecordingSettingKeepOnlyForXAmountOfTime { Amount = 1, TimeUnit = RecordingSettingKeepOnlyForXAmountOfTime.TimeUnitType.Days });
+        service.SynchronizeTempFoldersToStoredFiles();
+        CoreFixture.RunDispatcherJobs();
+
+        Assert.False(File.Exists(old.FilePath));
+        Assert.DoesNotContain(old, storedFiles);
+        Assert.Single(storedFiles, sf => sf.RecordingConfigurationIdentifier == recordingConfiguration.Identifier);
+        Assert.Single(Directory.GetFiles(tempFolder));
+        var entry = Assert.Single(GlobalShelf.GetFromShelf<IEventLogService>().EventLogEntries, e => e.Identifiers?.Contains(recordingConfiguration.Identifier) == true);
+        Assert.IsType<RecordingFileDeletedDueToRetentionEventLogEntry>(entry);
+        Assert.Contains(old.FileName, entry.EventText);
+        Assert.Contains("storage test camera", entry.EventText);
+        Assert.Contains(recordingConfiguration.Name, entry.EventText);
+    }
+
+    [Fact]
     public void StoredFileIsCopiedToAFilesystemTarget()
     {
         string targetFolder = NewFolder();
