@@ -50,35 +50,74 @@ namespace EvvaZa.Core
         }
 
         /// <summary>
-        /// Opens Google's sign-in page; the tokens it hands out are entered through RefreshToken.
+        /// Signs in through Google's page in the browser: the redirect to localhost:12345 brings the
+        /// code, which is exchanged for the tokens, and one file listing proves them.
         /// </summary>
-        public Task<FailableReturn<bool>> AuthenticateAsync()
+        public async Task<FailableReturn<bool>> AuthenticateAsync()
         {
             var exceptions = new List<Exception>();
             try
             {
+                var (codeVerifier, codeChallenge) = OAuthLocalhostRedirect.GeneratePKCEParameters();
+                var state = Guid.NewGuid().ToString("N");
+                // prompt=consent: Google hands out a refresh token again when the account had
+                // already allowed the app before.
                 string authUrl = "https://accounts.google.com/o/oauth2/v2/auth" +
-                    $"?client_id={ClientId}&response_type=code&access_type=offline" +
-                    $"&redirect_uri={Uri.EscapeDataString("http://localhost:12345/")}" +
-                    $"&scope={Uri.EscapeDataString(DriveService.Scope.DriveFile)}";
-                if (GlobalShelf.TryGetFromShelf<IPlatformHelper>(out var platform) && platform != null)
+                    $"?client_id={ClientId}&response_type=code&access_type=offline&prompt=consent" +
+                    $"&redirect_uri={Uri.EscapeDataString(OAuthLocalhostRedirect.RedirectUri)}&state={state}" +
+                    $"&scope={Uri.EscapeDataString(DriveService.Scope.DriveFile)}" +
+                    $"&code_challenge={codeChallenge}&code_challenge_method=S256";
+                try
                 {
-                    platform.TryOpenWebsite(authUrl);
+                    if (GlobalShelf.TryGetFromShelf<IPlatformHelper>(out var platform) && platform != null)
+                    {
+                        platform.TryOpenWebsite(authUrl);
+                    }
+                    else
+                    {
+                        Process.Start(new ProcessStartInfo { FileName = authUrl, UseShellExecute = true });
+                    }
                 }
-                else
+                catch (Exception ex)
                 {
-                    Process.Start(new ProcessStartInfo { FileName = authUrl, UseShellExecute = true });
+                    Logging.Debug(ex);
+                    Logging.Warning($"{GetType().Name}.AuthenticateAsync - Failed to open browser: {ex}");
                 }
 
-                exceptions.Add(new InvalidOperationException("Google Drive sign-in has to be completed in the browser."));
+                var authCode = await OAuthLocalhostRedirect.GetAuthorizationCodeAsync(state);
+                if (string.IsNullOrEmpty(authCode))
+                {
+                    throw new Exception("No authorization code received");
+                }
+
+                await ExchangeCodeForTokensAsync(authCode, codeVerifier);
+
+                using var client = await CreateClientAdapterAsync();
+                await client.ListFilesAsync("trashed = false", "files(id)", 1);
+                Logging.Debug($"{GetType().Name}.AuthenticateAsync - Authentication successful");
+                return new FailableReturn<bool>(true, exceptions);
             }
             catch (Exception ex)
             {
                 Logging.Debug(ex);
+                Logging.Debug($"{GetType().Name}.AuthenticateAsync - Authentication failed: {ex}");
                 exceptions.Add(ex);
+                return new FailableReturn<bool>(false, exceptions);
             }
+        }
 
-            return Task.FromResult(new FailableReturn<bool>(false, exceptions));
+        private async Task ExchangeCodeForTokensAsync(string authCode, string codeVerifier)
+        {
+            (AccessToken, RefreshToken, TokenExpiry) = await OAuthLocalhostRedirect.ExchangeCodeForTokensAsync("https://oauth2.googleapis.com/token", new Dictionary<string, string>
+            {
+                ["grant_type"] = "authorization_code",
+                ["client_id"] = ClientId,
+                ["client_secret"] = ClientSecret,
+                ["code"] = authCode,
+                ["redirect_uri"] = OAuthLocalhostRedirect.RedirectUri,
+                ["code_verifier"] = codeVerifier,
+            });
+            Logging.Debug($"{GetType().Name}.ExchangeCodeForTokensAsync - Tokens obtained successfully");
         }
 
         public void ClearStoredCredentials()

@@ -313,4 +313,45 @@ public class StorageTests : IDisposable
             _ini.GlobalTargetTransferSpeedLimitKibPerSecond = 0;
         }
     }
+
+    /// <summary>The core's platform helper, except that it opens no sign-in page.</summary>
+    private sealed class SignInPageCatcher : PlatformHelper, IPlatformHelper
+    {
+        public new bool TryOpenWebsite(string url) => true;
+    }
+
+    [Fact]
+    public async Task CloudSignInRefusedInTheBrowserFailsAndFreesTheRedirectPort()
+    {
+        // Alone, this test finds no platform helper on the shelf: the handler would launch the page itself.
+        GlobalShelf.TryGetFromShelf<IPlatformHelper>(out var previous);
+        GlobalShelf.AddOrUpdateShelf<IPlatformHelper>(new SignInPageCatcher());
+        try
+        {
+            using var browser = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+            foreach (var authenticate in new Func<Task<FailableReturn<bool>>>[] { new StorageHandlerDropbox().AuthenticateAsync, new StorageHandlerGoogleDrive().AuthenticateAsync })
+            {
+                var signIn = authenticate();
+                // The provider's redirect after "Cancel", sent again until the handler listens.
+                var stopwatch = Stopwatch.StartNew();
+                while (!signIn.IsCompleted && stopwatch.Elapsed < TimeSpan.FromSeconds(20))
+                {
+                    try { await browser.GetAsync("http://localhost:12345/?error=access_denied"); }
+                    catch (HttpRequestException) { await Task.Delay(100); }
+                }
+
+                var result = await signIn.WaitAsync(TimeSpan.FromSeconds(10));
+                Assert.False(result.Data);
+                Assert.Equal("No authorization code received", Assert.Single(result.Exceptions).Message);
+
+                using var listener = new System.Net.HttpListener();
+                listener.Prefixes.Add("http://localhost:12345/");
+                listener.Start();
+            }
+        }
+        finally
+        {
+            if (previous != null) { GlobalShelf.AddOrUpdateShelf<IPlatformHelper>(previous); } else { GlobalShelf.RemoveFromShelf<IPlatformHelper>(); }
+        }
+    }
 }
