@@ -1,6 +1,9 @@
 using System.Net;
 using System.Net.Http.Json;
 using LordeVo.Shared.Auth;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing;
+using OpenIdProvider;
 
 namespace LordeVoServer.Tests;
 
@@ -23,5 +26,28 @@ public sealed class AuthTests(ServerFixture server)
 
         (await client.PostAsync("api/auth/logout", null)).EnsureSuccessStatusCode();
         Assert.Equal(HttpStatusCode.Unauthorized, (await client.GetAsync("api/player/summary")).StatusCode);
+    }
+
+    [Fact]
+    public async Task OAuthMode_SignsInAtTheProvider_ThroughTheChallengeAndCallback_IntoTheCookie()
+    {
+        await using var provider = OpenIdProviderStandIn.Start(0, "ada", "Ada Lovelace", "lordevo", "client-secret");
+        using var factory = server.Factory.WithWebHostBuilder(builder => builder
+            .UseSetting("WebPlayer:OAuth:Authority", provider.Urls.First())
+            .UseSetting("WebPlayer:OAuth:ClientId", "lordevo")
+            .UseSetting("WebPlayer:OAuth:ClientSecret", "client-secret")
+            .UseSetting("WebPlayer:OAuth:RequireHttpsMetadata", "false"));
+        var player = factory.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
+        Assert.Equal(new AuthStatusDto(false, WebPlayerAuthenticationMode.OAuth), await player.GetFromJsonAsync<AuthStatusDto>("api/auth/status"));
+
+        // The player's sign-in button, the provider's authorize endpoint (another host: a client of its own), the callback.
+        var challenge = await player.GetAsync("api/auth/oauth/login?returnUrl=%2Fplayer%3Fx%3D1");
+        using var browser = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
+        var authorize = await browser.GetAsync(challenge.Headers.Location);
+        var callback = await player.GetAsync(authorize.Headers.Location);
+
+        Assert.Equal("/player?x=1", callback.Headers.Location?.OriginalString);
+        Assert.Equal(new AuthStatusDto(true, WebPlayerAuthenticationMode.OAuth, "Ada Lovelace"), await player.GetFromJsonAsync<AuthStatusDto>("api/auth/status"));
+        Assert.Equal(HttpStatusCode.OK, (await player.GetAsync("api/player/summary")).StatusCode);
     }
 }
