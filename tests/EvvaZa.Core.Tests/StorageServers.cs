@@ -7,7 +7,7 @@ using System.Text;
 namespace EvvaZa.Core.Tests;
 
 /// <summary>
-/// Starts one storage server from its Debian or npm package on 127.0.0.1 and a free port, with its
+/// Starts one storage server from its Debian, npm or pip package on 127.0.0.1 and a free port, with its
 /// own configuration in a temp folder, and stops it again. FTP and SFTP log in as the local user
 /// storagetest (password StorageTest9), which .ci/run creates.
 /// </summary>
@@ -178,15 +178,34 @@ public sealed class StorageServer : IDisposable
         return new StorageServer(folder, data, port, "/usr/sbin/apache2", $"-f \"{folder}/apache2.conf\" -DFOREGROUND");
     }
 
+    /// <summary>
+    /// moto's S3 in server mode (pip moto[server], which .ci/run installs) with its IAM check on, so each request's
+    /// signature is checked: one user allowed s3:*, whose key pair the launcher writes to Folder/key, and the bucket.
+    /// </summary>
     public static StorageServer StartS3(string bucket)
     {
-        var (folder, data) = CreateFolders("s3rver");
+        var (folder, data) = CreateFolders("moto");
         int port = FreePort();
-        // @20minutes/s3rver (installed globally by .ci/run) ships no bin script: start its cli module. It reads
-        // x-amz-copy-source with decodeURI (its only use), which leaves the SDK's encoded "bucket%2Fkey" as it is.
-        File.WriteAllText(Path.Combine(folder, "s3rver.js"), "globalThis.decodeURI = decodeURIComponent;\nconst root = require('child_process').execSync('npm root -g').toString().trim();\n" +
-            "require(require('path').join(root, '@20minutes/s3rver/lib/cli.js')).parseAsync(process.argv);\n");
-        return new StorageServer(folder, Path.Combine(data, bucket), port, "node", $"\"{folder}/s3rver.js\" -d \"{data}\" -a 127.0.0.1 -p {port} --silent --configure-bucket {bucket}");
+        File.WriteAllText(Path.Combine(folder, "moto_s3.py"), """
+            import json, sys, threading, boto3
+            from moto import mock_aws, settings
+            from moto.server import ThreadedMotoServer
+            port, bucket, key_file = int(sys.argv[1]), sys.argv[2], sys.argv[3]
+            with mock_aws():
+                iam = boto3.client("iam", region_name="us-east-1")
+                iam.create_user(UserName="recorder")
+                iam.put_user_policy(UserName="recorder", PolicyName="s3", PolicyDocument=json.dumps(
+                    {"Version": "2012-10-17", "Statement": [{"Effect": "Allow", "Action": "s3:*", "Resource": "*"}]}))
+                key = iam.create_access_key(UserName="recorder")["AccessKey"]
+                boto3.client("s3", region_name="us-east-1").create_bucket(Bucket=bucket)
+                with open(key_file, "w") as f:
+                    f.write(key["AccessKeyId"] + "\n" + key["SecretAccessKey"] + "\n")
+                settings.INITIAL_NO_AUTH_ACTION_COUNT = 0  # from here on every request is signed and checked
+                ThreadedMotoServer(ip_address="127.0.0.1", port=port, verbose=False).start()
+                threading.Event().wait()
+
+            """);
+        return new StorageServer(folder, data, port, "python3", $"\"{folder}/moto_s3.py\" {port} {bucket} \"{folder}/key\"");
     }
 
     public void Dispose()

@@ -219,17 +219,19 @@ public class StorageTests : IDisposable
     }
 
     [Fact]
-    public void StoredFileIsUploadedToS3rver()
+    public void StoredFileIsUploadedToMotoS3ListedBackAndRemovedByRetention()
     {
         using var server = StorageServer.StartS3("recordings");
+        string[] key = File.ReadAllLines(Path.Combine(server.Folder, "key"));
         var handler = new StorageHandlerS3Compatible
         {
             ServiceUrl = $"http://127.0.0.1:{server.Port}",
-            AccessKeyId = "S3RVER",
-            SecretAccessKey = new SecretString("S3RVER"),
+            AccessKeyId = key[0],
+            SecretAccessKey = new SecretString(key[1]),
             BucketName = "recordings",
         };
-        var (recordingConfiguration, target, tempFolder) = AddRecording(handler);
+        var (recordingConfiguration, target, tempFolder) = AddRecording(handler,
+            new RecordingSettingKeepOnlyForXAmountOfTime { Amount = 2, TimeUnit = RecordingSettingKeepOnlyForXAmountOfTime.TimeUnitType.Days });
         var bytes = WriteRecording(tempFolder, DateTime.Now.AddMinutes(-2), 40_000);
 
         var storedFile = TransferToTarget(recordingConfiguration, target);
@@ -237,6 +239,22 @@ public class StorageTests : IDisposable
         string downloaded = Path.Combine(NewFolder(), "download.ts");
         Assert.True(handler.DownloadFileAsync(storedFile.FileName, downloaded, 30).Result.Data);
         Assert.Equal(bytes, File.ReadAllBytes(downloaded));
+
+        // An older recording in the bucket. The web player's refresh of this storage lists it; the other one is
+        // still a local stored file, which the player shows from there.
+        string old = DateTime.Now.AddDays(-3).ToString("yyyy-MM-dd_HH-mm-ss") + ".ts";
+        Assert.True(handler.StoreFileAsync(downloaded, old, 30).Result.Data);
+        string[] InBucket() => handler.ListFilesAsync(30).Result.Data.ToBlockingEnumerable().Where(n => n.EndsWith(".ts")).Order().ToArray();
+        Assert.Equal(new[] { old, storedFile.FileName }, InBucket());
+        var service = GlobalShelf.GetFromShelf<IFileSynchronizationTargetStoragesToStoredFilesService>();
+        service.RefreshTargetStorageFilesAsync(target, forceRefresh: true).Wait(TimeSpan.FromSeconds(30));
+        var listed = Assert.Single(service.GetTargetStorageRecordingFiles(), f => f.RecordingConfigurationIdentifier == recordingConfiguration.Identifier);
+        Assert.Equal(old, listed.FileName);
+        Assert.Equal(40_000, listed.Size.Value);
+
+        // Retention by age (2 days) removes the older one from the bucket.
+        new FileSynchronizationStoredFilesToTargetStoragesService().PerformTargetStorageCleanup(GlobalShelf.GetFromShelf<IAppRuntime>().Configuration.StoredRecordingFiles);
+        Assert.Equal(new[] { storedFile.FileName }, InBucket());
     }
 
     [Fact]
