@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
@@ -25,11 +26,43 @@ namespace EvvaZa.Core
         }
 
         /// <summary>
+        /// Opens the provider's sign-in page in the browser and returns the code that the redirect
+        /// brings; no code (an error or another state) throws.
+        /// </summary>
+        public static async Task<string> SignInInBrowserAsync(string authUrl, string authState)
+        {
+            try
+            {
+                if (GlobalShelf.TryGetFromShelf<IPlatformHelper>(out var platform) && platform != null)
+                {
+                    platform.TryOpenWebsite(authUrl);
+                }
+                else
+                {
+                    Process.Start(new ProcessStartInfo { FileName = authUrl, UseShellExecute = true });
+                }
+            }
+            catch (Exception ex)
+            {
+                Logging.Debug(ex);
+                Logging.Warning($"{nameof(OAuthLocalhostRedirect)}.SignInInBrowserAsync - Failed to open browser: {ex}");
+            }
+
+            var authCode = await GetAuthorizationCodeAsync(authState);
+            if (string.IsNullOrEmpty(authCode))
+            {
+                throw new Exception("No authorization code received");
+            }
+
+            return authCode;
+        }
+
+        /// <summary>
         /// Waits for the first request on the redirect address and returns its code, or null when
         /// it carries an error or a state other than <paramref name="authState"/>. The listener
         /// stops afterwards, so the port is free again.
         /// </summary>
-        public static async Task<string?> GetAuthorizationCodeAsync(string authState)
+        private static async Task<string?> GetAuthorizationCodeAsync(string authState)
         {
             using var listener = new HttpListener();
             listener.Prefixes.Add(RedirectUri);

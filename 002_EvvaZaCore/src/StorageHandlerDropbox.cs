@@ -60,28 +60,7 @@ namespace EvvaZa.Core
                     $"?client_id={ClientId}&response_type=code&token_access_type=offline" +
                     $"&redirect_uri={Uri.EscapeDataString(OAuthLocalhostRedirect.RedirectUri)}&state={state}" +
                     $"&code_challenge={codeChallenge}&code_challenge_method=S256";
-                try
-                {
-                    if (GlobalShelf.TryGetFromShelf<IPlatformHelper>(out var platform) && platform != null)
-                    {
-                        platform.TryOpenWebsite(authUrl);
-                    }
-                    else
-                    {
-                        Process.Start(new ProcessStartInfo { FileName = authUrl, UseShellExecute = true });
-                    }
-                }
-                catch (Exception ex)
-                {
-                    Logging.Debug(ex);
-                    Logging.Warning($"{GetType().Name}.AuthenticateAsync - Failed to open browser: {ex}");
-                }
-
-                var authCode = await OAuthLocalhostRedirect.GetAuthorizationCodeAsync(state);
-                if (string.IsNullOrEmpty(authCode))
-                {
-                    throw new Exception("No authorization code received");
-                }
+                var authCode = await OAuthLocalhostRedirect.SignInInBrowserAsync(authUrl, state);
 
                 await ExchangeCodeForTokensAsync(authCode, codeVerifier);
 
