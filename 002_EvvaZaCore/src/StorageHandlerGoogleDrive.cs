@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using Google.Apis.Drive.v3;
 using Google.Apis.Http;
