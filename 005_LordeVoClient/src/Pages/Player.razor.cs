@@ -401,12 +401,6 @@ public class Player : PlayerVM
 
         builder.OpenElement(25, "div");
         builder.AddAttribute(26, "class", "pa-2 pa-sm-3");
-        if (IsOAuthAuthenticationMode)
-        {
-            // The OAuth mode names the signed-in user (api/auth/status OAuthDisplayName).
-            AddText(builder, 27, Typo.caption, SF("Auth_SignedInAs", _authenticationDisplayName));
-        }
-
         // The panel order here is the on-screen order: refresh, playback, then the recordings
         // list.
         RenderRefreshPanel(builder);

@@ -773,15 +773,6 @@ namespace LordeVo.Client.Properties {
         }
 
         /// <summary>
-        ///   查詢類似 Signed in as {0} 的當地語系化字串。
-        /// </summary>
-        public static string Auth_SignedInAs {
-            get {
-                return ResourceManager.GetString("Auth_SignedInAs", resourceCulture);
-            }
-        }
-
-        /// <summary>
         ///   查詢類似 Authorization Failed 的當地語系化字串。
         /// </summary>
         public static string Auth_InvalidPassword {
