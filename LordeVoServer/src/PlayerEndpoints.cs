@@ -24,7 +24,7 @@ public static class PlayerEndpoints
             PlayerRefresh.Status()));
 
         player.MapGet("refresh-status", PlayerRefresh.Status);
-        player.MapPost("refresh", (bool? force) => PlayerRefresh.Start(null, force ?? true));
+        player.MapPost("refresh", (bool? force) => PlayerRefresh.RefreshAsync(null, force ?? true));
 
         player.MapGet("settings", Settings);
         player.MapPut("settings", (UpdateSettingsRequest request) =>

@@ -4,13 +4,14 @@ using LordeVo.Shared.Player;
 namespace LordeVo.Server;
 
 /// <summary>
-/// Refreshes of the target storages' file lists, run in the background one at a time through the
-/// core's IFileSynchronizationTargetStoragesToStoredFilesService; the client polls the status.
+/// Refreshes of the target storages' file lists, run one at a time through the core's
+/// IFileSynchronizationTargetStoragesToStoredFilesService; a request answers once the refresh has ended.
 /// </summary>
 public static class PlayerRefresh
 {
     private static readonly object Sync = new();
     private static DateTime? runningSinceUtc;
+    private static Task running = Task.CompletedTask;
     private static string? lastErrorMessage;
 
     public static DateTime? LastSuccessUtc { get; private set; }
@@ -24,19 +25,24 @@ public static class PlayerRefresh
     }
 
     /// <summary>
-    /// Starts a refresh of all storages, or of one when given, unless one is already running.
+    /// Refreshes all storages, or one when given, and answers when it has ended; while one is already
+    /// running, waits for that one.
     /// </summary>
-    public static RefreshStatusDto Start(ITargetStorage? targetStorage, bool force)
+    public static async Task<RefreshStatusDto> RefreshAsync(ITargetStorage? targetStorage, bool force)
     {
+        Task refresh;
         lock (Sync)
         {
             if (runningSinceUtc is null)
             {
                 runningSinceUtc = DateTime.UtcNow;
-                _ = Task.Run(() => RunAsync(targetStorage, force));
+                running = Task.Run(() => RunAsync(targetStorage, force));
             }
+
+            refresh = running;
         }
 
+        await refresh;
         return Status();
     }
 

@@ -102,8 +102,8 @@ public static class StorageEndpoints
         storages.MapPost("{id:guid}/move-down", (Guid id) =>
             new PlayerActionResultDto(PlayerStorageOrderHelper.TryMoveDown(id, PlayerStorages.All().Select(entry => entry.Storage.Identifier))));
 
-        storages.MapPost("{id:guid}/refresh", (Guid id, bool? force) =>
-            PlayerStorages.Find(id) is { } entry ? Results.Ok(PlayerRefresh.Start(entry.Storage, force ?? true)) : Results.NotFound());
+        storages.MapPost("{id:guid}/refresh", async (Guid id, bool? force) =>
+            PlayerStorages.Find(id) is { } entry ? Results.Ok(await PlayerRefresh.RefreshAsync(entry.Storage, force ?? true)) : Results.NotFound());
     }
 
     /// <summary>

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Net;
 using System.Net.Http.Headers;
 using System.Net.Http.Json;
+using EvvaZa.Core.Tests;
 using LordeVo.Shared.Player;
 
 namespace LordeVoServer.Tests;
@@ -10,14 +11,8 @@ namespace LordeVoServer.Tests;
 [Collection(nameof(ServerCollection))]
 public sealed class RecordingTests(ServerFixture server)
 {
-    private static async Task RefreshAsync(HttpClient client, Guid storageId)
-    {
+    private static async Task RefreshAsync(HttpClient client, Guid storageId) =>
         (await client.PostAsync($"api/storages/{storageId}/refresh?force=true", null)).EnsureSuccessStatusCode();
-        for (var attempt = 0; attempt < 100 && (await client.GetFromJsonAsync<RefreshStatusDto>("api/player/refresh-status"))!.IsRunning; attempt++)
-        {
-            await Task.Delay(100);
-        }
-    }
 
     private async Task<(HttpClient Client, StorageDetailDto Storage, string Folder)> StorageWithRecordingsAsync()
     {
@@ -41,6 +36,27 @@ public sealed class RecordingTests(ServerFixture server)
         Assert.Equal(("front_2024-03-06_09-30-00.mp4", new DateTime(2024, 3, 6, 9, 30, 0), RecordingMediaType.Video, storage.DeviceId),
             (recording.FileName, recording.CreatedAtLocal, recording.MediaType, recording.DeviceId));
         Assert.Empty((await client.GetFromJsonAsync<PagedResult<RecordingFileDto>>($"api/recordings?page=1&pageSize=25&storageId={storage.Id}&mediaType=Audio"))!.Items);
+    }
+
+    [Fact]
+    public async Task Refresh_AnswersOnceAWebDavStoragesRecordingsAreListed()
+    {
+        using var webDav = StorageServer.StartWebDav();
+        foreach (var file in Directory.GetFiles(StorageTests.RecordingsFolder(server)))
+        {
+            File.Copy(file, Path.Combine(webDav.DataFolder, Path.GetFileName(file)));
+        }
+
+        var client = await server.SignedInClientAsync();
+        var request = new StorageMutateRequest { StorageName = "WebDAV", DeviceName = "Camera " + Guid.NewGuid().ToString("N"), IsEnabled = true, HandlerTypeId = "webdav" };
+        request.Settings["Url"] = $"http://127.0.0.1:{webDav.Port}/dav/";
+        request.Settings["Username"] = StorageServer.User;
+        request.Settings["Password"] = StorageServer.Password;
+        var storage = (await (await client.PostAsJsonAsync("api/storages", request)).Content.ReadFromJsonAsync<StorageDetailDto>())!;
+
+        (await client.PostAsync("api/player/refresh?force=true", null)).EnsureSuccessStatusCode();
+
+        Assert.Equal(2, (await client.GetFromJsonAsync<PagedResult<RecordingFileDto>>($"api/recordings?page=1&pageSize=25&storageId={storage.Id}"))!.TotalCount);
     }
 
     [Fact]
