@@ -5,6 +5,7 @@ using LordeVo.Shared.Auth;
 using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Authentication.Cookies;
 using Microsoft.AspNetCore.Authentication.OpenIdConnect;
+using Microsoft.AspNetCore.Http.HttpResults;
 
 namespace LordeVo.Server;
 
@@ -29,7 +30,7 @@ public static class AuthEndpoints
         {
             // Comes back signed in to returnUrl, a path on this server.
             auth.MapGet("oauth/login", (string? returnUrl) => Results.Challenge(
-                new AuthenticationProperties { RedirectUri = returnUrl is ['/', not '/' and not '\\', ..] or "/" ? returnUrl : "/" },
+                new AuthenticationProperties { RedirectUri = RedirectHttpResult.IsLocalUrl(returnUrl) ? returnUrl : "/" },
                 [OpenIdConnectDefaults.AuthenticationScheme]));
         }
 

@@ -28,8 +28,11 @@ public sealed class AuthTests(ServerFixture server)
         Assert.Equal(HttpStatusCode.Unauthorized, (await client.GetAsync("api/player/summary")).StatusCode);
     }
 
-    [Fact]
-    public async Task OAuthMode_SignsInAtTheProvider_ThroughTheChallengeAndCallback_IntoTheCookie()
+    // A returnUrl that isn't a plain path on this server (here /<TAB>/example.org) comes back to "/".
+    [Theory]
+    [InlineData("%2Fplayer%3Fx%3D1", "/player?x=1")]
+    [InlineData("%2F%09%2Fexample.org", "/")]
+    public async Task OAuthMode_SignsInAtTheProvider_ThroughTheChallengeAndCallback_IntoTheCookie(string returnUrl, string cameBackTo)
     {
         await using var provider = OpenIdProviderStandIn.Start(0, "ada", "Ada Lovelace", "lordevo", "client-secret");
         using var factory = server.Factory.WithWebHostBuilder(builder => builder
@@ -41,12 +44,12 @@ public sealed class AuthTests(ServerFixture server)
         Assert.Equal(new AuthStatusDto(false, WebPlayerAuthenticationMode.OAuth), await player.GetFromJsonAsync<AuthStatusDto>("api/auth/status"));
 
         // The player's sign-in button, the provider's authorize endpoint (another host: a client of its own), the callback.
-        var challenge = await player.GetAsync("api/auth/oauth/login?returnUrl=%2Fplayer%3Fx%3D1");
+        var challenge = await player.GetAsync("api/auth/oauth/login?returnUrl=" + returnUrl);
         using var browser = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
         var authorize = await browser.GetAsync(challenge.Headers.Location);
         var callback = await player.GetAsync(authorize.Headers.Location);
 
-        Assert.Equal("/player?x=1", callback.Headers.Location?.OriginalString);
+        Assert.Equal(cameBackTo, callback.Headers.Location?.OriginalString);
         Assert.Equal(new AuthStatusDto(true, WebPlayerAuthenticationMode.OAuth, "Ada Lovelace"), await player.GetFromJsonAsync<AuthStatusDto>("api/auth/status"));
         Assert.Equal(HttpStatusCode.OK, (await player.GetAsync("api/player/summary")).StatusCode);
     }
