@@ -23,7 +23,18 @@ public static class OpenIdProviderStandIn
         var builder = WebApplication.CreateBuilder();
         builder.WebHost.UseUrls($"http://127.0.0.1:{port}");
         var app = builder.Build();
+        // One key across starts, in the temp folder: a server keeps the signing keys it fetched for minutes.
+        var keyFile = Path.Combine(Path.GetTempPath(), "openid-provider-stand-in.pem");
         var key = RSA.Create(2048);
+        if (File.Exists(keyFile))
+        {
+            key.ImportFromPem(File.ReadAllText(keyFile));
+        }
+        else
+        {
+            File.WriteAllText(keyFile, key.ExportRSAPrivateKeyPem());
+        }
+
         var keyId = Base64Url(SHA256.HashData(key.ExportRSAPublicKey()))[..16];
         var grants = new ConcurrentDictionary<string, Grant>();
         string Issuer() => app.Urls.First();
