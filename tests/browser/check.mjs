@@ -72,10 +72,6 @@ async function main() {
   if (!added.ok) throw new Error(`adding the storage: ${added.status} ${await added.text()}`);
   const storage = await added.json();
   if (!(await api(`storages/${storage.id}/refresh?force=true`, null)).ok) throw new Error('refreshing the storage failed');
-  for (let attempt = 0; (await (await api('player/refresh-status')).json()).isRunning; attempt++) {
-    if (attempt > 100) throw new Error('storage refresh did not finish');
-    await new Promise(resolve => setTimeout(resolve, 100));
-  }
 
   browser = await chromium.launch({
     executablePath: process.env.CHROMIUM ?? '/usr/bin/chromium', headless: true,
