@@ -121,15 +121,12 @@ namespace EvvaZa.Core
         {
             using (LockHelper.Enter(stateLock))
             {
-                // Trimming runs before the redo branch is cut, so currentState is shifted down
-                // first. Example: with a limit of 3 and states [a,b,c] at index 2, a is dropped,
-                // the index becomes 1, and d is appended to give [b,c,d].
-                if (states.Count >= MaximumStates)
+                // Trimming runs only when there is no redo branch to cut, which would make room.
+                // Example: with a limit of 3 and states [a,b,c] at index 2, a is dropped, the
+                // index becomes 1, and d is appended to give [b,c,d].
+                if (states.Count >= MaximumStates && currentState >= states.Count - 1)
                 {
                     states.RemoveAt(0); // Discard the oldest state (circular buffer behavior)
-                    // If the cursor was at 0 when the oldest entry is dropped, it becomes -1. The
-                    // RemoveRange below then clears every remaining entry, and the new state ends
-                    // up as the only one.
                     currentState--;
                 }
 
