@@ -868,12 +868,8 @@ public class StorageHandlerSFTP : IStorageHandler
                     }
                     else
                     {
-                        // Determine the file date; if the write time is used, an older last access time may take its place
+                        // Determine the file date; the last access time is only used if no other date is known
                         var itemDate = GetFileDateTime(item);
-                        if (itemDate == item.LastWriteTime && itemDate >= oldestPermittedCreationTime && item.LastAccessTime != DateTime.MinValue && item.LastAccessTime < oldestPermittedCreationTime) {
-                            // Fall back to last access time if it's older
-                            itemDate = item.LastAccessTime;
-                        }
 
                         // Check if the file is older than permitted
                         if (itemDate < oldestPermittedCreationTime)
