@@ -147,7 +147,7 @@ namespace EvvaZa.Core {
         // Discovery is a broadcast. It is given whatever is left of the budget in whole
         // milliseconds, rounded up. For example, 2400.3 ms left becomes 2401, so the library never
         // gets a fraction or zero while time remains.
-        List<DiscoveryOnvifInfo> discoveryResults = await DeviceService.DiscoveryOnvif((int)Math.Ceiling(budget.GetRemainingMilliseconds().Value), "255.255.255.255").WaitWithBudgetAsync(budget);
+        List<DiscoveryOnvifInfo> discoveryResults = await DeviceService.DiscoveryOnvif((int)Math.Ceiling(budget.GetRemainingMilliseconds().Value), "255.255.255.255");
         
         // The device is picked from the discovery replies by exact string match on its IP address
         // text. An address written differently from the reply, or a camera that does not answer
@@ -720,7 +720,7 @@ namespace EvvaZa.Core {
           // Discovery runs even when earlier steps failed. If the budget is already spent, this
           // throws and is recorded as Discovery_Error.
           budget.ThrowIfExpired();
-          List<DiscoveryOnvifInfo> discoveryResults = await DeviceService.DiscoveryOnvif((int)Math.Ceiling(budget.GetRemainingMilliseconds().Value), "255.255.255.255").WaitWithBudgetAsync(budget);
+          List<DiscoveryOnvifInfo> discoveryResults = await DeviceService.DiscoveryOnvif((int)Math.Ceiling(budget.GetRemainingMilliseconds().Value), "255.255.255.255");
           DiscoveryOnvifInfo matchingDevice = discoveryResults?.FirstOrDefault(d => 
             d.Ip == device.IPAddress.ToString());
           // A device that does not answer the broadcast simply has no DiscoveryInfo key.
