@@ -10,7 +10,7 @@ namespace SharpOnvifCommon.Onvif;
 /// This type carries the qname attribute of a SOAP 1.2 NotUnderstood header block.
 /// </summary>
 [XmlType(Namespace="http://www.w3.org/2003/05/soap-envelope")]
-public class NotUnderstoodType : XmlContract
+public partial class NotUnderstoodType : XmlContract
 {
     private System.Xml.XmlQualifiedName qnameField;
 
