@@ -111,12 +111,12 @@ namespace EvvaZa.Core
                 // Serialize the current state
                 string serializedState = GeneralSerializer.Instance.Serialize(StateObject);
 
-                if (states.Count >= MaximumStates)
+                if (states.Count >= MaximumStates && currentState >= states.Count - 1)
                 {
                     states.RemoveAt(0); // Discard the oldest state  (circular buffer behavior)
                     // The trimming step and the redo cut work the same way as in
-                    // ManagedReferenceState. The oldest entry goes first, then the cursor moves
-                    // down, then anything after the cursor is dropped.
+                    // ManagedReferenceState. The oldest entry goes only when there is no redo
+                    // branch to cut, then the cursor moves down.
                     currentState--;
                 }
 
