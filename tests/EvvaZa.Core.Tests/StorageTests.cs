@@ -212,19 +212,27 @@ public class StorageTests : IDisposable
     public void StoredFileIsUploadedToOpensshSftp()
     {
         using var server = StorageServer.StartSftp();
-        var (recordingConfiguration, target, tempFolder) = AddRecording(new SftpOnPort
+        var handler = new SftpOnPort
         {
             Host = "127.0.0.1",
             Port = server.Port,
             User = StorageServer.User,
             Password = new SecretString(StorageServer.Password),
             RemotePath = server.DataFolder,
-        });
+        };
+        var (recordingConfiguration, target, tempFolder) = AddRecording(handler);
         var bytes = WriteRecording(tempFolder, DateTime.Now.AddMinutes(-2), 40_000);
 
         var storedFile = TransferToTarget(recordingConfiguration, target);
 
         Assert.Equal(bytes, File.ReadAllBytes(Path.Combine(server.DataFolder, storedFile.FileName)));
+
+        // Cleanup by age keeps a file with no date in its name that was written now, though last read long ago.
+        string undated = Path.Combine(server.DataFolder, "notes.txt");
+        File.WriteAllText(undated, "notes");
+        File.SetLastAccessTimeUtc(undated, DateTime.UtcNow.AddDays(-30));
+        handler.CleanupOldFilesAsync(DateTime.Now.AddDays(-2), 30).Wait();
+        Assert.True(File.Exists(undated));
     }
 
     [Fact]
