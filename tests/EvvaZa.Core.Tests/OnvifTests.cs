@@ -75,6 +75,7 @@ public class OnvifTests : IDisposable
         var stream = Assert.Single(result.Data!.DeviceStreams);
         Assert.Equal(StreamUrl, stream.URL);
         Assert.Contains("GetStreamUri", _device.Calls);
+        Assert.NotNull(wrapper.GetDeviceInformationAsync(Discovered(_device), Login(), (Seconds)2L).Result.Data);
     }
 
     [Fact]
