@@ -426,14 +426,14 @@ public class YamnetClassificationManager : IAudioClassificationManager
         // Only default-enabled categories are included, regardless of any user setting, and MIDs
         // absent from the loaded class map are dropped below, so this is empty before
         // LoadDetectableSoundsAsync has run.
-        var result = SecurityCategories.Values
+        var securityRelevantMids = SecurityCategories.Values
             .Where(c => c.DefaultEnabled)
             .SelectMany(c => c.MIDs)
             .ToList();
         
         // Convert MIDs to class names
         var classNames = new List<string>();
-        foreach (var mid in result)
+        foreach (var mid in securityRelevantMids)
         {
             if (_midToIndex.TryGetValue(mid, out var index) &&
                 _allClasses.TryGetValue(index, out var sound))
@@ -640,16 +640,16 @@ public class YamnetClassificationManager : IAudioClassificationManager
             .DefaultIfEmpty(0f)
             .Max() >= 0.65f;
 
-        // Despite the name, this is true when the explosion representative exceeds impact by 0.35
-        // or more, e.g. 0.85 against 0.5.
-        var impactIsMateriallyStronger =
+        // True when the explosion representative exceeds impact by 0.35 or more, e.g. 0.85
+        // against 0.5.
+        var explosionIsMateriallyStronger =
             broadExplosionRepresentative.Confidence >=
                 impactRepresentative.Confidence + 0.35f;
 
         // Keep the representative for an exact explosion/gunfire case, or when it materially
         // outweighs the impact representative; otherwise a bang/explosion-only clip is
         // indistinguishable from boom, slam, impact, or collision labels.
-        if (!hasExactExplosiveFrame && !impactIsMateriallyStronger)
+        if (!hasExactExplosiveFrame && !explosionIsMateriallyStronger)
             aggregatedSounds.Remove(broadExplosionRepresentative);
     }
 
