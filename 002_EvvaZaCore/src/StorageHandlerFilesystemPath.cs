@@ -491,8 +491,8 @@ namespace EvvaZa.Core
                         }
                     }
 
-                    long freedBytes = storageSpaceToBeFreedUp.ToLong();
-                    Logging.Debug($"Filesystem CleanupOldFilesAsync - Starting cleanup to free {freedBytes} bytes");
+                    long bytesToFree = storageSpaceToBeFreedUp.ToLong();
+                    Logging.Debug($"Filesystem CleanupOldFilesAsync - Starting cleanup to free {bytesToFree} bytes");
 
                     long totalFreedBytes = 0;
                     int deletedFilesCount = 0;
@@ -538,7 +538,7 @@ namespace EvvaZa.Core
                             // overshoot. For a 100-byte target with 60-byte files, two files are
                             // deleted and 120 bytes freed. A target of zero or less still deletes
                             // the oldest file before this check returns.
-                            if (totalFreedBytes >= freedBytes)
+                            if (totalFreedBytes >= bytesToFree)
                             {
                                 Logging.Debug($"Filesystem CleanupOldFilesAsync - Target space freed. Deleted {deletedFilesCount} files");
                                 return new FailableReturn<CleanupResult>(new CleanupResult(true, deletedFilesCount), exceptionList);

@@ -330,13 +330,13 @@ public class StorageHandlerS3Compatible : IStorageHandler, System.ComponentModel
         // S3 folders are implicit; ensure folders not required explicitly
         Logging.Debug($"{GetType().Name}.StoreFileAsync - File transfer to bucket: {BucketName}, key: {key}");
 
-        using (Stream obj = TargetTransferSpeedLimitedStream.Wrap(File.OpenRead(source)))
+        using (Stream sourceStream = TargetTransferSpeedLimitedStream.Wrap(File.OpenRead(source)))
         {
           var putRequest = new PutObjectRequest
           {
             BucketName = BucketName,
             Key = key,
-            InputStream = obj
+            InputStream = sourceStream
           };
 
           var response = await ExecuteWithTimeoutAsync(token => client.PutObjectAsync(putRequest, token), timeoutSeconds, nameof(StoreFileAsync) + ".PutObject", BucketName + "/" + key);

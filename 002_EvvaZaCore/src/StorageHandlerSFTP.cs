@@ -680,12 +680,12 @@ public class StorageHandlerSFTP : IStorageHandler
                 client.Connect();
                 
                 // Normalize paths
-                var normalizedSourcePath = NormalizePath(RemotePath);
+                var normalizedBasePath = NormalizePath(RemotePath);
                 var remoteSourceFilePath = sourceFileName.Replace('\\', '/');
                 var remoteDestinationFilePath = destinationFileName.Replace('\\', '/');
                 
-                var sourcePath = normalizedSourcePath + remoteSourceFilePath;
-                var destinationPath = normalizedSourcePath + remoteDestinationFilePath;
+                var sourcePath = normalizedBasePath + remoteSourceFilePath;
+                var destinationPath = normalizedBasePath + remoteDestinationFilePath;
                 
                 // Ensure destination directory exists
                 var destinationDir = System.IO.Path.GetDirectoryName(destinationPath)?.Replace('\\', '/') ?? string.Empty;

@@ -481,9 +481,9 @@ namespace EvvaZa.Core
             Logging.Debug($"{GetType().Name}.ListFilesWithByteSizeAsync started - RemotePath: {RemotePath}");
             var exceptionList = new List<Exception>();
             var timeoutSeconds = timeoutInSeconds;
-            var fileStream = GetFilesWithSizesAsync(exceptionList, false, timeoutSeconds);
+            var filesWithSizes = GetFilesWithSizesAsync(exceptionList, false, timeoutSeconds);
             Logging.Debug($"{GetType().Name}.ListFilesWithByteSizeAsync completed - Created async enumerable");
-            return Task.FromResult(new FailableReturn<IAsyncEnumerable<(string filePath, Bytes sizeInBytes)>>(fileStream, exceptionList));
+            return Task.FromResult(new FailableReturn<IAsyncEnumerable<(string filePath, Bytes sizeInBytes)>>(filesWithSizes, exceptionList));
         }
 
         public Task<FailableReturn<bool>> DownloadFileAsync(string fileName, string localTempPath, int timeoutInSeconds)
@@ -963,8 +963,8 @@ namespace EvvaZa.Core
             // Builds the absolute URL of the remote folder. Server URIs may come back as full URLs
             // or as server-absolute paths, and this form lets either be cut back to a path
             // relative to RemotePath.
-            var basePath = $"{Url.TrimEnd('/')}/{normalizedPath.TrimStart('/')}";
-            Logging.Debug($"{GetType().Name}.GetFilesWithSizesAsync - Base URL: {basePath}");
+            var baseUrl = $"{Url.TrimEnd('/')}/{normalizedPath.TrimStart('/')}";
+            Logging.Debug($"{GetType().Name}.GetFilesWithSizesAsync - Base URL: {baseUrl}");
 
             // Everything is fetched with directories included. The includeDirectories argument is
             // applied per item below.
@@ -989,7 +989,7 @@ namespace EvvaZa.Core
                     }
                     
                     // Convert full URI back to relative path
-                    var relativePath = StorageHandlerWebDAV.NormalizeRelativePath(uriString, basePath, normalizedPath);
+                    var relativePath = StorageHandlerWebDAV.NormalizeRelativePath(uriString, baseUrl, normalizedPath);
                     
                     Logging.Debug($"{GetType().Name}.GetFilesWithSizesAsync - Processing file {processedFiles+1}/{resources.Count}: {relativePath}");
                     
