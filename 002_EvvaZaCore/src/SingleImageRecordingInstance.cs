@@ -280,9 +280,9 @@ public class SingleImageRecordingInstance : ARecordingInstance
                 // Falls back to 60 seconds when the configuration is not a single-image
                 // configuration; fractional seconds are truncated by the cast.
                 int snapshotEveryXSecond = 60;
-                if (RecordingConfiguration.SpecificRecordingConfiguration is ISingleImageRecordingConfiguration singleImageRecordingConfiguration2)
+                if (RecordingConfiguration.SpecificRecordingConfiguration is ISingleImageRecordingConfiguration intervalConfiguration)
                 {
-                    snapshotEveryXSecond = (int)singleImageRecordingConfiguration2.SnapshotEveryXSecond;
+                    snapshotEveryXSecond = (int)intervalConfiguration.SnapshotEveryXSecond;
                 }
                 Logging.Debug($"{GetType().Name}.SnapshotLoop - Waiting {snapshotEveryXSecond}s until next iteration");
 
@@ -333,9 +333,9 @@ public class SingleImageRecordingInstance : ARecordingInstance
 
                 // Wait before retry on exception
                 int snapshotEveryXSecond = 60;
-                if (RecordingConfiguration.SpecificRecordingConfiguration is ISingleImageRecordingConfiguration singleImageRecordingConfiguration3)
+                if (RecordingConfiguration.SpecificRecordingConfiguration is ISingleImageRecordingConfiguration intervalConfiguration)
                 {
-                    snapshotEveryXSecond = (int)singleImageRecordingConfiguration3.SnapshotEveryXSecond;
+                    snapshotEveryXSecond = (int)intervalConfiguration.SnapshotEveryXSecond;
                 }
                 Logging.Debug($"{GetType().Name}.SnapshotLoop - Waiting {snapshotEveryXSecond}s after exception before retry");
                 await Task.Delay(TimeSpan.FromSeconds(snapshotEveryXSecond), token);

@@ -311,14 +311,14 @@ namespace EvvaZa.Core
 			var timeout = (Seconds)timeoutInSeconds;
 			// This is an absolute deadline. Every per-attempt timeout and every pause below is cut
 			// down to whatever remains of it.
-			var overallTimeout = DateTime.UtcNow.AddSeconds(timeout);
+			var overallDeadline = DateTime.UtcNow.AddSeconds(timeout);
 
 			const int MAX_ATTEMPTS = 3;
 			int attempt = 1;
 			while (attempt <= MAX_ATTEMPTS)
 			{
 				// Check if overall timeout has been exceeded before starting attempt
-				if (DateTime.UtcNow >= overallTimeout)
+				if (DateTime.UtcNow >= overallDeadline)
 				{
 					var timeoutMessage = $"Overall timeout of {timeout}s exceeded";
 					Logging.Debug($"SolriRexOnvifWrapper.GetDeviceInformationAsync: {timeoutMessage}");
@@ -339,7 +339,7 @@ namespace EvvaZa.Core
 					}
 
 					// Calculate remaining time for this attempt, but don't exceed the overall timeout
-					var remainingForAttempt = (overallTimeout - DateTime.UtcNow).TotalSeconds;
+					var remainingForAttempt = (overallDeadline - DateTime.UtcNow).TotalSeconds;
 					if (remainingForAttempt <= 0)
 					{
 						var timeoutMessage = $"Timeout exceeded before attempt {attempt}";
@@ -354,7 +354,7 @@ namespace EvvaZa.Core
 					await client.ConnectAsync().WaitObservingAbandonedFaultsAsync(timeoutForThisAttempt);
 
 					// Calculate remaining time before the delay, ensuring we don't exceed overall timeout
-					var remainingMs = (overallTimeout - DateTime.UtcNow).TotalMilliseconds;
+					var remainingMs = (overallDeadline - DateTime.UtcNow).TotalMilliseconds;
 					if (remainingMs <= 0)
 					{
 						exceptions.Add(new TimeoutException("Timeout exceeded while waiting between ONVIF requests"));
@@ -402,7 +402,7 @@ namespace EvvaZa.Core
 					{
 						// Checks the time left before waiting. If no time is left, the call fails
 						// with a timeout instead of sleeping past the deadline.
-						var remainingForRetry = (overallTimeout - DateTime.UtcNow).TotalMilliseconds;
+						var remainingForRetry = (overallDeadline - DateTime.UtcNow).TotalMilliseconds;
 						if (remainingForRetry <= 0)
 						{
 							var timeoutMessage = $"No time left for retry after attempt {attempt}";
@@ -445,7 +445,7 @@ namespace EvvaZa.Core
 		{
 			var exceptions = new List<Exception>();
 			var timeout = (Seconds)timeoutInSeconds;
-			var overallTimeout = DateTime.UtcNow.AddSeconds(timeout);
+			var overallDeadline = DateTime.UtcNow.AddSeconds(timeout);
 
 			const int MAX_ATTEMPTS = 3;
 
@@ -453,7 +453,7 @@ namespace EvvaZa.Core
 
 			while (attempt <= MAX_ATTEMPTS)
 			{
-				if (DateTime.UtcNow >= overallTimeout)
+				if (DateTime.UtcNow >= overallDeadline)
 				{
 					exceptions.Add(new TimeoutException($"Overall timeout of {timeout}s exceeded"));
 					return new FailableReturn<IEnumerable<OnvifProfile>>(Enumerable.Empty<OnvifProfile>(), exceptions);
@@ -469,7 +469,7 @@ namespace EvvaZa.Core
 						return new FailableReturn<IEnumerable<OnvifProfile>>(Enumerable.Empty<OnvifProfile>(), exceptions);
 					}
 
-					var remainingForAttempt = (overallTimeout - DateTime.UtcNow).TotalSeconds;
+					var remainingForAttempt = (overallDeadline - DateTime.UtcNow).TotalSeconds;
 
 					if (remainingForAttempt <= 0)
 					{
@@ -481,7 +481,7 @@ namespace EvvaZa.Core
 
 					await client.ConnectAsync().WaitObservingAbandonedFaultsAsync(timeoutForThisAttempt);
 
-					var remainingMs = (overallTimeout - DateTime.UtcNow).TotalMilliseconds;
+					var remainingMs = (overallDeadline - DateTime.UtcNow).TotalMilliseconds;
 
 					if (remainingMs <= 0)
 					{
@@ -498,7 +498,7 @@ namespace EvvaZa.Core
 
 					// The remaining time is measured again after the pause, because the pause may
 					// have used most of the deadline before the profile request starts.
-					remainingForAttempt = (overallTimeout - DateTime.UtcNow).TotalSeconds;
+					remainingForAttempt = (overallDeadline - DateTime.UtcNow).TotalSeconds;
 
 					if (remainingForAttempt <= 0)
 					{
@@ -530,7 +530,7 @@ namespace EvvaZa.Core
 					    exText.Contains("Digest", StringComparison.OrdinalIgnoreCase)) &&
 					    attempt < MAX_ATTEMPTS)
 					{
-						var remainingForRetry = (overallTimeout - DateTime.UtcNow).TotalMilliseconds;
+						var remainingForRetry = (overallDeadline - DateTime.UtcNow).TotalMilliseconds;
 
 						if (remainingForRetry <= 0)
 						{
@@ -594,14 +594,14 @@ namespace EvvaZa.Core
 			}
 
 			var timeout = (Seconds)timeoutInSeconds;
-			var overallTimeout = DateTime.UtcNow.AddSeconds(timeout);
+			var overallDeadline = DateTime.UtcNow.AddSeconds(timeout);
 
 			const int MAX_ATTEMPTS = 3;
 			int attempt = 1;
 			while (attempt <= MAX_ATTEMPTS)
 			{
 				// Check if overall timeout has been exceeded before starting attempt
-				if (DateTime.UtcNow >= overallTimeout)
+				if (DateTime.UtcNow >= overallDeadline)
 				{
 					var timeoutMessage = $"Overall timeout of {timeout}s exceeded";
 					Logging.Debug($"SolriRexOnvifWrapper.GetStreamUriAsync: {timeoutMessage}");
@@ -625,7 +625,7 @@ namespace EvvaZa.Core
 					Exception? threadException = null;
 
 					// Calculate remaining time for this attempt, but don't exceed the overall timeout
-					var remainingForAttempt = (overallTimeout - DateTime.UtcNow).TotalSeconds;
+					var remainingForAttempt = (overallDeadline - DateTime.UtcNow).TotalSeconds;
 					if (remainingForAttempt <= 0)
 					{
 						var timeoutMessage = $"Timeout exceeded before attempt {attempt}";
@@ -736,7 +736,7 @@ namespace EvvaZa.Core
 						if (attempt < MAX_ATTEMPTS)
 						{
 							// Calculate remaining time before the delay, ensuring we don't exceed overall timeout
-							var remainingMs = (overallTimeout - DateTime.UtcNow).TotalMilliseconds;
+							var remainingMs = (overallDeadline - DateTime.UtcNow).TotalMilliseconds;
 							if (remainingMs <= 0)
 							{
 								exceptions.Add(new TimeoutException($"No time left for retry after attempt {attempt}"));
@@ -769,7 +769,7 @@ namespace EvvaZa.Core
 							    threadExceptionText.Contains("Digest", StringComparison.OrdinalIgnoreCase)) &&
 							    attempt < MAX_ATTEMPTS)
 							{
-							var remainingForRetry = (overallTimeout - DateTime.UtcNow).TotalMilliseconds;
+							var remainingForRetry = (overallDeadline - DateTime.UtcNow).TotalMilliseconds;
 							if (remainingForRetry <= 0)
 							{
 								var timeoutMessage = $"No time left for retry after attempt {attempt}";
@@ -806,7 +806,7 @@ namespace EvvaZa.Core
 							// If this is not the last attempt, give the camera some time before retrying
 							if (attempt < MAX_ATTEMPTS)
 							{
-								var remainingMs = (overallTimeout - DateTime.UtcNow).TotalMilliseconds;
+								var remainingMs = (overallDeadline - DateTime.UtcNow).TotalMilliseconds;
 								if (remainingMs > 0)
 								{
 									// Use the smaller of specified delay duration or remaining time
@@ -845,7 +845,7 @@ namespace EvvaZa.Core
 					// If this is not the last attempt, give the camera some time before retrying
 					if (attempt < MAX_ATTEMPTS)
 					{
-						var remainingMs = (overallTimeout - DateTime.UtcNow).TotalMilliseconds;
+						var remainingMs = (overallDeadline - DateTime.UtcNow).TotalMilliseconds;
 						if (remainingMs > 0)
 						{
 							// Use the smaller of specified delay duration or remaining time

@@ -240,18 +240,18 @@ namespace EvvaZa.Core
                 {
                     // The largest unit reaching 1 is used. For example, 1.5 GiB shows as "1.50
                     // GiB", 512 MiB as "512.0 MiB", and 300 KiB as "300 KiB".
-                    double g = new Gibibytes(UIOnly_UsedStorage).Value;
-                    if (g >= 1)
+                    double gibibytes = new Gibibytes(UIOnly_UsedStorage).Value;
+                    if (gibibytes >= 1)
                     {
-                        return string.Format(CultureInfo.InvariantCulture, "{0:F2} GiB", g);
+                        return string.Format(CultureInfo.InvariantCulture, "{0:F2} GiB", gibibytes);
                     }
-                    double m = new Mebibytes(UIOnly_UsedStorage).Value;
-                    if (m >= 1)
+                    double mebibytes = new Mebibytes(UIOnly_UsedStorage).Value;
+                    if (mebibytes >= 1)
                     {
-                        return string.Format(CultureInfo.InvariantCulture, "{0:F1} MiB", m);
+                        return string.Format(CultureInfo.InvariantCulture, "{0:F1} MiB", mebibytes);
                     }
-                    double k = new Kibibytes(UIOnly_UsedStorage).Value;
-                    return string.Format(CultureInfo.InvariantCulture, "{0:F0} KiB", k);
+                    double kibibytes = new Kibibytes(UIOnly_UsedStorage).Value;
+                    return string.Format(CultureInfo.InvariantCulture, "{0:F0} KiB", kibibytes);
                 } 
                 catch (Exception ex)
                 {

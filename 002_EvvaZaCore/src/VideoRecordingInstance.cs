@@ -41,12 +41,12 @@ public class VideoRecordingInstance : ARecordingInstance
     public VideoRecordingInstance(IDevice device, IRecordingConfiguration recordingConfiguration) : base(device, recordingConfiguration)
     {
         Logging.Debug($"{GetType().Name}.Constructor started - Device: {device?.CustomName}, RecordingConfiguration: {recordingConfiguration?.CustomName}");
-        Int32 delaySecondsFromOutsides = GlobalShelf.GetFromShelf<IIniConfiguration>().ServiceStartupDelaySeconds;
-        Logging.Debug($"{GetType().Name}.Constructor - Setting up heartbeat timer with delay: {delaySecondsFromOutsides}s, interval: {HeartbeatIntervalInSeconds}s");
+        Int32 startupDelaySeconds = GlobalShelf.GetFromShelf<IIniConfiguration>().ServiceStartupDelaySeconds;
+        Logging.Debug($"{GetType().Name}.Constructor - Setting up heartbeat timer with delay: {startupDelaySeconds}s, interval: {HeartbeatIntervalInSeconds}s");
         // The first tick waits for the configured startup delay, and later ticks come every 5 s.
         // For example, a delay of 30 s gives a due time of 30000 ms and a period of 5000 ms. A
         // delay of 0 starts the heartbeat at once.
-        _heartbeatTimer = new Timer(Heartbeat, null, delaySecondsFromOutsides * MillisecondsPerSecond, HeartbeatIntervalInSeconds * MillisecondsPerSecond);
+        _heartbeatTimer = new Timer(Heartbeat, null, startupDelaySeconds * MillisecondsPerSecond, HeartbeatIntervalInSeconds * MillisecondsPerSecond);
         Logging.Debug($"{GetType().Name}.Constructor completed - Heartbeat timer started");
     }
 
