@@ -59,5 +59,5 @@ public class SingleImageRecordingConfiguration : ASpecificRecordingConfiguration
     public string FileExtension => this.ImageFormat == RecordingSettingImageFormat.ImageFormatType.PNG ? SingleImageRecordingConfiguration.PngFileExtension : SingleImageRecordingConfiguration.JpegFileExtension;
 
     [JsonIgnore]
-    public int ImageQuality => 2;
+    public int ImageQuality => SingleImageRecordingConfiguration.DefaultImageQuality;
 }

@@ -279,7 +279,7 @@ public class SingleImageRecordingInstance : ARecordingInstance
 
                 // Falls back to 60 seconds when the configuration is not a single-image
                 // configuration; fractional seconds are truncated by the cast.
-                int snapshotEveryXSecond = 60;
+                int snapshotEveryXSecond = SingleImageRecordingConfiguration.DefaultSnapshotIntervalSeconds;
                 if (RecordingConfiguration.SpecificRecordingConfiguration is ISingleImageRecordingConfiguration intervalConfiguration)
                 {
                     snapshotEveryXSecond = (int)intervalConfiguration.SnapshotEveryXSecond;
@@ -332,7 +332,7 @@ public class SingleImageRecordingInstance : ARecordingInstance
                 }
 
                 // Wait before retry on exception
-                int snapshotEveryXSecond = 60;
+                int snapshotEveryXSecond = SingleImageRecordingConfiguration.DefaultSnapshotIntervalSeconds;
                 if (RecordingConfiguration.SpecificRecordingConfiguration is ISingleImageRecordingConfiguration intervalConfiguration)
                 {
                     snapshotEveryXSecond = (int)intervalConfiguration.SnapshotEveryXSecond;

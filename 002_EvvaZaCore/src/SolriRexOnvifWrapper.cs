@@ -1686,7 +1686,7 @@ namespace EvvaZa.Core
 
                 try
                 {
-                    await budget.DelayAsync(5000);
+                    await budget.DelayAsync(DELAY_BETWEEN_REQUESTS_MS);
                     var svcParam = await client.DeviceClient.GetServicesAsync(true).WaitWithBudgetAsync(budget);
                     rawData["Services"] = svcParam;
                 }
@@ -1698,7 +1698,7 @@ namespace EvvaZa.Core
 
                 try
                 {
-                    await budget.DelayAsync(5000);
+                    await budget.DelayAsync(DELAY_BETWEEN_REQUESTS_MS);
                     var timeInfo = await client.DeviceClient.GetSystemDateAndTimeAsync().WaitWithBudgetAsync(budget);
                     rawData["SystemDateAndTime"] = timeInfo;
                 }
@@ -1710,7 +1710,7 @@ namespace EvvaZa.Core
 
                 try
                 {
-                    await budget.DelayAsync(5000);
+                    await budget.DelayAsync(DELAY_BETWEEN_REQUESTS_MS);
                     var networks = await client.DeviceClient.GetNetworkInterfacesAsync().WaitWithBudgetAsync(budget);
                     rawData["NetworkInterfaces"] = networks;
                 }
@@ -1722,7 +1722,7 @@ namespace EvvaZa.Core
 
                 try
                 {
-                    await budget.DelayAsync(5000);
+                    await budget.DelayAsync(DELAY_BETWEEN_REQUESTS_MS);
                     var dns = await client.DeviceClient.GetDNSAsync().WaitWithBudgetAsync(budget);
                     rawData["DNS"] = dns;
                 }
@@ -1739,15 +1739,15 @@ namespace EvvaZa.Core
                     {
                         var mediaClient = new MediaClient(client.ClientFactory, client.Capabilities.Media.XAddr);
                         
-                        await budget.DelayAsync(5000);
+                        await budget.DelayAsync(DELAY_BETWEEN_REQUESTS_MS);
                         var profiles = await mediaClient.GetProfilesAsync().WaitWithBudgetAsync(budget);
                         rawData["MediaProfiles"] = profiles;
 
-                        await budget.DelayAsync(5000);
+                        await budget.DelayAsync(DELAY_BETWEEN_REQUESTS_MS);
                         var sources = await mediaClient.GetVideoSourcesAsync().WaitWithBudgetAsync(budget);
                         rawData["VideoSources"] = sources;
 
-                        await budget.DelayAsync(5000);
+                        await budget.DelayAsync(DELAY_BETWEEN_REQUESTS_MS);
                         var audioSourcesResp = await mediaClient.GetAudioSourcesAsync().WaitWithBudgetAsync(budget);
                         rawData["AudioSources"] = audioSourcesResp;
                     }

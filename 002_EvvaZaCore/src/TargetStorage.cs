@@ -37,7 +37,7 @@ namespace EvvaZa.Core
 
             // If no INI configuration is registered, the default timeout is 1800 seconds, which is
             // 30 minutes.
-            return 1800;
+            return IniConfiguration.DefaultTargetStorageTimeoutSeconds;
         }
 
         private static string TryResolvePlaybackPath(string playbackDirectoryPath, string fileName)

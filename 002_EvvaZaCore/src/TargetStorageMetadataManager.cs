@@ -26,7 +26,7 @@ namespace EvvaZa.Core
                 return config.TargetStorageTimeoutSeconds;
             }
 
-            return 30 * 60;
+            return IniConfiguration.DefaultTargetStorageTimeoutSeconds;
         }
 
         // Metadata is only a small JSON document, but the target storage timeout can be very high, meant for
@@ -43,7 +43,7 @@ namespace EvvaZa.Core
             var configuredTimeoutSeconds = GetTargetStorageTimeoutSeconds();
             if (configuredTimeoutSeconds <= 0)
             {
-                configuredTimeoutSeconds = 30 * 60;
+                configuredTimeoutSeconds = IniConfiguration.DefaultTargetStorageTimeoutSeconds;
             }
 
             return Math.Min(Math.Max(1, configuredTimeoutSeconds), MetadataTimeoutCapSeconds);
