@@ -214,7 +214,7 @@ namespace EvvaZa.Core
         public async Task<FailableReturn<Dictionary<string, object?>>> GatherAllRawInformationAsync(IDiscoveredDevice device, IDeviceCredentials credentials, Seconds timeoutInSeconds)
         {
             var rawData = new Dictionary<string, object?>();
-            var result = await RunAsync(device, credentials, timeoutInSeconds, rawData, async (client, ct) =>
+            return await RunAsync(device, credentials, timeoutInSeconds, rawData, async (client, ct) =>
             {
                 async Task Store(string name, Func<Task<object?>> read)
                 {
@@ -238,7 +238,6 @@ namespace EvvaZa.Core
                 }
                 return rawData;
             });
-            return result;
         }
 
         public Task<FailableReturn<NightMode>> GetNightModeAsync(IDiscoveredDevice device, IDeviceCredentials credentials, string videoSourceToken, Seconds timeoutInSeconds) =>

@@ -183,7 +183,7 @@ namespace EvvaZa.Core
 			bool result = false;
 			try
 			{
-				var timeout = (Seconds)timeoutInSeconds;
+				var timeout = timeoutInSeconds;
 
 				var client = CreateClient(device, credentials);
 
@@ -308,7 +308,7 @@ namespace EvvaZa.Core
 		public async Task<FailableReturn<OnvifDeviceInfo?>> GetDeviceInformationAsync(IDiscoveredDevice device, IDeviceCredentials credentials, Seconds timeoutInSeconds)
 		{
 			var exceptions = new List<Exception>();
-			var timeout = (Seconds)timeoutInSeconds;
+			var timeout = timeoutInSeconds;
 			// This is an absolute deadline. Every per-attempt timeout and every pause below is cut
 			// down to whatever remains of it.
 			var overallDeadline = DateTime.UtcNow.AddSeconds(timeout);
@@ -444,7 +444,7 @@ namespace EvvaZa.Core
 		public async Task<FailableReturn<IEnumerable<OnvifProfile>>> GetProfilesAsync(IDiscoveredDevice device, IDeviceCredentials credentials, Seconds timeoutInSeconds)
 		{
 			var exceptions = new List<Exception>();
-			var timeout = (Seconds)timeoutInSeconds;
+			var timeout = timeoutInSeconds;
 			var overallDeadline = DateTime.UtcNow.AddSeconds(timeout);
 
 			const int MAX_ATTEMPTS = 3;
@@ -593,7 +593,7 @@ namespace EvvaZa.Core
 				return new FailableReturn<string?>(null, exceptions);
 			}
 
-			var timeout = (Seconds)timeoutInSeconds;
+			var timeout = timeoutInSeconds;
 			var overallDeadline = DateTime.UtcNow.AddSeconds(timeout);
 
 			const int MAX_ATTEMPTS = 3;
@@ -884,7 +884,7 @@ namespace EvvaZa.Core
 			Exception? threadException = null;
 			try
 			{
-				var timeout = (Seconds)timeoutInSeconds;
+				var timeout = timeoutInSeconds;
 				var client = CreateClient(device, credentials);
 				if (client == null)
 				{

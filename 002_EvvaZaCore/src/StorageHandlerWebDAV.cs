@@ -451,8 +451,7 @@ namespace EvvaZa.Core
                         }
                     }
 
-                    var result = new CleanupResult(deletedCount > 0, deletedCount);
-                    return new FailableReturn<CleanupResult>(result, exceptionList);
+                    return new FailableReturn<CleanupResult>(new CleanupResult(deletedCount > 0, deletedCount), exceptionList);
                 }
                 catch (Exception ex)
                 {

@@ -158,7 +158,7 @@ namespace EvvaZa.Core
 
             try
             {
-                float[]? result = await Task.Run(() =>
+                return await Task.Run(() =>
                 {
                     // Get input and output tensors from graph
                     Tensor inputTensor = _graph.get_tensor_by_name(_inputTensorName);
@@ -184,8 +184,6 @@ namespace EvvaZa.Core
                     Logging.Debug($"Inference complete: {frameCount} frames, {classCount} classes", nameof(RunInferenceAsync));
                     return scores;
                 });
-
-                return result;
             }
             catch (Exception ex)
             {
