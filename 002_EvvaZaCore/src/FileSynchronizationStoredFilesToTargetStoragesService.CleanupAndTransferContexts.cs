@@ -369,7 +369,7 @@ namespace EvvaZa.Core
 
         private TargetTransferContext CreateTargetTransferContext(ITargetStorage targetStorage, SemaphoreLimiter perTargetLimiter)
         {
-            var peekTimeout = TimeSpan.FromSeconds(2);
+            var peekTimeout = TimeSpan.FromSeconds(MetadataLockAcquireTimeoutSeconds);
             TargetStorageMetadataDocument metadataDocument;
             // The read lock is only waited on briefly. If it is busy, the metadata is loaded
             // anyway without the lock, so a writer holding the lock cannot stall transfer

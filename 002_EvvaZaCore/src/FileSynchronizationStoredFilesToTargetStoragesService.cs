@@ -69,7 +69,7 @@ namespace EvvaZa.Core
             // Example: a 15 minute interval gives 15 * 60 * 1000 = 900000 ms between cleanups.
             int cleanupDueTimeMilliseconds = storageSynchronizationIntervalInMinutes * 60 * MillisecondsPerSecond;
             this._targetStorageCleanupTimer = new System.Threading.Timer(RunTargetStorageCleanup, null, cleanupStartupDelayMilliseconds, cleanupDueTimeMilliseconds);
-            this._restartTimer = new System.Threading.Timer(CheckAndRestartService, null, 5 * 60 * 1000, 30 * 60 * 1000); // First check after 5 minutes, then every 30 minutes
+            this._restartTimer = new System.Threading.Timer(CheckAndRestartService, null, 5 * 60 * MillisecondsPerSecond, 30 * 60 * MillisecondsPerSecond); // First check after 5 minutes, then every 30 minutes
             this._isStarted = true;
             Logging.Info($"{GetType().Name} started with separate timers:");
             Logging.Info($"  - Target storage transfer: every {foldersMovedToStoredFilesIntervalInSeconds} second(s)");
