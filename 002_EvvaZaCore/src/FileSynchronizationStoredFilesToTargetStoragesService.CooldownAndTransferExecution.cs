@@ -59,11 +59,11 @@ internal sealed partial class FileSynchronizationStoredFilesToTargetStoragesServ
 
                 // Only the caller that removes the active-transfer entry appends the Failure
                 // process, so a transfer is never marked failed twice.
-                if (_activeTargetStorageTransfers.TryRemove(transferKey, out var tuple))
+                if (_activeTargetStorageTransfers.TryRemove(transferKey, out var activeTransfer))
                 {
                     try
                     {
-                        tuple.StoredFile.TargetStorageFileProcesses.Add(new TargetStorageFileProcess(tuple.TargetStorage, TargetStorageFileProcessState.Failure));
+                        activeTransfer.StoredFile.TargetStorageFileProcesses.Add(new TargetStorageFileProcess(activeTransfer.TargetStorage, TargetStorageFileProcessState.Failure));
                     }
                     catch (Exception ex)
                     {

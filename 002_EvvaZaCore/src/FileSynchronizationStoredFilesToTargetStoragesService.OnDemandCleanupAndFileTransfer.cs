@@ -49,7 +49,7 @@ internal sealed partial class FileSynchronizationStoredFilesToTargetStoragesServ
 			return TryRecheckStorageCapacityAfterCleanup(targetStorage, fileSize, maxBytes, out _);
 		}
 
-		var cleanupSucceeded = true;
+		var applyFailureBackoff = true;
 		try {
 			// The request is sized for every transfer that may run in parallel on this storage,
 			// not just this file. For example, with used=90, file=20, max=100 and parallelism 3,
@@ -95,7 +95,7 @@ internal sealed partial class FileSynchronizationStoredFilesToTargetStoragesServ
 			}
 
 			if (TryRecheckStorageCapacityAfterCleanup(targetStorage, fileSize, maxBytes, out var usedAfterCleanup)) {
-				cleanupSucceeded = false;
+				applyFailureBackoff = false;
 				return true;
 			}
 
@@ -111,7 +111,7 @@ internal sealed partial class FileSynchronizationStoredFilesToTargetStoragesServ
 			// Runs on every exit path, including exceptions, so the state is released and callers
 			// blocked on CompletedSignal wake up. The failure backoff is passed here and applied
 			// according to the outcome flag.
-			cleanupState.Complete(cleanupSucceeded, OnDemandStorageCleanupFailureBackoff);
+			cleanupState.Complete(applyFailureBackoff, OnDemandStorageCleanupFailureBackoff);
 		}
 	}
 
@@ -363,8 +363,8 @@ internal sealed partial class FileSynchronizationStoredFilesToTargetStoragesServ
 				AddCompletedTargetStorageTransfer(storedFile, targetStorage, completionTime, transferSpeedKibPerSecond);
 				// The start time is still present here because removal happens only in finally.
 				// The fallback message covers a missing entry.
-				if (_activeTargetStorageTransferStartTimes.TryGetValue(transferKey, out var startValue)) {
-					var durationSeconds = Math.Max(0, (completionTime - startValue).TotalSeconds);
+				if (_activeTargetStorageTransferStartTimes.TryGetValue(transferKey, out var startedAt)) {
+					var durationSeconds = Math.Max(0, (completionTime - startedAt).TotalSeconds);
 					var durationLogValue = CoreHelper.ToStringInvariant(durationSeconds);
 					var transferSpeedLogValue = CoreHelper.ToStringInvariant(transferSpeedKibPerSecond);
 					Logging.Debug($"Transfer status changed from Transferring to Completed for '{storedFile.FileName}' on target storage '{targetStorageDisplayName}' via {transferApiName} (bytes: {sizeLogValue}, duration: {durationLogValue} s, avg speed: {transferSpeedLogValue} KiB/s).");

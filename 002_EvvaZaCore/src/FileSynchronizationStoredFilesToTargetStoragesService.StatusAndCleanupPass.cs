@@ -145,8 +145,7 @@ namespace EvvaZa.Core
             {
                 Logging.Debug("Starting stored files to target storages synchronization");
 
-                var shelf = GlobalShelf.GetFromShelf<IAppRuntime>();
-                var storedFiles = shelf.Configuration.StoredRecordingFiles;
+                var storedFiles = GlobalShelf.GetFromShelf<IAppRuntime>().Configuration.StoredRecordingFiles;
 
                 // Perform target storage cleanup first
                 PerformTargetStorageCleanup(storedFiles);
@@ -195,7 +194,7 @@ namespace EvvaZa.Core
             var now = DateTime.UtcNow;
             // The name is used only for log text. The cache itself is keyed by Identifier, so
             // renaming a storage does not split its cache entry.
-            var storageKey = targetStorage.Name ?? targetStorage.Identifier.ToString();
+            var storageDisplayName = targetStorage.Name ?? targetStorage.Identifier.ToString();
 
             if (_usedStorageCache.TryGetValue(targetStorage.Identifier, out var cached))
             {
@@ -207,21 +206,21 @@ namespace EvvaZa.Core
                 {
                     var ageSeconds = CoreHelper.ToStringInvariant(age.TotalSeconds);
                     var cacheKind = cached.HasNoExceptions ? "success" : "failure";
-                    Logging.Debug($"Using cached used storage {cacheKind} for '{storageKey}' (age: {ageSeconds}s).");
+                    Logging.Debug($"Using cached used storage {cacheKind} for '{storageDisplayName}' (age: {ageSeconds}s).");
                     return (CreateCachedUsedStorageResult(cached), true);
                 }
 
                 var expiredAgeSeconds = CoreHelper.ToStringInvariant(age.TotalSeconds);
                 var expiredTtlSeconds = CoreHelper.ToStringInvariant(effectiveTtl.TotalSeconds);
                 var expiredKind = cached.HasNoExceptions ? "success" : "failure";
-                Logging.Debug($"Used storage cache expired ({expiredKind}) for '{storageKey}' (age: {expiredAgeSeconds}s, ttl: {expiredTtlSeconds}s). Refreshing.");
+                Logging.Debug($"Used storage cache expired ({expiredKind}) for '{storageDisplayName}' (age: {expiredAgeSeconds}s, ttl: {expiredTtlSeconds}s). Refreshing.");
             }
             else
             {
-                Logging.Debug($"No cached used storage for '{storageKey}'. Refreshing.");
+                Logging.Debug($"No cached used storage for '{storageDisplayName}'. Refreshing.");
             }
 
-            var operationDescription = $"Used storage lookup for '{storageKey}'";
+            var operationDescription = $"Used storage lookup for '{storageDisplayName}'";
             // The wait timeout is clamped to at least one second, while the handler still receives
             // the raw timeoutSeconds.
             var operationTimeout = TimeSpan.FromSeconds(Math.Max(1, timeoutSeconds));
@@ -273,11 +272,11 @@ namespace EvvaZa.Core
 
             if (_usedStorageCache.TryRemove(targetStorage.Identifier, out _))
             {
-                var storageKey = targetStorage.Name ?? targetStorage.Identifier.ToString();
+                var storageDisplayName = targetStorage.Name ?? targetStorage.Identifier.ToString();
                 var reasonSuffix = string.IsNullOrWhiteSpace(reason)
                     ? string.Empty
                     : $" Reason: {reason}.";
-                Logging.Debug($"Invalidated used storage cache for '{storageKey}'.{reasonSuffix}");
+                Logging.Debug($"Invalidated used storage cache for '{storageDisplayName}'.{reasonSuffix}");
             }
         }
 

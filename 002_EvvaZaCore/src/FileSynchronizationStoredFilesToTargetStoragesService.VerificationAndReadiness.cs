@@ -39,22 +39,22 @@ namespace EvvaZa.Core
                 return;
             }
 
-            long metadataSizeBytes;
+            long recordedSizeBytes;
             try
             {
                 // Size is rounded half away from zero to whole bytes, e.g. 1023.5 becomes 1024; a
                 // missing or unconvertible size becomes -1, which never equals a real length, so
                 // the size is always rewritten.
-                metadataSizeBytes = storedFile.Size == null ? -1 : Convert.ToInt64(Math.Round(storedFile.Size.Value, MidpointRounding.AwayFromZero));
+                recordedSizeBytes = storedFile.Size == null ? -1 : Convert.ToInt64(Math.Round(storedFile.Size.Value, MidpointRounding.AwayFromZero));
             }
             catch (Exception ex)
             {
                 Logging.Debug(ex);
-                metadataSizeBytes = -1;
+                recordedSizeBytes = -1;
             }
 
             // Assigning only on mismatch avoids replacing an already correct size object.
-            if (metadataSizeBytes == localSizeBytes)
+            if (recordedSizeBytes == localSizeBytes)
             {
                 return;
             }
@@ -295,7 +295,7 @@ namespace EvvaZa.Core
 
                 var timeoutSeconds = GetTargetStorageTimeoutSeconds();
                 var operationDescription = $"Synced state remote size check for '{storedFile.FileName}' in target storage '{targetStorage.Name}'";
-                var exists = RunTimedOperationOrFallback(
+                var remoteSizeResult = RunTimedOperationOrFallback(
                     () => targetStorage.StorageHandler.GetFileSizeAsync(storedFile.FileName, timeoutSeconds),
                     TimeSpan.FromSeconds(Math.Max(1, timeoutSeconds)),
                     operationDescription,
@@ -307,7 +307,7 @@ namespace EvvaZa.Core
 
                 // Any exception from the size query, including a timeout or shutdown abort, is
                 // handled as a missing remote file and leads to re-sync.
-                if (!exists.HasNoExceptions)
+                if (!remoteSizeResult.HasNoExceptions)
                 {
                     Logging.Warning($"File '{storedFile.FileName}' marked as synced but not found in target storage '{targetStorage.Name}'. Re-syncing...");
                     storedFile.TargetStorageFileProcesses.Remove(existingProcess);
@@ -323,7 +323,7 @@ namespace EvvaZa.Core
                     return false;
                 }
 
-                long remoteSize = exists.Data.ToLong();
+                long remoteSize = remoteSizeResult.Data.ToLong();
                 // A size mismatch removes the process and metadata entry so the file is
                 // transferred again.
                 if (remoteSize != localSizeBytes)

@@ -61,14 +61,14 @@ namespace EvvaZa.Core
             // after it, so the two first runs do not begin together. Example: a 30 s delay gives
             // first transfer at 35000 ms, first cleanup at 40000 ms.
             int transferStartupDelayMilliseconds = (serviceStartupDelaySeconds + 5) * MillisecondsPerSecond;
-            int transferDueTimeMilliseconds =
+            int transferIntervalMilliseconds =
                 foldersMovedToStoredFilesIntervalInSeconds * MillisecondsPerSecond;
-            this._targetStorageTransferTimer = new System.Threading.Timer(RunTargetStorageTransfer, null, transferStartupDelayMilliseconds, transferDueTimeMilliseconds);
+            this._targetStorageTransferTimer = new System.Threading.Timer(RunTargetStorageTransfer, null, transferStartupDelayMilliseconds, transferIntervalMilliseconds);
             int storageSynchronizationIntervalInMinutes = iniConfig.TargetStoragesToStoredFilesIntervalMinutes;
             int cleanupStartupDelayMilliseconds = (serviceStartupDelaySeconds + 10) * MillisecondsPerSecond;
             // Example: a 15 minute interval gives 15 * 60 * 1000 = 900000 ms between cleanups.
-            int cleanupDueTimeMilliseconds = storageSynchronizationIntervalInMinutes * 60 * MillisecondsPerSecond;
-            this._targetStorageCleanupTimer = new System.Threading.Timer(RunTargetStorageCleanup, null, cleanupStartupDelayMilliseconds, cleanupDueTimeMilliseconds);
+            int cleanupIntervalMilliseconds = storageSynchronizationIntervalInMinutes * 60 * MillisecondsPerSecond;
+            this._targetStorageCleanupTimer = new System.Threading.Timer(RunTargetStorageCleanup, null, cleanupStartupDelayMilliseconds, cleanupIntervalMilliseconds);
             this._restartTimer = new System.Threading.Timer(CheckAndRestartService, null, 5 * 60 * MillisecondsPerSecond, 30 * 60 * MillisecondsPerSecond); // First check after 5 minutes, then every 30 minutes
             this._isStarted = true;
             Logging.Info($"{GetType().Name} started with separate timers:");
