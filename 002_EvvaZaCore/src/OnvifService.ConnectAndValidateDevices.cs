@@ -10,8 +10,7 @@ public partial class OnvifService : IOnvifService, INetworkProtocolDiscoveryServ
     {
         Logging.Info($"[ONVIF] ConnectAndGetOnvifFunctionalDevice started: ip={discovered.IPAddress}, port={discovered.Port}, user={credentials.Username}");
         var localExceptions = new List<Exception>();
-        var timeout = timeoutInSeconds;
-        var budget = new TimeoutBudget(timeout);
+        var budget = new TimeoutBudget(timeoutInSeconds);
 
         var triedEndpointScanFallback = false;
         if (string.IsNullOrWhiteSpace(discovered.OnvifServiceAddress))
@@ -330,8 +329,7 @@ public partial class OnvifService : IOnvifService, INetworkProtocolDiscoveryServ
     public async IAsyncEnumerable<FailableReturn<INetworkProtocolDiscoveryService.ValidateOrUpdateDeviceIPsAsyncReturn>>
         ValidateOrUpdateDeviceIPsAsync(IEnumerable<IDevice> devices, Seconds timeoutInSeconds, [EnumeratorCancellation]CancellationToken cancellationToken = default)
     {
-        var timeout = timeoutInSeconds;
-        var budget = new TimeoutBudget(timeout);
+        var budget = new TimeoutBudget(timeoutInSeconds);
         var resultDict = new Dictionary<Guid, FailableReturn<INetworkProtocolDiscoveryService.ValidateOrUpdateDeviceIPsAsyncReturn>>();
             var deviceArr = devices.ToArray();
             var overallTimeout = budget.GetRemainingSeconds();
