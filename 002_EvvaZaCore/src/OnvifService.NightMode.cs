@@ -33,8 +33,8 @@ namespace EvvaZa.Core
 			}
 
 			// Videosource token
-			string VideoSourceToken = await GetVideoSourceTokenAsync(device, budget.GetRemainingSeconds());
-			if (VideoSourceToken == null)
+			string videoSourceToken = await GetVideoSourceTokenAsync(device, budget.GetRemainingSeconds());
+			if (videoSourceToken == null)
 			{
 				Logging.Error("[ONVIF Night Mode] Failed to get video source token for GetNightModeAsync");
 				return new FailableReturn<NightMode>(NightMode.NotSupported, new List<Exception> { new InvalidOperationException("Failed to get video source token") });
@@ -56,20 +56,20 @@ namespace EvvaZa.Core
 				// turns that into a NotSupported result.
 				budget.ThrowIfExpired();
 				Seconds operationTimeout = budget.GetRemainingSeconds();
-				FailableReturn<NightMode> ret =
-					await wrapper.GetNightModeAsync(device.DiscoveredDevice, device.DeviceCredentials, VideoSourceToken, operationTimeout);
+				FailableReturn<NightMode> nightModeResult =
+					await wrapper.GetNightModeAsync(device.DiscoveredDevice, device.DeviceCredentials, videoSourceToken, operationTimeout);
 
 				// Both checks must hold, so a result with HasNoExceptions false but an empty list
 				// still falls through and its Data is returned as success.
-				if (!ret.HasNoExceptions && ret.Exceptions.Any())
+				if (!nightModeResult.HasNoExceptions && nightModeResult.Exceptions.Any())
 				{
-					return new FailableReturn<NightMode>(NightMode.NotSupported, ret.Exceptions);
+					return new FailableReturn<NightMode>(NightMode.NotSupported, nightModeResult.Exceptions);
 				}
 
-				Logging.Info($"[ONVIF Night Mode] GetNightModeAsync successful: ip={device.DiscoveredDevice?.IPAddress}, mode={ret.Data}");
+				Logging.Info($"[ONVIF Night Mode] GetNightModeAsync successful: ip={device.DiscoveredDevice?.IPAddress}, mode={nightModeResult.Data}");
 				// Rebuilds the result with an empty exception list, so warnings carried by the
 				// wrapper result are dropped on success.
-				return new FailableReturn<NightMode>(ret.Data, new List<Exception>());
+				return new FailableReturn<NightMode>(nightModeResult.Data, new List<Exception>());
 			}
 			catch (Exception ex)
 			{

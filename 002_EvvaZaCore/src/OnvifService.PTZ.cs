@@ -134,12 +134,12 @@ namespace EvvaZa.Core
 
 			IOnvifLibraryWrapper wrapper = GetWrapperForDevice(device);
 
-			(float emulationScaledPan, float emulationScaledTilt) = PtzPanTiltCoordinateScaler.ScalePanTilt(device, pan, tilt);
-			LogPanTiltCoordinateScalingIfNeeded(device, "RelativeMove", pan, tilt, emulationScaledPan, emulationScaledTilt);
+			(float scaledPan, float scaledTilt) = PtzPanTiltCoordinateScaler.ScalePanTilt(device, pan, tilt);
+			LogPanTiltCoordinateScalingIfNeeded(device, "RelativeMove", pan, tilt, scaledPan, scaledTilt);
 
 			// Scaling runs before the direction is resolved, so the device-specific scaled pan and
 			// tilt feed into the direction components.
-			RelativeMoveDirectionComponents relativeComponents = ConvertDirectionToRelativeComponents(direction, emulationScaledPan, emulationScaledTilt, speed);
+			RelativeMoveDirectionComponents relativeComponents = ConvertDirectionToRelativeComponents(direction, scaledPan, scaledTilt, speed);
 			if (!relativeComponents.IsSupported)
 			{
 				Logging.Warning($"[ONVIF PTZ] Unsupported PtzDirection for RelativeMove: {direction}");
@@ -167,12 +167,12 @@ namespace EvvaZa.Core
 			if (GetPtzCommandEmulationMode(device) == PtzCommandEmulationMode.EmulateRelativeWithContinuous)
 			{
 				Logging.Info($"[ONVIF PTZ] RelativeMove is emulated via ContinuousMove pulse by device setting: ip={device.DiscoveredDevice?.IPAddress}, direction={direction}, wrapper={wrapper.LibraryType}");
-				// The pulse speed is the largest magnitude among pan, tilt, zoom and speed. For
+				// The pulse magnitude is the largest magnitude among pan, tilt, zoom and speed. For
 				// example, pan 0.3, tilt -0.6, zoom 0 and speed 0.5 give 0.6.
-				float pulseSpeed = Math.Max(Math.Max(Math.Abs(relativePan), Math.Abs(relativeTilt)), Math.Max(Math.Abs(zoom), Math.Abs(speed)));
+				float pulseMagnitude = Math.Max(Math.Max(Math.Abs(relativePan), Math.Abs(relativeTilt)), Math.Max(Math.Abs(zoom), Math.Abs(speed)));
 				// The pulse path is given the raw zoom magnitude, not wrapperZoom, together with
 				// the direction, so the zoom-sign remap above does not apply to it.
-				return await ExecuteContinuousPulseEmulationAsync(device, wrapper, profileToken, direction, speed, pulseSpeed, budget, nameof(RelativeMove));
+				return await ExecuteContinuousPulseEmulationAsync(device, wrapper, profileToken, direction, speed, pulseMagnitude, budget, nameof(RelativeMove));
 			}
 
 			FailableReturn<bool> moveRet = await ExecutePtzCommandWithRetryAsync(
