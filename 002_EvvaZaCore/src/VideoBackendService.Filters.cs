@@ -33,17 +33,17 @@ namespace EvvaZa.Core
                     case CameraImageSettingBrightness brightness:
                         // Maps the 0-100 setting onto the eq filter's brightness scale: 50 gives 0
                         // (unchanged), 0 gives -1 and 100 gives 1, e.g. 75 gives 0.5.
-                        var brightnessFilter = (brightness.Brightness - 50) / 50.0;
+                        var brightnessValue = (brightness.Brightness - 50) / 50.0;
                         // Invariant culture keeps the decimal point a dot; a comma from some
                         // locales would be read as a filter separator.
-                        ffmpegFilter.Add($"eq=brightness={brightnessFilter.ToString(CultureInfo.InvariantCulture)}"); // Normalize to -1 to 1
+                        ffmpegFilter.Add($"eq=brightness={brightnessValue.ToString(CultureInfo.InvariantCulture)}"); // Normalize to -1 to 1
                         break;
 
                     case CameraImageSettingContrast contrast:
                         // 50 gives contrast 1 (unchanged), 0 gives 0 and 100 gives 2, e.g. 25
                         // gives 0.5.
-                        var contrastFilter = contrast.Contrast / 50.0; // Normalize to 0 to 2
-                        ffmpegFilter.Add($"eq=contrast={contrastFilter.ToString(CultureInfo.InvariantCulture)}");
+                        var contrastValue = contrast.Contrast / 50.0; // Normalize to 0 to 2
+                        ffmpegFilter.Add($"eq=contrast={contrastValue.ToString(CultureInfo.InvariantCulture)}");
                         break;
 
                     case CameraImageSettingRotation rotation:
@@ -301,12 +301,12 @@ namespace EvvaZa.Core
             // Scales the watermark input by size percent and multiplies its alpha by opacity
             // percent (e.g. 40 gives aa=0.4), labelled [uwm] for the overlay.
             var wmChain = $"[{watermarkInputIndex}]scale=iw*{sizeFactor}:ih*{sizeFactor},colorchannelmixer=aa={alpha}[uwm]";
-            var base_ = $"[{videoInputIndex}]";
+            var videoChain = $"[{videoInputIndex}]";
             if (!string.IsNullOrWhiteSpace(additionalVideoFilters))
-                base_ += additionalVideoFilters + "[vmain];[vmain]";
+                videoChain += additionalVideoFilters + "[vmain];[vmain]";
             // Output is the overlaid stream with no closing label, so the caller appends any
             // output label.
-            return $"{wmChain};{base_}[uwm]overlay={overlayX}:{overlayY}";
+            return $"{wmChain};{videoChain}[uwm]overlay={overlayX}:{overlayY}";
         }
     }
 }

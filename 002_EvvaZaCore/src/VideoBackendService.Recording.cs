@@ -65,7 +65,7 @@ public partial class VideoBackendService
                 : GetVideoPixelFormatArgument(recordingConfiguration);
 
             // Get file and length settings
-            var outputPattern = (string)videoRecordingConfiguration.LengthPerSegment;
+            var segmentDuration = (string)videoRecordingConfiguration.LengthPerSegment;
             // Only the first file name customization counts; any further ones are ignored.
             var fileNameCustomization = recordingConfiguration.SpecificRecordingConfiguration?.RecordingSettings
                 .OfType<RecordingSettingFileNameCustomization>()
@@ -122,7 +122,7 @@ public partial class VideoBackendService
                         // Both watermarks - need to combine them
                         ffmpegArgs = BuildVideoRecordingCommandWithBothWatermarks(
                             watermarkPath, userWatermarkSetting!, rtspTransport, streamUrl, effectiveVideoCodec, videoRecordingConfiguration,
-                            videoCodecQuality, audioParams, framesPerSecond, effectiveFilters, videoPixelFormatArgument, outputPattern, fileNamePattern, segmentListPath, gopSize);
+                            videoCodecQuality, audioParams, framesPerSecond, effectiveFilters, videoPixelFormatArgument, segmentDuration, fileNamePattern, segmentListPath, gopSize);
                     }
                     else
                     {
@@ -130,7 +130,7 @@ public partial class VideoBackendService
                         // passed through.
                         ffmpegArgs = BuildVideoRecordingCommandWithWatermark(
                             watermarkPath, rtspTransport, streamUrl, effectiveVideoCodec, videoRecordingConfiguration,
-                            videoCodecQuality, audioParams, framesPerSecond, effectiveFilters, videoPixelFormatArgument, outputPattern, fileNamePattern, segmentListPath, gopSize);
+                            videoCodecQuality, audioParams, framesPerSecond, effectiveFilters, videoPixelFormatArgument, segmentDuration, fileNamePattern, segmentListPath, gopSize);
                     }
                 }
                 else
@@ -144,7 +144,7 @@ public partial class VideoBackendService
                         // The user watermark stands in for the missing built-in one.
                         ffmpegArgs = BuildVideoRecordingCommandWithUserWatermark(
                             userWatermarkSetting!, rtspTransport, streamUrl, effectiveVideoCodec, videoRecordingConfiguration,
-                            videoCodecQuality, audioParams, framesPerSecond, effectiveFilters, videoPixelFormatArgument, outputPattern, fileNamePattern, segmentListPath, gopSize);
+                            videoCodecQuality, audioParams, framesPerSecond, effectiveFilters, videoPixelFormatArgument, segmentDuration, fileNamePattern, segmentListPath, gopSize);
                     }
                     else
                     {
@@ -152,7 +152,7 @@ public partial class VideoBackendService
                         // the codec is not "copy".
                         ffmpegArgs = BuildVideoRecordingCommand(
                             rtspTransport, streamUrl, effectiveVideoCodec, videoRecordingConfiguration,
-                            videoCodecQuality, audioParams, framesPerSecond, effectiveFilters, videoPixelFormatArgument, outputPattern, fileNamePattern, segmentListPath, gopSize);
+                            videoCodecQuality, audioParams, framesPerSecond, effectiveFilters, videoPixelFormatArgument, segmentDuration, fileNamePattern, segmentListPath, gopSize);
                     }
                 }
             }
@@ -161,7 +161,7 @@ public partial class VideoBackendService
                 // Use user-provided watermark when no EvvaZa watermark is requested
                 ffmpegArgs = BuildVideoRecordingCommandWithUserWatermark(
                     userWatermarkSetting!, rtspTransport, streamUrl, effectiveVideoCodec, videoRecordingConfiguration,
-                    videoCodecQuality, audioParams, framesPerSecond, effectiveFilters, videoPixelFormatArgument, outputPattern, fileNamePattern, segmentListPath, gopSize);
+                    videoCodecQuality, audioParams, framesPerSecond, effectiveFilters, videoPixelFormatArgument, segmentDuration, fileNamePattern, segmentListPath, gopSize);
             }
             else
             {
@@ -169,7 +169,7 @@ public partial class VideoBackendService
                 // filters and pixel format are empty.
                 ffmpegArgs = BuildVideoRecordingCommand(
                     rtspTransport, streamUrl, effectiveVideoCodec, videoRecordingConfiguration,
-                    videoCodecQuality, audioParams, framesPerSecond, effectiveFilters, videoPixelFormatArgument, outputPattern, fileNamePattern, segmentListPath, gopSize);
+                    videoCodecQuality, audioParams, framesPerSecond, effectiveFilters, videoPixelFormatArgument, segmentDuration, fileNamePattern, segmentListPath, gopSize);
             }
 
             // Invariant formatting keeps the decimal point stable across cultures, e.g. 12.5
@@ -177,7 +177,7 @@ public partial class VideoBackendService
             var framesPerSecondForLog = desiredFrameRate.HasValue ? CoreHelper.ToStringInvariant(desiredFrameRate.Value) : "default";
             var pixelFormatForLog = string.IsNullOrWhiteSpace(videoPixelFormatArgument) ? "default" : videoPixelFormatArgument.Trim();
             var transcodingReasonsForLog = transcodingReasons.Count == 0 ? "none" : string.Join(", ", transcodingReasons);
-            Logging.Debug($"[VideoBackend] Recording parameters - StreamUrl: {streamUrl}, OutputPattern: {fileNamePattern}, SegmentDuration: {outputPattern}, FramesPerSecond: {framesPerSecondForLog}, GopSize: {CoreHelper.ToStringInvariant(gopSize)}, RequestedVideoCodec: {videoRecordingConfiguration.VideoCodec}, EffectiveVideoCodec: {effectiveVideoCodec}, PixelFormat: {pixelFormatForLog}, TranscodingReasons: {transcodingReasonsForLog}, AudioParams: {audioParams}");
+            Logging.Debug($"[VideoBackend] Recording parameters - StreamUrl: {streamUrl}, OutputPattern: {fileNamePattern}, SegmentDuration: {segmentDuration}, FramesPerSecond: {framesPerSecondForLog}, GopSize: {CoreHelper.ToStringInvariant(gopSize)}, RequestedVideoCodec: {videoRecordingConfiguration.VideoCodec}, EffectiveVideoCodec: {effectiveVideoCodec}, PixelFormat: {pixelFormatForLog}, TranscodingReasons: {transcodingReasonsForLog}, AudioParams: {audioParams}");
             Logging.Debug($"[VideoBackend] FFmpeg args: {ffmpegArgs}");
 
             // The process is started asynchronously; this method does not wait for FFmpeg or check
@@ -301,7 +301,7 @@ public partial class VideoBackendService
             }
 
             // Get file and length settings
-            var outputPattern = (string)audioRecordingConfiguration.LengthPerSegment;
+            var segmentDuration = (string)audioRecordingConfiguration.LengthPerSegment;
             if (recordingConfiguration.SpecificRecordingConfiguration?.RecordingSettings is not null)
             {
                 foreach (var setting in recordingConfiguration.SpecificRecordingConfiguration.RecordingSettings)
@@ -314,7 +314,7 @@ public partial class VideoBackendService
                         var intervalInSeconds = Math.Max(30, onlyEveryX.IntervalInSeconds);
                         // Uses current-culture ToString, unlike the invariant formatting
                         // elsewhere; for an int this only affects the digit symbols.
-                        outputPattern = intervalInSeconds.ToString();
+                        segmentDuration = intervalInSeconds.ToString();
                         break;
                     }
                 }
@@ -345,7 +345,7 @@ public partial class VideoBackendService
             var ffmpegArgs = $"{rtspTransport}-i \"{streamUrl}\" " +
                            $"-vn -c:a {audioCodec} {extraAudioCodecParams}" +
                            $"-f segment " +
-                           $"-segment_time {outputPattern} " +
+                           $"-segment_time {segmentDuration} " +
                            $"-reset_timestamps 1 " +
                            $"-segment_format {segmentFormat} {BuildSegmentListArguments(segmentListPath)}" +
                            $"-strftime 1 " +
