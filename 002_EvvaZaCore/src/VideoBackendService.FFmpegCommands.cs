@@ -254,11 +254,10 @@ namespace EvvaZa.Core
             {
                 // USER ONLY
                 string videoFilters = string.Join(",", extractedVideoFilters.Where(f => !string.IsNullOrWhiteSpace(f)));
-                string safeScale = safeExpr;
                 // Input 0 is the user image and input 1 is the stream, matching the order of the
                 // `-i` arguments below.
                 string filterComplex = BuildUserWatermarkFilterComplex(userWatermark!, 0, 1, videoFilters);
-                filterComplex += "," + safeScale;
+                filterComplex += "," + safeExpr;
 
                 command = $"-y -i \"{userWatermark!.WatermarkImagePath}\" {rtspTransport}-i \"{streamUrl}\" " +
                           $"-vframes 1 -ss {secondsOfTheStreamUntilASnapshotIsTaken} " +
