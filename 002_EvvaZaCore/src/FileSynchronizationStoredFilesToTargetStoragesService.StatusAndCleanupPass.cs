@@ -125,8 +125,8 @@ namespace EvvaZa.Core
 
         internal DateTime GetLastSuccessfulTransferAtUtc()
         {
-            // Before any successful transfer the stored ticks are presumably at their default,
-            // which gives DateTime.MinValue in UTC.
+            // Before any successful transfer the stored ticks hold the time this service instance
+            // was created.
             var ticks = LockHelper.Read(ref _lastSuccessfulTransferAtUtcTicks, true, null);
             return new DateTime(ticks, DateTimeKind.Utc);
         }

@@ -334,8 +334,8 @@ public partial class OnvifService : IOnvifService, INetworkProtocolDiscoveryServ
             var deviceArr = devices.ToArray();
             var overallTimeout = budget.GetRemainingSeconds();
             var overallStartTime = DateTime.UtcNow;
-            // Discovered devices are read once, with a zero wait, and shared across all devices.
-            // No new scan runs during validation.
+            // Devices are discovered once, with a two-second wait, and the list is shared across
+            // all devices. No further scan runs during validation.
             var discoveredDevicesForUpdateList = new List<IDiscoveredDevice>();
             await foreach (var discoveredDevice in DiscoverAsync((Seconds)2L, cancellationToken))
             {
