@@ -165,8 +165,8 @@ public static class UpdateCommand
             _userSystemdServiceController,
             RuntimeInformation.IsOSPlatform(OSPlatform.Linux));
         List<ProcessInfo> processInfos = new();
-        bool restartUiProcess = false;
-        bool restartCliProcess = false;
+        bool guiStartedExplicitly = false;
+        bool cliStartedExplicitly = false;
         string startupValidationFailure = null;
 
         foreach (var processName in processNames)
@@ -468,7 +468,7 @@ public static class UpdateCommand
                             // skipped.
                             if (HasStartedProcessRemainedRunning(startedProcess, GuiStartupStabilityPeriod))
                             {
-                                restartUiProcess = true;
+                                guiStartedExplicitly = true;
                                 Logging.InfoWriteLineAndLog($"EvvaZa GUI passed startup validation - PID: {startedProcess.Id}");
                             }
                             else
@@ -511,7 +511,7 @@ public static class UpdateCommand
                     {
                         // Unlike the GUI, the CLI counts as started as soon as a handle is
                         // returned, with no stability check.
-                        restartCliProcess = true;
+                        cliStartedExplicitly = true;
                         try
                         {
                             if (!startedProcess.HasExited)
@@ -549,11 +549,11 @@ public static class UpdateCommand
             Logging.InfoWriteLineAndLog("Restarting previously running processes...");
 
             var explicitlyStartedProcessNames = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-            if (restartUiProcess)
+            if (guiStartedExplicitly)
             {
                 explicitlyStartedProcessNames.Add("EvvaZaGUI");
             }
-            if (restartCliProcess)
+            if (cliStartedExplicitly)
             {
                 explicitlyStartedProcessNames.Add("EvvaZaCLI");
             }
