@@ -59,7 +59,7 @@ internal sealed class UpdateCommandLineArguments
         var noPacemakerRestart = normalizedArgs.Contains(NoPacemakerRestartOption);
         // When both the start value and the path are wrong, the start-value error is kept and the
         // missing-path error is not reported.
-        var startAfterFinish = GetStartAfterFinish(normalizedArgs, out var startAfterFinishError);
+        var startAfterFinish = GetStartAfterFinish(normalizedArgs, out var errorMessage);
         var updateFilePathOptionIndex = Array.IndexOf(normalizedArgs, UpdateFilePathOption);
         if (updateFilePathOptionIndex < 0)
         {
@@ -70,7 +70,7 @@ internal sealed class UpdateCommandLineArguments
                     NoPacemakerRestart = noPacemakerRestart,
                     StartAfterFinish = startAfterFinish,
                     NormalizedArgs = normalizedArgs,
-                    ErrorMessage = startAfterFinishError,
+                    ErrorMessage = errorMessage,
                 };
         }
 
@@ -87,9 +87,9 @@ internal sealed class UpdateCommandLineArguments
         }
 
         // An option with no path still sets HasUpdateFilePath, with an empty path and an error.
-        if (pathParts.Count == 0 && startAfterFinishError == null)
+        if (pathParts.Count == 0 && errorMessage == null)
         {
-            startAfterFinishError = "Update file path is missing.";
+            errorMessage = "Update file path is missing.";
         }
 
         return
@@ -101,7 +101,7 @@ internal sealed class UpdateCommandLineArguments
                 NoPacemakerRestart = noPacemakerRestart,
                 StartAfterFinish = startAfterFinish,
                 NormalizedArgs = normalizedArgs,
-                ErrorMessage = startAfterFinishError,
+                ErrorMessage = errorMessage,
             };
     }
 
