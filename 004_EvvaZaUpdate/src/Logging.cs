@@ -560,12 +560,9 @@ public static class Logging
         // without writing anything.
         if (count == StopLoggingSpamAfterXEntriesWithinAnHour)
         {
-            // Warning bypasses the counter
-            string warningTag = "Warning";
-
             // The warning goes straight to WriteToFile rather than through Warning, so it does not
             // add to any counter and cannot recurse into this check.
-            WriteToFile(warningTag, $"Suppressing further {tag} logs for call site '{key}' after reaching {StopLoggingSpamAfterXEntriesWithinAnHour.ToString(CultureInfo.InvariantCulture)} entries within an hour. Will resume after cache reset.",
+            WriteToFile("Warning", $"Suppressing further {tag} logs for call site '{key}' after reaching {StopLoggingSpamAfterXEntriesWithinAnHour.ToString(CultureInfo.InvariantCulture)} entries within an hour. Will resume after cache reset.",
                 memberName, sourceFilePath, sourceLineNumber);
 
             return false; // Suppress this log since we've hit the threshold
