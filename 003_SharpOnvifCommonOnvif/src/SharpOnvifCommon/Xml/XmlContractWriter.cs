@@ -144,10 +144,10 @@ public sealed class XmlContractWriter : IXmlWriter
 		switch (value)
 		{
 			case XmlNode[] nodes:
-				foreach (var attribute in nodes)
+				foreach (var node in nodes)
 				{
-					if (attribute is XmlAttribute a)
-						Xml.WriteAttributeString(a.Prefix, a.LocalName, a.NamespaceURI, a.Value);
+					if (node is XmlAttribute attribute)
+						Xml.WriteAttributeString(attribute.Prefix, attribute.LocalName, attribute.NamespaceURI, attribute.Value);
 				}
 				foreach (var node in nodes)
 				{
