@@ -109,7 +109,7 @@ public class DahuaRtmpService : IDahuaRtmpService
             await RebootAsync(client, baseUrl);
     }
 
-    public async Task<RtmpApplyResult> ApplyRtmpPushSettingsAsync2(
+    public async Task<RtmpApplyResult> ApplyRtmpPushSettingsIfCompatibleAsync(
         string cameraIp,
         string username,
         string password,

@@ -18,7 +18,7 @@ namespace ValneRa.Services
         /// Same inputs as ApplyRtmpPushSettingsAsync but reports an RtmpApplyResult instead of
         /// returning nothing.
         /// </summary>
-        Task<RtmpApplyResult> ApplyRtmpPushSettingsAsync2(string cameraIp, string username, string password, string rtmpUrl, bool enable, bool rebootIfNeeded = false);
+        Task<RtmpApplyResult> ApplyRtmpPushSettingsIfCompatibleAsync(string cameraIp, string username, string password, string rtmpUrl, bool enable, bool rebootIfNeeded = false);
         Task GetRtmpPushSettingsAsync(string cameraIp, string username, string password, RtmpPushSettingsViewModel vm);
     }
 }

@@ -498,7 +498,7 @@ namespace ValneRa.ViewModels
             if (SelectedCamera.client == null || SelectedCamera.loggedIn == false)
                 throw new InvalidOperationException("Camera not connected.");
 
-            var result = await _rtmpService.ApplyRtmpPushSettingsAsync2(SelectedCamera.Address, Username, Password,
+            var result = await _rtmpService.ApplyRtmpPushSettingsIfCompatibleAsync(SelectedCamera.Address, Username, Password,
                 RtmpPushSettings.RtmpUrl, RtmpPushSettings.IsEnabled, false);
 
             return result;

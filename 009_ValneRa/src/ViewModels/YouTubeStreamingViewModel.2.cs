@@ -514,7 +514,7 @@ namespace ValneRa.ViewModels
                 }
 
                 var applySettingsResult =
-                await _rtmpService.ApplyRtmpPushSettingsAsync2(
+                await _rtmpService.ApplyRtmpPushSettingsIfCompatibleAsync(
                     SelectedCamera.Address,
                     Username!, Password!, "", false, false);
 
@@ -601,7 +601,7 @@ namespace ValneRa.ViewModels
                 // false. The broadcast, the backend restream and LiveStatus are left as they are,
                 // which keeps the ids that ResumeLiveAsync requires.
                 var applySettingsPauseResult =
-                await _rtmpService.ApplyRtmpPushSettingsAsync2(
+                await _rtmpService.ApplyRtmpPushSettingsIfCompatibleAsync(
                     SelectedCamera.Address,
                     Username!, Password!, "", false, false);
 
@@ -673,7 +673,7 @@ namespace ValneRa.ViewModels
                 $"ValneRa_CAM-{userId}-{SelectedCamera.Manufacturer}-{SelectedCamera.Model}-{SelectedCamera.SerialNumber}";
 
                 var applySettingsPauseResult =
-                await _rtmpService.ApplyRtmpPushSettingsAsync2(
+                await _rtmpService.ApplyRtmpPushSettingsIfCompatibleAsync(
                     SelectedCamera.Address,
                     Username!, Password!, $"rtmp://203.0.113.10:1935/{customPath}", true, false);
 
@@ -872,7 +872,7 @@ namespace ValneRa.ViewModels
                 try
                 {
                     var applySettingsResult =
-                    await _rtmpService.ApplyRtmpPushSettingsAsync2(
+                    await _rtmpService.ApplyRtmpPushSettingsIfCompatibleAsync(
                         SelectedCamera.Address,
                         Username!, Password!, "", false, false);
 
@@ -894,7 +894,7 @@ namespace ValneRa.ViewModels
                     }
 
                     applySettingsResult =
-                    await _rtmpService.ApplyRtmpPushSettingsAsync2(
+                    await _rtmpService.ApplyRtmpPushSettingsIfCompatibleAsync(
                         SelectedCamera.Address,
                         Username!, Password!, $"rtmp://203.0.113.10:1935/{customPath}", true, false);
 
@@ -1131,7 +1131,7 @@ namespace ValneRa.ViewModels
                     // Same two-step push change as in GoLiveAsync: empty address first, then the
                     // relay address with the first flag true.
                     var applySettingsResult =
-                    await _rtmpService.ApplyRtmpPushSettingsAsync2(
+                    await _rtmpService.ApplyRtmpPushSettingsIfCompatibleAsync(
                         SelectedCamera.Address,
                         Username!, Password!, "", false, false);
 
@@ -1159,7 +1159,7 @@ namespace ValneRa.ViewModels
                     $"ValneRa_CAM-{userId}-{SelectedCamera.Manufacturer}-{SelectedCamera.Model}-{SelectedCamera.SerialNumber}";
 
                     applySettingsResult =
-                    await _rtmpService.ApplyRtmpPushSettingsAsync2(
+                    await _rtmpService.ApplyRtmpPushSettingsIfCompatibleAsync(
                         SelectedCamera.Address,
                         Username!, Password!, $"rtmp://203.0.113.10:1935/{customPath}", true, false);
 
