@@ -26,7 +26,7 @@ namespace ValneRa.Converters
             var template = values[0];
             var path = values[1]?.ToString();
 
-            string? name= template?.ToString() switch
+            string? templatePath= template?.ToString() switch
             {
                 "Black" =>   "pack://application:,,,/Assets/black_template.png",
                 "Grey" =>   "pack://application:,,,/Assets/grey_template.png",
@@ -35,13 +35,13 @@ namespace ValneRa.Converters
                 _ => null
             };
 
-            var resolvedPath = name ?? path;
+            var resolvedPath = templatePath ?? path;
 
             if (string.IsNullOrEmpty(resolvedPath))
                 return null;
 
             var type = "remote";
-            if (name is not null) type = "local";
+            if (templatePath is not null) type = "local";
 
             OnImagePrepared?.Invoke();
 

@@ -85,21 +85,21 @@ namespace ValneRa.Services
                 // calling this again does not leave the old connection open.
                 device.client?.Dispose();
 
-                var _onvifClient = new OnvifClient(config);
-                await _onvifClient.ConnectAsync();
+                var onvifClient = new OnvifClient(config);
+                await onvifClient.ConnectAsync();
 
-                device.Manufacturer = _onvifClient.DeviceInformation.Manufacturer;
-                device.SerialNumber = _onvifClient.DeviceInformation.SerialNumber;
-                device.FirmwareVersion = _onvifClient.DeviceInformation.FirmwareVersion;
-                device.HardwareId = _onvifClient.DeviceInformation.HardwareId;
-                device.Model = _onvifClient.DeviceInformation.Model;
+                device.Manufacturer = onvifClient.DeviceInformation.Manufacturer;
+                device.SerialNumber = onvifClient.DeviceInformation.SerialNumber;
+                device.FirmwareVersion = onvifClient.DeviceInformation.FirmwareVersion;
+                device.HardwareId = onvifClient.DeviceInformation.HardwareId;
+                device.Model = onvifClient.DeviceInformation.Model;
                 // The device counts as logged in as soon as ConnectAsync and the device
                 // information read succeed. If the profile or stream lookup below then throws, the
                 // device stays logged in with the new client but keeps its old RtspUrl.
                 device.loggedIn = true;
-                device.client = _onvifClient;
+                device.client = onvifClient;
 
-                using var mediaClient = new MediaClient(_onvifClient);
+                using var mediaClient = new MediaClient(onvifClient);
                 var profiles = await mediaClient.GetProfilesAsync();
                 // The stream address always comes from the first media profile. First() throws
                 // InvalidOperationException if the camera reports no profiles.

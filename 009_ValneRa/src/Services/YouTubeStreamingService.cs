@@ -191,11 +191,11 @@ public class YouTubeStreamingService : IYouTubeStreamingService
                     EnableAutoStop = false
                 }
             };
-            var newBroadcast2 = await _youtube!.LiveBroadcasts.Insert(newBroadcast, "snippet,status,contentDetails").ExecuteAsync();
+            var insertedBroadcast = await _youtube!.LiveBroadcasts.Insert(newBroadcast, "snippet,status,contentDetails").ExecuteAsync();
 
             // A broadcast that was just inserted is not bound yet, so the bind always runs here.
             // If the bind fails, the created broadcast remains on the account with no stream.
-            var bindResult = await BindIfNeededAsync(newBroadcast2.Id, stream.Id);
+            var bindResult = await BindIfNeededAsync(insertedBroadcast.Id, stream.Id);
             if (bindResult != YouTubeStreamingResult.Success)
                 return (new YouTubeStreamCreationResult { Result = bindResult }, stream, null);
 
@@ -203,7 +203,7 @@ public class YouTubeStreamingService : IYouTubeStreamingService
             {
                 Result = YouTubeStreamingResult.Success,
                 StreamKey = stream.Cdn.IngestionInfo.StreamName,
-                BroadcastId = newBroadcast2.Id
+                BroadcastId = insertedBroadcast.Id
             }, stream, newBroadcast);
         }
         catch (Google.GoogleApiException gex)

@@ -339,18 +339,18 @@ namespace ValneRa.ViewModels
                             liveStreamID = restreamResult.Data.StreamId;
                         }
 
-                        var (result2, status, liveStream, broadcast) =
+                        var (liveCheck, status, liveStream, broadcast) =
                         await _service.CheckLiveStatusAsync(SelectedCamera, liveStreamID);
 
                         // The status is stored even when the check was not successful. StreamKey
                         // and BroadcastId are taken only for a successful Live result.
                         LiveStatus = status;
 
-                        if (result2.Result == YouTubeStreamingResult.Success &&
+                        if (liveCheck.Result == YouTubeStreamingResult.Success &&
                             LiveStatus == YouTubeLiveStatus.Live)
                         {
-                            StreamKey = result2.StreamKey;
-                            BroadcastId = result2.BroadcastId;
+                            StreamKey = liveCheck.StreamKey;
+                            BroadcastId = liveCheck.BroadcastId;
 
                             /// Check if it's available on the database.
                             var setting = new RestreamSetting(
@@ -367,10 +367,10 @@ namespace ValneRa.ViewModels
                             // starts it with ("live", "youtube", "rtmp_push"). A null result
                             // leaves RestreamId unset, and stop, pause and resume then return
                             // early.
-                            var resStreamResult = await _restreamService.GetLatestAsync(setting);
-                            if (resStreamResult != null)
+                            var latestRestream = await _restreamService.GetLatestAsync(setting);
+                            if (latestRestream != null)
                             {
-                                RestreamId = resStreamResult.restream_id;
+                                RestreamId = latestRestream.restream_id;
 
                                 var syncResult = await _restreamService.SyncPlatformAsync(
                                     new PlatformSyncDto
@@ -672,12 +672,12 @@ namespace ValneRa.ViewModels
                 string customPath =
                 $"ValneRa_CAM-{userId}-{SelectedCamera.Manufacturer}-{SelectedCamera.Model}-{SelectedCamera.SerialNumber}";
 
-                var applySettingsPauseResult =
+                var applySettingsResumeResult =
                 await _rtmpService.ApplyRtmpPushSettingsIfCompatibleAsync(
                     SelectedCamera.Address,
                     Username!, Password!, $"rtmp://203.0.113.10:1935/{customPath}", true, false);
 
-                if (applySettingsPauseResult == RtmpApplyResult.VideoNotH264)
+                if (applySettingsResumeResult == RtmpApplyResult.VideoNotH264)
                 {
                     IsBusy = false;
                     System.Windows.MessageBox.Show("YouTube supports only the H264 video codec. Please change it, and try again!",
@@ -685,7 +685,7 @@ namespace ValneRa.ViewModels
 
                     return;
                 }
-                if (applySettingsPauseResult == RtmpApplyResult.ImageSettingsNotSupportedByValneRa)
+                if (applySettingsResumeResult == RtmpApplyResult.ImageSettingsNotSupportedByValneRa)
                 {
                     IsBusy = false;
                     System.Windows.MessageBox.Show("ValneRa supports only 1080p (or less) in the camera's resolution. Please change it, and try again!",
