@@ -16,7 +16,7 @@ namespace ValneRa.ViewModels
     public class MainViewModel : INotifyPropertyChanged
     {
         public ObservableCollection<CameraInfo> Cameras
-            => _service.Devices;
+            => _onvifService.Devices;
 
         private bool _wasCameraReady;
         private CameraInfo _selectedCamera;
@@ -284,7 +284,7 @@ namespace ValneRa.ViewModels
         /// <summary>
         /// Discovery and ONVIF calls use a one-second timeout.
         /// </summary>
-        private readonly OnvifService _service = new(TimeSpan.FromSeconds(1));
+        private readonly OnvifService _onvifService = new(TimeSpan.FromSeconds(1));
         public string Username { get; set; } = "admin";
         public string Password { get; set; } = "admin";
         public ObservableCollection<string> CredentialTypes { get; } = new() { "None", "Digest", "Basic" };
@@ -328,8 +328,8 @@ namespace ValneRa.ViewModels
         {
             // The list is cleared before discovery, so cameras that no longer answer disappear
             // from it.
-            _service.Devices.Clear();
-            await _service.DiscoverAsync();
+            _onvifService.Devices.Clear();
+            await _onvifService.DiscoverAsync();
         }
 
         public async Task GetCameraSettingsAsync()
@@ -337,7 +337,7 @@ namespace ValneRa.ViewModels
             if (SelectedCamera == null)
                 return;
 
-            await _service.GetCameraInfoAsync(SelectedCamera, Username, Password, CredentialType);
+            await _onvifService.GetCameraInfoAsync(SelectedCamera, Username, Password, CredentialType);
             // Switching to the info tab after the query lets the setter run HideComponents and
             // skip every tab-specific loader.
             SelectedTabIndex = (int)AppTab.CameraInfo;
@@ -357,7 +357,7 @@ namespace ValneRa.ViewModels
             {
                 IsBusyLocal = true;
                 VideoSettings.SetCameraIdentity(SelectedCamera.Manufacturer, SelectedCamera.Model);
-                await _service.GetVideoSettingsAsync(SelectedCamera, VideoSettings);
+                await _onvifService.GetVideoSettingsAsync(SelectedCamera, VideoSettings);
 
                 VideoSettings.VideoSettingsTabEnabled = true;
             }
@@ -377,7 +377,7 @@ namespace ValneRa.ViewModels
             if (SelectedCamera == null)
                 return;
 
-            await _service.ApplyVideoSettingsAsync(SelectedCamera, VideoSettings);
+            await _onvifService.ApplyVideoSettingsAsync(SelectedCamera, VideoSettings);
         }
 
         public void CancelVideoSettings()
@@ -397,7 +397,7 @@ namespace ValneRa.ViewModels
             {
                 IsBusyLocal = true;
                 AudioSettings.SetCameraIdentity(SelectedCamera?.Manufacturer, SelectedCamera?.Model);
-                await _service.GetAudioSettingsAsync(SelectedCamera, AudioSettings);
+                await _onvifService.GetAudioSettingsAsync(SelectedCamera, AudioSettings);
                 AudioSettings.RefreshProfiles();
 
                 AudioSettings.AudioSettingsTabEnabled = true;
@@ -420,7 +420,7 @@ namespace ValneRa.ViewModels
             if (SelectedCamera == null)
                 return;
 
-            await _service.ApplyAudioSettingsAsync(SelectedCamera, AudioSettings);
+            await _onvifService.ApplyAudioSettingsAsync(SelectedCamera, AudioSettings);
         }
 
         public void CancelAudioSettings()
@@ -439,7 +439,7 @@ namespace ValneRa.ViewModels
             try
             {
                 IsBusyLocal = true;
-                await _service.GetImageSettingsAsync(SelectedCamera, ImageSettings);
+                await _onvifService.GetImageSettingsAsync(SelectedCamera, ImageSettings);
                 ImageSettings.ImageSettingsTabEnabled = true;
             }
             catch (Exception ex)
@@ -458,7 +458,7 @@ namespace ValneRa.ViewModels
             if (SelectedCamera == null)
                 return;
 
-            await _service.ApplyImageSettingsAsync(SelectedCamera, ImageSettings);
+            await _onvifService.ApplyImageSettingsAsync(SelectedCamera, ImageSettings);
         }
 
         public void CancelImageSettings()

@@ -19,7 +19,7 @@ namespace ValneRa.ViewModels
     public class YouTubeStreamingViewModel : INotifyPropertyChanged
     {
         private readonly MainViewModel _mainVM;
-        private readonly IYouTubeStreamingService _service;
+        private readonly IYouTubeStreamingService _youTubeService;
         private readonly IDahuaRtmpService _rtmpService;
         private readonly RestreamService _restreamService = new RestreamService();
 
@@ -58,7 +58,7 @@ namespace ValneRa.ViewModels
             IDahuaRtmpService rtmpService)
         {
             _mainVM = mainVM;
-            _service = service;
+            _youTubeService = service;
             _rtmpService = rtmpService;
 
             AuthorizeCommand = new AsyncRelayCommand(AuthorizeAsync);
@@ -266,7 +266,7 @@ namespace ValneRa.ViewModels
                 IsBusy = true;
 
                 // Persist selected channel through service
-                await _service.UseChannelAsync(channel.Id);
+                await _youTubeService.UseChannelAsync(channel.Id);
 
                 StatusMessage = $"Using channel: {channel.Title}";
             }
@@ -286,7 +286,7 @@ namespace ValneRa.ViewModels
         /// </summary>
         public async Task InitializeAsync()
         {
-            IsAuthorized = await _service.HasValidTokenAsync();
+            IsAuthorized = await _youTubeService.HasValidTokenAsync();
         }
 
         /// <summary>
@@ -297,7 +297,7 @@ namespace ValneRa.ViewModels
         {
             IsBusy = true;
 
-            var result = await _service.AuthorizeAsync();
+            var result = await _youTubeService.AuthorizeAsync();
 
             IsAuthorized = result == YouTubeStreamingResult.Success;
 
@@ -305,7 +305,7 @@ namespace ValneRa.ViewModels
             {
                 Channels.Clear();
 
-                foreach (var channel in await _service.GetChannelsAsync())
+                foreach (var channel in await _youTubeService.GetChannelsAsync())
                 {
                     Channels.Add(channel);
                 }
@@ -340,7 +340,7 @@ namespace ValneRa.ViewModels
                         }
 
                         var (liveCheck, status, liveStream, broadcast) =
-                        await _service.CheckLiveStatusAsync(SelectedCamera, liveStreamID);
+                        await _youTubeService.CheckLiveStatusAsync(SelectedCamera, liveStreamID);
 
                         // The status is stored even when the check was not successful. StreamKey
                         // and BroadcastId are taken only for a successful Live result.
@@ -381,12 +381,12 @@ namespace ValneRa.ViewModels
                                         AccountName = SelectedChannel?.Title,
                                         DisplayName = SelectedChannel?.Title,
 
-                                        AccessToken = _service.GetCredential()?.Token?.AccessToken,
-                                        RefreshToken = _service.GetCredential()?.Token?.RefreshToken,
+                                        AccessToken = _youTubeService.GetCredential()?.Token?.AccessToken,
+                                        RefreshToken = _youTubeService.GetCredential()?.Token?.RefreshToken,
                                         AccessTokenExpiry =
-                                            _service.GetCredential()?.Token?.IssuedUtc +
+                                            _youTubeService.GetCredential()?.Token?.IssuedUtc +
                                             TimeSpan.FromSeconds(
-                                                _service.GetCredential()?.Token?.ExpiresInSeconds ?? 3600
+                                                _youTubeService.GetCredential()?.Token?.ExpiresInSeconds ?? 3600
                                                             ),
 
                                         StreamKey = StreamKey ?? "",
@@ -434,7 +434,7 @@ namespace ValneRa.ViewModels
         /// </summary>
         private async Task LogoutAsync()
         {
-            await _service.LogoutAsync();
+            await _youTubeService.LogoutAsync();
 
             IsAuthorized = false;
             StreamKey = null;
@@ -453,7 +453,7 @@ namespace ValneRa.ViewModels
         /// </summary>
         public async Task SoftLogoutAsync()
         {
-            await _service.SoftLogoutAsync();
+            await _youTubeService.SoftLogoutAsync();
 
             IsAuthorized = false;
             StreamKey = null;
@@ -538,7 +538,7 @@ namespace ValneRa.ViewModels
                 // The platform broadcast is ended only after the camera settings are accepted. If
                 // the camera rejects them, the broadcast keeps its current state.
                 var result =
-                await _service.StopBroadcastAsync(
+                await _youTubeService.StopBroadcastAsync(
                     BroadcastId);
 
                 if (result == YouTubeStreamingResult.Success)
@@ -839,7 +839,7 @@ namespace ValneRa.ViewModels
 
             // Proceed with creating or reusing LiveStream
             var createResult =
-            await _service.CreateLiveStreamAsync(SelectedCamera, LatencyMode, liveStreamID, customPath);
+            await _youTubeService.CreateLiveStreamAsync(SelectedCamera, LatencyMode, liveStreamID, customPath);
 
             if (createResult.Result.Result == YouTubeStreamingResult.Success)
             {
@@ -930,15 +930,15 @@ namespace ValneRa.ViewModels
                             DisplayName = SelectedChannel?.Title,
 
                             AccessToken =
-                                _service.GetCredential()?.Token?.AccessToken,
+                                _youTubeService.GetCredential()?.Token?.AccessToken,
 
                             RefreshToken =
-                                _service.GetCredential()?.Token?.RefreshToken,
+                                _youTubeService.GetCredential()?.Token?.RefreshToken,
 
                             AccessTokenExpiry =
-                                _service.GetCredential()?.Token?.IssuedUtc +
+                                _youTubeService.GetCredential()?.Token?.IssuedUtc +
                                 TimeSpan.FromSeconds(
-                                    _service.GetCredential()?.Token?.ExpiresInSeconds ?? 3600
+                                    _youTubeService.GetCredential()?.Token?.ExpiresInSeconds ?? 3600
                                 ),
 
                             StreamKey = StreamKey ?? "",
@@ -1034,7 +1034,7 @@ namespace ValneRa.ViewModels
             // Only the status is used. The result code is discarded, so a failed lookup still
             // overwrites LiveStatus with whatever status is returned.
             var (_, status) =
-                await _service.GetLiveStatusAsync(BroadcastId);
+                await _youTubeService.GetLiveStatusAsync(BroadcastId);
 
             LiveStatus = status;
 
@@ -1056,7 +1056,7 @@ namespace ValneRa.ViewModels
             IsBusy = true;
 
             var stream =
-                await _service.FindStreamByStreamKeyAsync(
+                await _youTubeService.FindStreamByStreamKeyAsync(
                     OtherStreamKey);
 
             // Busy is cleared before any message box, so the box is not shown while the view is
@@ -1226,7 +1226,7 @@ namespace ValneRa.ViewModels
                         if (BroadcastId != null)
                         {
                             var (_, status) =
-                                await _service.GetLiveStatusAsync(
+                                await _youTubeService.GetLiveStatusAsync(
                                     BroadcastId);
 
                             // LiveStatus is assigned from the background task, so its change
