@@ -104,8 +104,7 @@ namespace ValneRa.Services
                 // The stream address always comes from the first media profile. First() throws
                 // InvalidOperationException if the camera reports no profiles.
                 var firstProfile = profiles.Profiles.First();
-                var rtspUri = await mediaClient.QuickOnvif_GetStreamUriAsync(firstProfile.token, true);
-                device.RtspUrl = rtspUri;
+                device.RtspUrl = await mediaClient.QuickOnvif_GetStreamUriAsync(firstProfile.token, true);
             }
             catch (Exception)
             {

@@ -498,10 +498,8 @@ namespace ValneRa.ViewModels
             if (SelectedCamera.client == null || SelectedCamera.loggedIn == false)
                 throw new InvalidOperationException("Camera not connected.");
 
-            var result = await _rtmpService.ApplyRtmpPushSettingsIfCompatibleAsync(SelectedCamera.Address, Username, Password,
+            return await _rtmpService.ApplyRtmpPushSettingsIfCompatibleAsync(SelectedCamera.Address, Username, Password,
                 RtmpPushSettings.RtmpUrl, RtmpPushSettings.IsEnabled, false);
-
-            return result;
         }
 
         public void CancelRtmpPushSettings()
@@ -517,9 +515,7 @@ namespace ValneRa.ViewModels
             if (SelectedCamera.client == null || SelectedCamera.loggedIn == false)
                 throw new InvalidOperationException("Camera not connected.");
 
-            var result = await _rtmpService.CheckCompatibleCamera(SelectedCamera.Address, Username, Password);
-
-            return result;
+            return await _rtmpService.CheckCompatibleCamera(SelectedCamera.Address, Username, Password);
         }
 
         public async Task LoadYouTubeStreamingSettingsAsync()
