@@ -18,6 +18,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using ValneRa.Converters;
+using ValneRa.Helpers;
 using ValneRa.Models;
 using ValneRa.Services;
 using ValneRa.ViewModels;
@@ -1672,7 +1673,7 @@ namespace ValneRa
                 UpdateWeatherLayout();
                 UpdatePipLayout();
 
-                if (VM.SelectedTabIndex == 6 && VM.SelectedCamera != null)
+                if (VM.SelectedTabIndex == (int)AppTab.OverlayPipSettings && VM.SelectedCamera != null)
                     VM.LoadOverlaySettingsAsync();
             });
 
