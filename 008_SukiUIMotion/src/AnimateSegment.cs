@@ -67,9 +67,9 @@ internal sealed class AnimateSegment<T> : Segment
 
     public override void RetargetTo(Segment incoming)
     {
-        if (incoming is not AnimateSegment<T> inch) return;
+        if (incoming is not AnimateSegment<T> incomingAnimate) return;
 
-        var to = inch.ResolveTo();
+        var to = incomingAnimate.ResolveTo();
         // Before Begin the new target is stored for Begin to use. After Begin the spring turns to
         // it and keeps its current velocity.
         if (_begun) _to = to;

@@ -434,10 +434,10 @@ internal sealed class PopupRuntime : System.IDisposable
             UnwireAmbient();
             _pending = null;
             // Kept before unwiring so the released popup is left matching the host's open state.
-            var pending = _popup;
+            var popup = _popup;
             UnwirePopup();
-            if (pending is not null)
-                pending.IsOpen = HostIsOpen();
+            if (popup is not null)
+                popup.IsOpen = HostIsOpen();
             if (ByHost.TryGetValue(_host, out var list))
                 list.Remove(this);
         });

@@ -145,12 +145,12 @@ internal sealed class Run
             _current = new List<Segment>(segments.Count);
 
             // 2. Begin in two passes: Animates first, then Drives, which read the Animates' tracks.
-            for (var class_ = 0; class_ < 2; class_++)
+            for (var pass = 0; pass < 2; pass++)
             {
                 for (var i = 0; i < segments.Count; i++)
                 {
                     var segment = segments[i];
-                    if (segment.Consumed || segment.IsDrive != (class_ == 1)) continue;
+                    if (segment.Consumed || segment.IsDrive != (pass == 1)) continue;
 
                     var track = segment.Track;
                     // Set even if Begin marks the segment done at once. ReleaseCurrent gives it

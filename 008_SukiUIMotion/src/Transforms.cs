@@ -155,14 +155,14 @@ internal static class Transforms
         if (b.Scale is null && t.RenderTransform is ScaleTransform existingScale)
             b.Scale = new ScaleTransform(existingScale.ScaleX, existingScale.ScaleY);
         // Existing elements are re-added in canonical order.
-        if (b.Translate is { } prefixedTranslate)
-            AddChild(tg, prefixedTranslate, TranslateRank);
-        if (b.Skew is { } prefixedSkew)
-            AddChild(tg, prefixedSkew, SkewRank);
-        if (b.Rotate is { } prefixedRotate)
-            AddChild(tg, prefixedRotate, RotateRank);
-        if (b.Scale is { } prefixedScale)
-            AddChild(tg, prefixedScale, ScaleRank);
+        if (b.Translate is { } translate)
+            AddChild(tg, translate, TranslateRank);
+        if (b.Skew is { } skew)
+            AddChild(tg, skew, SkewRank);
+        if (b.Rotate is { } rotate)
+            AddChild(tg, rotate, RotateRank);
+        if (b.Scale is { } scale)
+            AddChild(tg, scale, ScaleRank);
         t.RenderTransform = tg;
     }
 
