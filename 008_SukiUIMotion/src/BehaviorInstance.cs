@@ -68,7 +68,7 @@ internal sealed class BehaviorInstance<TControl, TProfile> : IBehaviorInstance, 
         foreach (var section in _definition.Sections)
         {
             var subscription = section.Attach(control,
-                () => new MotionContext<TControl, TProfile, EventArgs>((Visual)_control, _profile(_control), EventArgs.Empty));
+                () => new MotionContext<TControl, TProfile, EventArgs>(_control, _profile(_control), EventArgs.Empty));
             if (subscription is not null)
                 _subscriptions.Add(subscription);
         }
@@ -88,10 +88,10 @@ internal sealed class BehaviorInstance<TControl, TProfile> : IBehaviorInstance, 
         // The profile is read fresh on every fire, so a changed profile applies to the next play.
         var profile = _profile(_control);
         if (!simulated && source.Filter is { } filter
-            && !filter(source.CreateFilterContext!((Visual)_control, profile, args)))
+            && !filter(source.CreateFilterContext!(_control, profile, args)))
             return;
 
-        var ctx = trigger.CreateContext!((Visual)_control, profile, args);
+        var ctx = trigger.CreateContext!(_control, profile, args);
         Run.Play(reaction, ctx, _control);
     }
 

@@ -100,13 +100,13 @@ internal sealed class VisualTreeSource(bool attached) : TriggerSource
         if (attached)
         {
             void Handler(object sender, VisualTreeAttachmentEventArgs e) => fire(e);
-            ((Visual)control).AttachedToVisualTree += Handler;
-            return new Unsubscriber(() => ((Visual)control).AttachedToVisualTree -= Handler);
+            control.AttachedToVisualTree += Handler;
+            return new Unsubscriber(() => control.AttachedToVisualTree -= Handler);
         }
 
         void DetachHandler(object sender, VisualTreeAttachmentEventArgs e) => fire(e);
-        ((Visual)control).DetachedFromVisualTree += DetachHandler;
-        return new Unsubscriber(() => ((Visual)control).DetachedFromVisualTree -= DetachHandler);
+        control.DetachedFromVisualTree += DetachHandler;
+        return new Unsubscriber(() => control.DetachedFromVisualTree -= DetachHandler);
     }
 
     public override string Describe() => attached ? "OnAttachedToVisualTree()" : "OnDetachedFromVisualTree()";
