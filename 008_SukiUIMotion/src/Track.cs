@@ -64,8 +64,7 @@ internal sealed class Track
     {
         get
         {
-            var active = Active;
-            return active is { Done: false };
+            return Active is { Done: false };
         }
     }
 }
