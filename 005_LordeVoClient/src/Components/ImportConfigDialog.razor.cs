@@ -32,7 +32,7 @@ namespace LordeVo.Client.Components
         private readonly List<string> _errors = new();
         private bool _isImporting;
 
-        private bool _canImport => !string.IsNullOrEmpty(_base64Payload);
+        private bool CanImport => !string.IsNullOrEmpty(_base64Payload);
 
         private async Task OnFileSelected(InputFileChangeEventArgs args)
         {
@@ -61,7 +61,7 @@ namespace LordeVo.Client.Components
         private async Task ImportAsync()
         {
             // Guards against a second click that lands before the disabled buttons re-render.
-            if (!_canImport || _isImporting)
+            if (!CanImport || _isImporting)
                 return;
 
             _isImporting = true;
