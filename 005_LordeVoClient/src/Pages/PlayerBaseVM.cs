@@ -1873,8 +1873,7 @@ public abstract class PlayerBaseVM : ComponentBase, IAsyncDisposable
                     break;
 
                 case StorageOAuthFlowMode.DeviceCode:
-                    var dialog = await ShowDeviceOAuthDialog(displayName, startResponse);
-                    activeDialog = dialog;
+                    activeDialog = await ShowDeviceOAuthDialog(displayName, startResponse);
                     // Prefers the complete verification URI, then the authorization URL, then the
                     // plain verification URI.
                     var verificationUrl = startResponse.VerificationUriComplete ?? startResponse.AuthorizationUrl ?? startResponse.VerificationUri;
