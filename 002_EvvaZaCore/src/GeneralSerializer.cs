@@ -100,10 +100,9 @@ public class GeneralSerializer
 
     public T? LoadFromFile<T>(string filePath) where T : class
     {
-        var settings = File.ReadAllText(filePath, System.Text.Encoding.UTF8);
-        var saveFile = Deserialize<T>(settings);
+        var text = File.ReadAllText(filePath, System.Text.Encoding.UTF8);
 
-        return saveFile;
+        return Deserialize<T>(text);
     }
 
     public void SaveToFile(object obj, string filePath)
