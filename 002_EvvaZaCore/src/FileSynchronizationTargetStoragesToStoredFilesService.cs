@@ -520,14 +520,14 @@ internal sealed class FileSynchronizationTargetStoragesToStoredFilesService : IF
                 continue;
             }
 
-            // Despite the name, this selects the sources that are not disabled; removing them
-            // leaves the preserved entry pointing only at disabled storages.
-            var disabledOnlySources = currentFile.SourceTargetStorages
+            // Removing the sources that are not disabled leaves the preserved entry pointing only
+            // at disabled storages.
+            var sourcesNotDisabled = currentFile.SourceTargetStorages
                 .Where(source => !disabledTargetStorageIdentifiers.Contains(source.Identifier))
                 .ToList();
-            foreach (var disabledOnlySource in disabledOnlySources)
+            foreach (var sourceNotDisabled in sourcesNotDisabled)
             {
-                currentFile.SourceTargetStorages.Remove(disabledOnlySource);
+                currentFile.SourceTargetStorages.Remove(sourceNotDisabled);
             }
 
             fileMap[fileKey] = currentFile;
@@ -709,7 +709,7 @@ internal sealed class FileSynchronizationTargetStoragesToStoredFilesService : IF
 
         // The read lock is held only while loading the document and pending flag, and released
         // before files are yielded, so a slow consumer does not block metadata writers.
-        var metadataPath = await FileSynchronizationMetadataLock.AcquireTargetStorageMetadataReadLockAsync(targetStorage.Identifier);
+        var metadataReadLock = await FileSynchronizationMetadataLock.AcquireTargetStorageMetadataReadLockAsync(targetStorage.Identifier);
         TargetStorageMetadataDocument metadataDocument;
         bool hasPendingMetadata;
         try
@@ -719,7 +719,7 @@ internal sealed class FileSynchronizationTargetStoragesToStoredFilesService : IF
         }
         finally
         {
-            metadataPath?.Dispose();
+            metadataReadLock?.Dispose();
         }
 
         var processedFiles = 0;
@@ -990,13 +990,13 @@ internal sealed class FileSynchronizationTargetStoragesToStoredFilesService : IF
         var metadataLockTimeout = TimeSpan.FromSeconds(MetadataLockAcquireTimeoutSeconds);
         // Holding a separate write lock, waiting at most MetadataLockAcquireTimeoutSeconds; on
         // timeout the document is stored as pending and retried on a later scan.
-        if (!FileSynchronizationMetadataLock.TryAcquireTargetStorageMetadataLock(targetStorage.Identifier, metadataLockTimeout, out var lockMetadata))
+        if (!FileSynchronizationMetadataLock.TryAcquireTargetStorageMetadataLock(targetStorage.Identifier, metadataLockTimeout, out var metadataWriteLock))
         {
             FileSynchronizationServiceMetadataCache.StorePendingTargetStorageMetadata(targetStorage, localDocument);
             return;
         }
 
-        using (lockMetadata)
+        using (metadataWriteLock)
         {
             // Reloads the remote document under the lock and merges into it, so entries written by
             // others since this scan's read are not overwritten.
