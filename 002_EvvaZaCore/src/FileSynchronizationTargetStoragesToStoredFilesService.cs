@@ -927,7 +927,7 @@ internal sealed class FileSynchronizationTargetStoragesToStoredFilesService : IF
         }
 
         // Default when no INI configuration is available: 1800 seconds, which is 30 minutes.
-        return 1800;
+        return IniConfiguration.DefaultTargetStorageTimeoutSeconds;
     }
 
     #endregion
