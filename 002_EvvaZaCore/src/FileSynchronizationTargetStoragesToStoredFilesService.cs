@@ -699,7 +699,7 @@ internal sealed class FileSynchronizationTargetStoragesToStoredFilesService : IF
         var discoveredFiles = new List<(string FileName, Bytes FileSize)>();
         await foreach (var targetStorageFileEntry in filesResult.Data)
         {
-            if (IsMetadataFile(targetStorageFileEntry.Item1))
+            if (IsMetadataFile(targetStorageFileEntry.FileName))
             {
                 continue;
             }
