@@ -254,7 +254,7 @@ namespace EvvaZa.Core
 
                         // Writes a second event-log entry for the same detection, with the
                         // confidence included.
-                        TriggerRecordingIfNeeded(topSecuritySound);
+                        LogAudioDetection(topSecuritySound);
                     }
                 }
             }
@@ -377,7 +377,7 @@ namespace EvvaZa.Core
             }
         }
 
-        private void TriggerRecordingIfNeeded(DetectedSound sound)
+        private void LogAudioDetection(DetectedSound sound)
         {
             try
             {
@@ -394,7 +394,7 @@ namespace EvvaZa.Core
             catch (Exception ex)
             {
                 Logging.Debug(ex);
-                Logging.Error($"Error in TriggerRecordingIfNeeded: {ex}");
+                Logging.Error($"Error in LogAudioDetection: {ex}");
             }
         }
 
