@@ -160,12 +160,12 @@ public class ObjectDetectionService : IObjectDetectionService, IDisposable
             foreach (int i in indices)
             {
                 var box = boxes[i];
-                var objectType = classIds[i];
+                var classId = classIds[i];
                 var confidence = confidences[i];
 
                 var detectedObject = new DetectedObject
                 {
-                    ObjectType = objectType < (_classNames?.Length ?? 0) ? _classNames![objectType] : "unknown",
+                    ObjectType = classId < (_classNames?.Length ?? 0) ? _classNames![classId] : "unknown",
                     Confidence = confidence,
                     BoundingBox = new System.Drawing.Rectangle(box.X, box.Y, box.Width, box.Height)
                 };
