@@ -87,9 +87,9 @@ public static class Logging
             // call looks it up again and reports false.
             if (GlobalShelf.TryGetFromShelf(out IIniConfiguration configuration) && configuration != null)
             {
-                bool v = configuration.ExtendedLogging;
-                _isExtendedLogging = v;
-                return v;
+                bool extendedLogging = configuration.ExtendedLogging;
+                _isExtendedLogging = extendedLogging;
+                return extendedLogging;
             }
 
             return false;
