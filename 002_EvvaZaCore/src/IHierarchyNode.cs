@@ -171,10 +171,10 @@ namespace EvvaZa.Core
 
             // This is the same collection instance, not a copy. Reassigning it gives
             // implementations a chance to raise a change notification for SubHierarchyNodes.
-            var TempCurrent = parentHierarchy.SubHierarchyNodes;
-            CurrentIndex = TempCurrent.IndexOf(this);
-            TempCurrent.Move(CurrentIndex, (CurrentIndex - 1));
-            parentHierarchy.SubHierarchyNodes = TempCurrent;
+            var siblingNodes = parentHierarchy.SubHierarchyNodes;
+            CurrentIndex = siblingNodes.IndexOf(this);
+            siblingNodes.Move(CurrentIndex, (CurrentIndex - 1));
+            parentHierarchy.SubHierarchyNodes = siblingNodes;
             // Siblings are notified after the move because their first and last positions, and
             // with them their up and down flags, may have changed.
             OnPropertyChangedForAllOnSameLevel();
@@ -213,10 +213,10 @@ namespace EvvaZa.Core
             }
 
 
-            var TempCurrent = parentHierarchy.SubHierarchyNodes;
-            CurrentIndex = TempCurrent.IndexOf(this);
-            TempCurrent.Move(CurrentIndex, (CurrentIndex + 1));
-            parentHierarchy.SubHierarchyNodes = TempCurrent;
+            var siblingNodes = parentHierarchy.SubHierarchyNodes;
+            CurrentIndex = siblingNodes.IndexOf(this);
+            siblingNodes.Move(CurrentIndex, (CurrentIndex + 1));
+            parentHierarchy.SubHierarchyNodes = siblingNodes;
             OnPropertyChangedForAllOnSameLevel();
 
 
@@ -249,9 +249,9 @@ namespace EvvaZa.Core
                 }
 
 
-                var TempCurrent = parentHierarchy.SubHierarchyNodes;
-                TempCurrent.Remove(this);
-                parentHierarchy.SubHierarchyNodes = TempCurrent;
+                var siblingNodes = parentHierarchy.SubHierarchyNodes;
+                siblingNodes.Remove(this);
+                parentHierarchy.SubHierarchyNodes = siblingNodes;
 
                 foreach (var hierarchyNode in parentHierarchy.SubHierarchyNodes)
                 {
