@@ -21,7 +21,7 @@ namespace EvvaZa.Core
         // <summary>
         // The index of the current state in the states list.
         // </summary>
-        protected int currentState;
+        protected int currentStateIndex;
 
         // <summary>
         // Occurs when the value of the state changes.
@@ -73,7 +73,7 @@ namespace EvvaZa.Core
         // Gets a value indicating whether an undo operation is possible.
         // </summary>
         // <returns><c>true</c> if undo is possible; otherwise, <c>false</c>.</returns>
-        public bool IsUndoPossible => currentState > 0;
+        public bool IsUndoPossible => currentStateIndex > 0;
 
         // <summary>
         // Performs an undo operation, reverting to the previous state.
@@ -82,10 +82,10 @@ namespace EvvaZa.Core
         {
             using (LockHelper.Enter(stateLock))
             {
-                if (currentState > 0)
+                if (currentStateIndex > 0)
                 {
-                    currentState--;
-                    StateObject = states[currentState];
+                    currentStateIndex--;
+                    StateObject = states[currentStateIndex];
                     OnStateChanged();
                 }
             }
@@ -95,7 +95,7 @@ namespace EvvaZa.Core
         // Gets a value indicating whether a redo operation is possible.
         // </summary>
         // <returns><c>true</c> if redo is possible; otherwise, <c>false</c>.</returns>
-        public bool IsRedoPossible => currentState < states.Count - 1;
+        public bool IsRedoPossible => currentStateIndex < states.Count - 1;
 
         // <summary>
         // Performs a redo operation, advancing to the next state.
@@ -104,10 +104,10 @@ namespace EvvaZa.Core
         {
             using (LockHelper.Enter(stateLock))
             {
-                if (currentState < states.Count - 1)
+                if (currentStateIndex < states.Count - 1)
                 {
-                    currentState++;
-                    StateObject = states[currentState];
+                    currentStateIndex++;
+                    StateObject = states[currentStateIndex];
                     OnStateChanged();
                 }
             }
@@ -124,24 +124,24 @@ namespace EvvaZa.Core
                 // Trimming runs only when there is no redo branch to cut, which would make room.
                 // Example: with a limit of 3 and states [a,b,c] at index 2, a is dropped, the
                 // index becomes 1, and d is appended to give [b,c,d].
-                if (states.Count >= MaximumStates && currentState >= states.Count - 1)
+                if (states.Count >= MaximumStates && currentStateIndex >= states.Count - 1)
                 {
                     states.RemoveAt(0); // Discard the oldest state (circular buffer behavior)
-                    currentState--;
+                    currentStateIndex--;
                 }
 
                 // Remove any states beyond the current position (discarding redo steps)
-                if (currentState < states.Count - 1)
+                if (currentStateIndex < states.Count - 1)
                 {
                     // Any redo entries after the cursor are removed before the new state is
-                    // appended, so the new state is always last and currentState points at it.
-                    states.RemoveRange(currentState + 1, states.Count - currentState - 1);
+                    // appended, so the new state is always last and currentStateIndex points at it.
+                    states.RemoveRange(currentStateIndex + 1, states.Count - currentStateIndex - 1);
                 }
 
                 // Duplicates are allowed. Adding the same reference twice stores two entries, and
                 // each counts toward MaximumStates.
                 states.Add(newState);
-                currentState = states.Count - 1;
+                currentStateIndex = states.Count - 1;
 
                 StateObject = newState;
                 OnStateChanged();
@@ -188,9 +188,9 @@ namespace EvvaZa.Core
             using (LockHelper.Enter(stateLock))
             {
                 states.Clear();
-                // Setting the index to 0 together with adding a single entry keeps currentState
+                // Setting the index to 0 together with adding a single entry keeps currentStateIndex
                 // valid, and it leaves no undo or redo available.
-                currentState = 0;
+                currentStateIndex = 0;
                 StateObject = newState;
                 states.Add(newState);
 
@@ -216,7 +216,7 @@ namespace EvvaZa.Core
                 }
 
                 // Overwrite the current state object without creating a new entry
-                states[currentState] = newState;
+                states[currentStateIndex] = newState;
                 StateObject = newState;
                 OnStateChanged();
             }
@@ -230,7 +230,7 @@ namespace EvvaZa.Core
             using (LockHelper.Enter(stateLock))
             {
                 states.Clear();
-                currentState = 0;
+                currentStateIndex = 0;
                 // After this the history is empty. IsRedoPossible is false because the index is 0
                 // and the count is 0, and a later OverwriteState falls back to SetNewState.
                 StateObject = default(T);

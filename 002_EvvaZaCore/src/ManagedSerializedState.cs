@@ -19,7 +19,7 @@ namespace EvvaZa.Core
         // <summary>
         // The index of the current state in the states list.
         // </summary>
-        protected int currentState;
+        protected int currentStateIndex;
 
         // <summary>
         // Occurs when the value of the state changes.
@@ -59,7 +59,7 @@ namespace EvvaZa.Core
         // Gets a value indicating whether an undo operation is possible.
         // </summary>
         // <returns><c>true</c> if undo is possible; otherwise, <c>false</c>.</returns>
-        public bool IsUndoPossible => currentState > 0;
+        public bool IsUndoPossible => currentStateIndex > 0;
 
         // <summary>
         // Performs an undo operation, reverting to the previous state.
@@ -68,12 +68,12 @@ namespace EvvaZa.Core
         {
             using (LockHelper.Enter(stateListLock))
             {
-                if (currentState > 0)
+                if (currentStateIndex > 0)
                 {
-                    currentState--;
+                    currentStateIndex--;
                     // Each undo deserializes a fresh copy, so StateObject is never the same
                     // reference as anything stored in the history.
-                    StateObject = GeneralSerializer.Instance.Deserialize<T>(states[currentState]);
+                    StateObject = GeneralSerializer.Instance.Deserialize<T>(states[currentStateIndex]);
                     OnStateChanged();
                 }
             }
@@ -83,7 +83,7 @@ namespace EvvaZa.Core
         // Gets a value indicating whether a redo operation is possible.
         // </summary>
         // <returns><c>true</c> if redo is possible; otherwise, <c>false</c>.</returns>
-        public bool IsRedoPossible => currentState < states.Count - 1;
+        public bool IsRedoPossible => currentStateIndex < states.Count - 1;
 
         // <summary>
         // Performs a redo operation, advancing to the next state.
@@ -92,10 +92,10 @@ namespace EvvaZa.Core
         {
             using (LockHelper.Enter(stateListLock))
             {
-                if (currentState < states.Count - 1)
+                if (currentStateIndex < states.Count - 1)
                 {
-                    currentState++;
-                    StateObject = GeneralSerializer.Instance.Deserialize<T>(states[currentState]);
+                    currentStateIndex++;
+                    StateObject = GeneralSerializer.Instance.Deserialize<T>(states[currentStateIndex]);
                     OnStateChanged();
                 }
             }
@@ -111,23 +111,23 @@ namespace EvvaZa.Core
                 // Serialize the current state
                 string serializedState = GeneralSerializer.Instance.Serialize(StateObject);
 
-                if (states.Count >= MaximumStates && currentState >= states.Count - 1)
+                if (states.Count >= MaximumStates && currentStateIndex >= states.Count - 1)
                 {
                     states.RemoveAt(0); // Discard the oldest state  (circular buffer behavior)
                     // The trimming step and the redo cut work the same way as in
                     // ManagedReferenceState. The oldest entry goes only when there is no redo
                     // branch to cut, then the cursor moves down.
-                    currentState--;
+                    currentStateIndex--;
                 }
 
                 // Remove any states beyond the current position (discarding redo steps)
-                if (currentState < states.Count - 1)
+                if (currentStateIndex < states.Count - 1)
                 {
-                    states.RemoveRange(currentState + 1, states.Count - currentState - 1);
+                    states.RemoveRange(currentStateIndex + 1, states.Count - currentStateIndex - 1);
                 }
 
                 states.Add(serializedState);
-                currentState = states.Count - 1;
+                currentStateIndex = states.Count - 1;
 
                 OnStateChanged();
             }
@@ -151,7 +151,7 @@ namespace EvvaZa.Core
             {
                 states.Clear();
                 StateObject = newState;
-                // states is cleared but currentState is not reset first. SaveCurrentState then
+                // states is cleared but currentStateIndex is not reset first. SaveCurrentState then
                 // removes the range after the stale index, which is empty, adds one entry, and
                 // sets the index to 0.
                 SaveCurrentState();
@@ -180,7 +180,7 @@ namespace EvvaZa.Core
                 // The caller's serialized string is stored as given. Nothing checks that it
                 // actually matches newState.
                 states.Add(serializedState);
-                currentState = 0;
+                currentStateIndex = 0;
 
                 // When this is false, subscribers see no event even though the whole history was
                 // replaced.
