@@ -656,10 +656,7 @@ public interface IStoredFolder : INotifyPropertyChanged, IIdentifiable, ITempFol
     string? CustomName { get; set; }
     IDevice Device { get; set; }
     IRecordingConfiguration RecordingConfiguration { get; }
-    /// <summary>
-    /// Holds a date only, despite its name.
-    /// </summary>
-    DateOnly DateTime { get; set; }
+    DateOnly Date { get; set; }
     DiskSpace UsedSpace { get; set; }
     DisplayName DisplayNameWithConfigIcon { get; }
     /// <summary>
