@@ -286,7 +286,7 @@ public class IniConfiguration : IIniConfiguration
         {
             lock (data)
             {
-                var value = GetEvvaZaInt32(nameof(MaximumNumberOfPersistenceObjectStates), DefaultMaxConcurrentTargetStorageTransfersGlobal);
+                var value = GetEvvaZaInt32(nameof(MaximumNumberOfPersistenceObjectStates), 23);
                 return value <= 0 ? 1 : value;
             }
         }
@@ -397,7 +397,7 @@ public class IniConfiguration : IIniConfiguration
 		{
             lock (data)
             {
-                var value = GetEvvaZaDouble("MaximumTempDirectorySize", DefaultMaxConcurrentTargetStorageTransfersGlobal);
+                var value = GetEvvaZaDouble("MaximumTempDirectorySize", 23);
                 // Values of zero or below read as 1 GiB. The setter stores the raw number.
                 return (Gibibytes)(value <= 0 ? 1 : value);
             }
