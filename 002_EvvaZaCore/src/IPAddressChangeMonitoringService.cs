@@ -14,8 +14,7 @@ public sealed class IPAddressChangeMonitoringService : IIPAddressChangeMonitorin
     /// </summary>
     private const int DefaultStartupDelayMilliseconds = 5000;
     /// <summary>
-    /// Passed as the per-protocol validation timeout, and also reused by WaitForNextCheck as the
-    /// number of one-second waits per interval minute.
+    /// Passed as the per-protocol validation timeout.
     /// </summary>
     private const int IPValidationTimeoutSeconds = 60;
     private readonly TimeSpan _startupDelay;
@@ -344,7 +343,7 @@ public sealed class IPAddressChangeMonitoringService : IIPAddressChangeMonitorin
         Logging.Debug($"{GetType().Name}.{nameof(StartPeriodicIPAddressCheck)} - Waiting {intervalInMinutes} minutes {waitDescription}");
         // Waits in one-second steps so that Dispose is noticed within about a second; for example,
         // a 5-minute interval gives 5 × 60 = 300 waits.
-        for (int i = 0; i < intervalInMinutes * IPValidationTimeoutSeconds; i++)
+        for (int i = 0; i < intervalInMinutes * 60; i++)
         {
             if (_disposeCancellationTokenSource.Token.WaitHandle.WaitOne(1000))
             {
