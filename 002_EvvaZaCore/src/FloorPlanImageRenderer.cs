@@ -277,8 +277,8 @@ internal static class FloorPlanImageRenderer
         var iconSize = (float)Math.Max(0.0, camera.IconSize);
         // Width and font size follow the icon size within fixed limits; an icon of 100 gives a 180
         // px label and an 18 px font.
-        var labelWidth = (float)Math.Clamp(iconSize * LabelWidthScale, LabelMinWidth, LabelMaxWidth);
-        var fontSize = (float)Math.Clamp(iconSize * LabelFontScale, LabelMinFontSize, LabelMaxFontSize);
+        var labelWidth = Math.Clamp(iconSize * LabelWidthScale, LabelMinWidth, LabelMaxWidth);
+        var fontSize = Math.Clamp(iconSize * LabelFontScale, LabelMinFontSize, LabelMaxFontSize);
         using var font = new SKFont(LabelTypeface, fontSize);
         // Horizontal padding on both sides is taken off before trimming, so the text never touches
         // the border.

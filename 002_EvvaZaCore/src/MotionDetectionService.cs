@@ -253,7 +253,7 @@ public class MotionDetectionService : IMotionDetectionService, IDisposable
         }
 
         // Normalize to 0-1 range (max difference is 255 * 3 per pixel)
-        return (double)totalDifference / (pixelCount * 255.0 * 3.0);
+        return totalDifference / (pixelCount * 255.0 * 3.0);
     }
 
     /// <summary>

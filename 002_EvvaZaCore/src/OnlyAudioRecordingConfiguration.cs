@@ -36,5 +36,5 @@ public class OnlyAudioRecordingConfiguration : ASpecificRecordingConfiguration, 
     public Seconds LengthPerSegment =>
         this.RecordingSettings.OfType<RecordingSettingLengthPerSegment>()
             .FirstOrDefault<RecordingSettingLengthPerSegment>()?.LengthPerSegment
-        ?? (Seconds)(long)OnlyAudioRecordingConfiguration.DefaultSegmentLengthSeconds;
+        ?? (Seconds)OnlyAudioRecordingConfiguration.DefaultSegmentLengthSeconds;
 }
