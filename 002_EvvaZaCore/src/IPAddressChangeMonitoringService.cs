@@ -163,7 +163,7 @@ public sealed class IPAddressChangeMonitoringService : IIPAddressChangeMonitorin
                     {
                         var devices = GlobalShelf.GetFromShelf<IAppRuntime>().Configuration.GetAllDevicesRecursively().ToList();
                         Logging.Debug($"{GetType().Name}.{nameof(CheckForChangedIPAddresses)} - Starting ONVIF IP validation for {devices.Count} devices");
-                        var onvifValidationReturns = GlobalShelf.GetFromShelf<IOnvifService>().ValidateOrUpdateDeviceIPsAsync(devices, (Seconds)IPValidationTimeoutSeconds, _disposeCancellationTokenSource.Token);
+                        var onvifValidationReturns = GlobalShelf.GetFromShelf<IOnvifService>().ValidateOrUpdateDeviceIPsAsync(devices, IPValidationTimeoutSeconds, _disposeCancellationTokenSource.Token);
                         await ProcessIpValidationResultsAsync("ONVIF", onvifValidationReturns);
                         Logging.Debug($"{GetType().Name}.{nameof(CheckForChangedIPAddresses)} - ONVIF IP validation completed");
                     }
@@ -185,7 +185,7 @@ public sealed class IPAddressChangeMonitoringService : IIPAddressChangeMonitorin
                         // on the configuration as updated by ONVIF.
                         var devices = GlobalShelf.GetFromShelf<IAppRuntime>().Configuration.GetAllDevicesRecursively().ToList();
                         Logging.Debug($"{GetType().Name}.{nameof(CheckForChangedIPAddresses)} - Starting RTSP IP validation for {devices.Count} devices");
-                        var rtspValidationReturns = GlobalShelf.GetFromShelf<IRtspScannerService>().ValidateOrUpdateDeviceIPsAsync(devices, (Seconds)IPValidationTimeoutSeconds, _disposeCancellationTokenSource.Token);
+                        var rtspValidationReturns = GlobalShelf.GetFromShelf<IRtspScannerService>().ValidateOrUpdateDeviceIPsAsync(devices, IPValidationTimeoutSeconds, _disposeCancellationTokenSource.Token);
                         await ProcessIpValidationResultsAsync("RTSP", rtspValidationReturns);
                         Logging.Debug($"{GetType().Name}.{nameof(CheckForChangedIPAddresses)} - RTSP IP validation completed");
                     }
