@@ -236,15 +236,15 @@ public class RecordingService : IRecordingService, IDisposable
                     RestartAllRecordingInstances();
                     _lastRestartTime = DateTime.Now;
 
-                    var previousLogService = GlobalShelf.TryGetFromShelf<IEventLogService>();
-                    previousLogService?.AddLogEntry(new RecordingRestartedAllEventLogEntry(DateTime.Now, new string[] { recordingCount.ToString() }));
+                    var eventLogService = GlobalShelf.TryGetFromShelf<IEventLogService>();
+                    eventLogService?.AddLogEntry(new RecordingRestartedAllEventLogEntry(DateTime.Now, new string[] { recordingCount.ToString() }));
                 }
                 catch (Exception ex)
                 {
                     Logging.Debug(ex);
                     Logging.Error($"Error during scheduled restart of recordings: {ex}");
-                    var previousLogService = GlobalShelf.TryGetFromShelf<IEventLogService>();
-                    previousLogService?.AddLogEntry(new RecordingRestartedAllEventLogEntry(DateTime.Now, new string[] { "0", recordingCount.ToString() }));
+                    var eventLogService = GlobalShelf.TryGetFromShelf<IEventLogService>();
+                    eventLogService?.AddLogEntry(new RecordingRestartedAllEventLogEntry(DateTime.Now, new string[] { "0", recordingCount.ToString() }));
                 }
             }
             else
@@ -374,8 +374,8 @@ public class RecordingService : IRecordingService, IDisposable
                     var restartedInstance = ResetRecordingInstanceIfRunning(device, recordingConfiguration);
                     if (restartedInstance != null)
                     {
-                        var previousLogService = GlobalShelf.TryGetFromShelf<IEventLogService>();
-                        previousLogService?.AddLogEntry(new RecordingRestartedDueToStaleSegmentEventLogEntry(
+                        var eventLogService = GlobalShelf.TryGetFromShelf<IEventLogService>();
+                        eventLogService?.AddLogEntry(new RecordingRestartedDueToStaleSegmentEventLogEntry(
                             DateTime.Now,
                             new string[]
                             {
@@ -672,8 +672,8 @@ public class RecordingService : IRecordingService, IDisposable
 
             if (errorCount > 0)
             {
-                var previousLogService = GlobalShelf.TryGetFromShelf<IEventLogService>();
-                previousLogService?.AddLogEntry(new RecordingRestartedAllEventLogEntry(DateTime.Now, new string[] { successCount.ToString(), errorCount.ToString() }));
+                var eventLogService = GlobalShelf.TryGetFromShelf<IEventLogService>();
+                eventLogService?.AddLogEntry(new RecordingRestartedAllEventLogEntry(DateTime.Now, new string[] { successCount.ToString(), errorCount.ToString() }));
             }
         }
     }
@@ -757,8 +757,8 @@ public class RecordingService : IRecordingService, IDisposable
             Logging.Info($"Device recordings restart completed for {device.Name}: {successCount} successful, {errorCount} failed");
 
             // Log the restart event
-            var previousLogService = GlobalShelf.TryGetFromShelf<IEventLogService>();
-            previousLogService?.AddLogEntry(new GenericEventLogEntry(DateTime.Now, new string[] { $"Restarted recordings for device {device.Name}: {successCount} successful, {errorCount} failed" }, new Guid[] { device.Identifier }));
+            var eventLog = GlobalShelf.TryGetFromShelf<IEventLogService>();
+            eventLog?.AddLogEntry(new GenericEventLogEntry(DateTime.Now, new string[] { $"Restarted recordings for device {device.Name}: {successCount} successful, {errorCount} failed" }, new Guid[] { device.Identifier }));
         }
     }
 
@@ -837,8 +837,8 @@ public class RecordingService : IRecordingService, IDisposable
                             instance.Dispose();
 
                             // Log the recording stopped event
-                            var previousLogService = GlobalShelf.TryGetFromShelf<IEventLogService>();
-                            previousLogService?.AddLogEntry(new RecordingStoppedEventLogEntry(DateTime.Now, new string[] { instance.Device.Name ?? string.Empty, instance.RecordingConfiguration.Name ?? string.Empty }, new Guid[] { instance.Device.Identifier, instance.RecordingConfiguration.Identifier }));
+                            var eventLogService = GlobalShelf.TryGetFromShelf<IEventLogService>();
+                            eventLogService?.AddLogEntry(new RecordingStoppedEventLogEntry(DateTime.Now, new string[] { instance.Device.Name ?? string.Empty, instance.RecordingConfiguration.Name ?? string.Empty }, new Guid[] { instance.Device.Identifier, instance.RecordingConfiguration.Identifier }));
                         }
                     }
                 }
@@ -933,10 +933,10 @@ public class RecordingService : IRecordingService, IDisposable
 
     public void StopAndRemoveRecordingInstance(IDevice device)
     {
-        var keysToRemove = _recordingInstances.Values
+        var instancesToRemove = _recordingInstances.Values
             .Where(i => i.Device.Identifier == device.Identifier)
             .ToList();
-        foreach (var instance in keysToRemove)
+        foreach (var instance in instancesToRemove)
         {
             StopAndRemoveRecordingInstance(instance.Device, instance.RecordingConfiguration);
         }
@@ -963,8 +963,8 @@ public class RecordingService : IRecordingService, IDisposable
             var recordingInstance = CreateRecordingInstance(device, recordingConfiguration);
 
             // Log the recording restarted event
-            var previousLogService = GlobalShelf.TryGetFromShelf<IEventLogService>();
-            previousLogService?.AddLogEntry(new RecordingRestartedEventLogEntry(DateTime.Now, new string[] { device.Name ?? string.Empty, recordingConfiguration.Name ?? string.Empty }, new Guid[] { device.Identifier, recordingConfiguration.Identifier }));
+            var eventLogService = GlobalShelf.TryGetFromShelf<IEventLogService>();
+            eventLogService?.AddLogEntry(new RecordingRestartedEventLogEntry(DateTime.Now, new string[] { device.Name ?? string.Empty, recordingConfiguration.Name ?? string.Empty }, new Guid[] { device.Identifier, recordingConfiguration.Identifier }));
 
             return recordingInstance;
         }
