@@ -51,7 +51,7 @@ public static class PtzDiagonalMovementEmulationHelper
     /// </summary>
     public static int ClampMoveCount(int desiredMoveCount)
     {
-        var clamped = Math.Clamp(desiredMoveCount, 2, 32);
+        var clamped = Math.Clamp(desiredMoveCount, PtzDeviceSettings.DiagonalEmulationMinimumMoves, PtzDeviceSettings.DiagonalEmulationMaximumMoves);
         return clamped % 2 == 0 ? clamped : clamped - 1;
     }
 
