@@ -266,18 +266,18 @@ namespace EvvaZa.Core
                         // Get pan/tilt limits
                         if (ptzConfig.PanTiltLimits?.Range != null)
                         {
-                            ptzLimits.PanMin = (float?)ptzConfig.PanTiltLimits.Range.XRange?.Min;
-                            ptzLimits.PanMax = (float?)ptzConfig.PanTiltLimits.Range.XRange?.Max;
-                            ptzLimits.TiltMin = (float?)ptzConfig.PanTiltLimits.Range.YRange?.Min;
-                            ptzLimits.TiltMax = (float?)ptzConfig.PanTiltLimits.Range.YRange?.Max;
+                            ptzLimits.PanMin = ptzConfig.PanTiltLimits.Range.XRange?.Min;
+                            ptzLimits.PanMax = ptzConfig.PanTiltLimits.Range.XRange?.Max;
+                            ptzLimits.TiltMin = ptzConfig.PanTiltLimits.Range.YRange?.Min;
+                            ptzLimits.TiltMax = ptzConfig.PanTiltLimits.Range.YRange?.Max;
                         }
 
                         // Check for physical zoom support with actual limits
                         if (ptzConfig.ZoomLimits != null && ptzConfig.ZoomLimits.Range != null)
                         {
                             zoomFound = true;
-                            ptzLimits.ZoomMin = (float?)ptzConfig.ZoomLimits.Range.XRange?.Min;
-                            ptzLimits.ZoomMax = (float?)ptzConfig.ZoomLimits.Range.XRange?.Max;
+                            ptzLimits.ZoomMin = ptzConfig.ZoomLimits.Range.XRange?.Min;
+                            ptzLimits.ZoomMax = ptzConfig.ZoomLimits.Range.XRange?.Max;
                             capability.SupportedPtzSpaces.Add($"ZoomLimits: Min={ptzLimits.ZoomMin}, Max={ptzLimits.ZoomMax}");
                         }
 

@@ -49,7 +49,7 @@ namespace EvvaZa.Core
         {
             // Goes through the setter, so SettingsHaveBeenChanged is invoked here, but no handler
             // can be attached yet.
-            LengthPerSegment = (Seconds)(long)DefaultLengthPerSegmentSeconds;
+            LengthPerSegment = DefaultLengthPerSegmentSeconds;
         }
 
         [JsonConstructor]
