@@ -629,8 +629,8 @@ public class RestreamService : IRestreamService, IDisposable, IRestreamHealthSer
 				return state.ConsecutiveFailureCountsByRecordingConfigurationId.Keys.ToList();
 			}
 			return pairs
-				.Where(pair => pair.Item1.Identifier == device.Identifier)
-				.Select(pair => pair.Item2)
+				.Where(pair => pair.device.Identifier == device.Identifier)
+				.Select(pair => pair.recordingConfiguration)
 				.Where(rc => rc.IsEnabled && rc.ShouldCurrentlyRecord)
 				.Select(rc => rc.Identifier)
 				.Distinct()
