@@ -213,8 +213,7 @@ public class PtzActionSequenceScheduler
 
   public async Task<PtzSequenceSchedulerResult> TickAsync(DateTimeOffset evaluationInstant, IPtzController controller, CancellationToken cancellationToken, string? homePresetToken)
   {
-    var sequences = Sequences;
-    return await TickAsync(evaluationInstant, sequences, controller, cancellationToken, homePresetToken).ConfigureAwait(false);
+    return await TickAsync(evaluationInstant, Sequences, controller, cancellationToken, homePresetToken).ConfigureAwait(false);
   }
 
   public async Task<PtzSequenceSchedulerResult> TickAsync(DateTimeOffset evaluationInstant, IEnumerable<IActionSequence> sequences, IPtzController controller, CancellationToken cancellationToken, string? homePresetToken)

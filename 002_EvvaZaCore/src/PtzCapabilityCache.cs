@@ -166,7 +166,7 @@ public class PtzCapabilityCache
 
         // Because IsCacheValid always returns true, ValidCacheEntries equals TotalCachedDevices
         // and ExpiredCacheEntries is always zero.
-        var statistics = new PtzCacheStatistics
+        return new PtzCacheStatistics
         {
             TotalCachedDevices = cachedDevices.Count,
             PtzCapableDevices = cachedDevices.Count(c => c.SupportsPtz),
@@ -177,8 +177,6 @@ public class PtzCapabilityCache
             OldestCacheEntry = cachedDevices.Any() ? cachedDevices.Min(c => c.LastChecked) : null,
             NewestCacheEntry = cachedDevices.Any() ? cachedDevices.Max(c => c.LastChecked) : null
         };
-
-        return statistics;
     }
 
     /// <summary>

@@ -377,7 +377,6 @@ public class PtzSequenceExecutionService : IPtzSequenceExecutionService, IDispos
 							continue;
 						}
 
-						_ = DateTimeOffset.UtcNow;
 						long workflowIteration = workflow.MarkIterationStarted();
 						string workflowRunIdentifier = workflow.ActiveRunIdentifier?.ToString() ?? "none";
 

@@ -108,12 +108,10 @@ namespace EvvaZa.Core
             var propertiesWithAttribute = GetProperties(targetType, propertyType, forbiddenAttributeType);
 
             // Find a properties in allProperties that do not exist in propertiesWithAttribute
-            var allPropertiesWithoutAttribute = allProperties
+            return allProperties
                 .Where(property => !propertiesWithAttribute
                     .Any(propertyWithAttribute => propertyWithAttribute.Name == property.Name))
                 .ToList();
-
-            return allPropertiesWithoutAttribute;
         }
 
         public static string GetPropertyDisplayName(PropertyInfo propertyInfo)
