@@ -75,17 +75,17 @@ public static class PtzCapabilityProgressEvaluator
 
     private static List<PtzVisualTestCaseResult> DeduplicateByTestCase(IEnumerable<PtzVisualTestCaseResult> individualResults)
     {
-        var dictionary = new Dictionary<PtzVisualTestCaseKey, PtzVisualTestCaseResult>();
+        var resultByTestCase = new Dictionary<PtzVisualTestCaseKey, PtzVisualTestCaseResult>();
         foreach (var result in individualResults.Where(result => result != null))
         {
             var key = result.GetTestCaseKey();
             if (IsValidTestCaseKey(key))
             {
                 // Later results overwrite earlier ones, so the last result for a test case wins.
-                dictionary[key] = result;
+                resultByTestCase[key] = result;
             }
         }
-        return dictionary.Values.ToList();
+        return resultByTestCase.Values.ToList();
     }
 
     private static bool IsValidTestCaseKey(PtzVisualTestCaseKey testCaseKey)

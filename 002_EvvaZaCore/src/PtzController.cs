@@ -372,7 +372,7 @@ namespace EvvaZa.Core
             var currentBackend = device.PtzSettings.OnvifLibraryType;
             // The current backend is kept if it worked during detection. The preferred one is
             // applied only when the current one failed or was not tested.
-            if (detection.WrapperResults.TryGetValue(currentBackend, out var hasCurrentBackendResult) && hasCurrentBackendResult)
+            if (detection.WrapperResults.TryGetValue(currentBackend, out var currentBackendSupportsPtz) && currentBackendSupportsPtz)
             {
                 return;
             }
