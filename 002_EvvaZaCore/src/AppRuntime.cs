@@ -66,10 +66,10 @@ namespace EvvaZa.Core
         {
             Logging.Debug($"{GetType().Name}.Constructor started - AppRuntimeType: {AppRuntimeType}");
             var defaultConfiguration = new Configuration();
-            var retailDaysToKeep = GlobalShelf.GetFromShelf<IIniConfiguration>().MaximumNumberOfPersistenceObjectStates;
-            Logging.Debug($"{GetType().Name}.Constructor - MaximumNumberOfPersistenceObjectStates: {retailDaysToKeep}");
+            var maximumNumberOfStates = GlobalShelf.GetFromShelf<IIniConfiguration>().MaximumNumberOfPersistenceObjectStates;
+            Logging.Debug($"{GetType().Name}.Constructor - MaximumNumberOfPersistenceObjectStates: {maximumNumberOfStates}");
             // The configured maximum bounds how many undo states the history keeps.
-            ConfigurationStateHistory = new ManagedSerializedState<Configuration>(defaultConfiguration, retailDaysToKeep);
+            ConfigurationStateHistory = new ManagedSerializedState<Configuration>(defaultConfiguration, maximumNumberOfStates);
             ConfigurationStateHistory.StateChanged += PersistenceObject_StateChanged;
 
             var backupDirectory = Path.GetDirectoryName(CoreHelper.DefaultConfigurationFilePath) ?? string.Empty;
