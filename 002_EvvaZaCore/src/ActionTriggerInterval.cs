@@ -136,25 +136,25 @@ public class ActionTriggerInterval : IActionTrigger
     /// </summary>
     private DateTime AlignToCurrentOrNextInterval(DateTime localRef)
     {
-        var current = GetCurrentWindowAlignmentStart(localRef);
+        var alignmentStart = GetCurrentWindowAlignmentStart(localRef);
 
-        if (localRef <= current)
+        if (localRef <= alignmentStart)
         {
-            return current;
+            return alignmentStart;
         }
 
-        var elapsedTicks = localRef - current;
-        var multiples = elapsedTicks.Ticks / Every.Ticks;
+        var elapsed = localRef - alignmentStart;
+        var multiples = elapsed.Ticks / Every.Ticks;
         if (multiples < 0) multiples = 0;
 
-        var remainder = current + TimeSpan.FromTicks(Every.Ticks * multiples);
+        var alignedSlot = alignmentStart + TimeSpan.FromTicks(Every.Ticks * multiples);
 
-        if (!IsWithinWindow(remainder.TimeOfDay))
+        if (!IsWithinWindow(alignedSlot.TimeOfDay))
         {
-            remainder = MoveToNextWindow(remainder);
+            alignedSlot = MoveToNextWindow(alignedSlot);
         }
 
-        return remainder;
+        return alignedSlot;
     }
 
     private bool HasWindow => Start.HasValue || End.HasValue;

@@ -59,7 +59,7 @@ namespace EvvaZa.Core
             
             // Serialises heartbeats on the timer object so a slow tick (connection test, process
             // start) cannot overlap with the next one.
-            using var lockTimer = LockHelper.Enter(_heartbeatTimer);
+            using var heartbeatLock = LockHelper.Enter(_heartbeatTimer);
 
             if (CoreInitializer.HasBeenShutdown)
             {

@@ -49,16 +49,16 @@ namespace EvvaZa.Core
             }
 
 
-            object ret = Activator.CreateInstance(sourceType);
+            object newInstance = Activator.CreateInstance(sourceType);
 
             // Special case to ensure that a faked default constructor
             // that returns null does not slip through
-            if (ret == null)
+            if (newInstance == null)
             {
                 throw new NullReferenceException();
             }
             
-            T targetTypeInstance = (T)ret;
+            T targetTypeInstance = (T)newInstance;
 
             // Copy all the public properties
             PropertyInfo[] sourceProperties = sourceType.GetProperties(BindingFlags.Instance | BindingFlags.Public);
@@ -70,8 +70,8 @@ namespace EvvaZa.Core
                 {
                     // This runs the source's getters and the target's setters, so an exception in
                     // either one propagates and leaves the target partly filled.
-                    object defaultValue = sourceProperty.GetValue(source);
-                    sourceProperty.SetValue(targetTypeInstance, defaultValue);
+                    object propertyValue = sourceProperty.GetValue(source);
+                    sourceProperty.SetValue(targetTypeInstance, propertyValue);
                 }
             }
 
@@ -101,11 +101,11 @@ namespace EvvaZa.Core
                     "' does not have a parameterless constructor.");
             }
 
-            object ret = Activator.CreateInstance(type);
+            object newInstance = Activator.CreateInstance(type);
 
             // Special case to ensure that a faked default constructor
             // that returns null does not slip through
-            if (ret == null)
+            if (newInstance == null)
             {
                 throw new NullReferenceException();
             }
@@ -116,12 +116,12 @@ namespace EvvaZa.Core
             {
                 if (sourceProperty.CanRead && sourceProperty.CanWrite)
                 {
-                    object defaultValue = sourceProperty.GetValue(source);
-                    sourceProperty.SetValue(ret, defaultValue);
+                    object propertyValue = sourceProperty.GetValue(source);
+                    sourceProperty.SetValue(newInstance, propertyValue);
                 }
             }
 
-            return ret;
+            return newInstance;
         }
     }
 }

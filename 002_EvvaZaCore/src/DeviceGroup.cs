@@ -89,13 +89,13 @@ public class DeviceGroup : IDeviceGroup
     /// <returns></returns>
     public IEnumerable<IDevice> GetAllDevicesRecursively()
     {
-        foreach (var device in Devices)
+        foreach (var member in Devices)
         {
-            if (device is IDevice devices)
+            if (member is IDevice device)
             {
-                yield return devices;
+                yield return device;
             }
-            else if (device is IDeviceGroup deviceGroup)
+            else if (member is IDeviceGroup deviceGroup)
             {
                 foreach (var childDevice in deviceGroup.GetAllDevicesRecursively())
                 {
