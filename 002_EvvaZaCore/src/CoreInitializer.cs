@@ -897,13 +897,13 @@ namespace EvvaZa.Core
                     try
                     {
                         var wasProcessNotFound = false;
-                        Process myProcess = null;
+                        Process process = null;
                         try
                         {
                             // GetProcessById throws ArgumentException when no process has that
                             // PID, and InvalidOperationException can occur when it exits
                             // meanwhile. Both count as skipped, not as errors.
-                            myProcess = Process.GetProcessById(pid);
+                            process = Process.GetProcessById(pid);
                         }
                         catch (ArgumentException ex)
                         {
@@ -920,7 +920,7 @@ namespace EvvaZa.Core
                         {
                             skippedCount++;
                         }
-                        else if (myProcess != null && myProcess.HasExited == false)
+                        else if (process != null && process.HasExited == false)
                         {
                             // PIDs owned by a live process holder belong to this session and must
                             // survive. This matters when the method runs from
@@ -933,7 +933,7 @@ namespace EvvaZa.Core
                             }
                             else
                             {
-                                var processName = myProcess.ProcessName.ToLowerInvariant();
+                                var processName = process.ProcessName.ToLowerInvariant();
                                 Logging.Debug($"CoreInitializer.TryKillOldProcesses - Process {pid} is active: {processName}");
                                 // Only processes whose name contains "ffmpeg" or "go2rtc" are
                                 // killed. A recorded PID may since have been reused by an
@@ -948,17 +948,17 @@ namespace EvvaZa.Core
                                         // only the process. An exception from the fallback is
                                         // caught by the outer per-PID handler and counted as an
                                         // error.
-                                        myProcess.Kill(entireProcessTree: true);
+                                        process.Kill(entireProcessTree: true);
                                     }
                                     catch (Exception ex)
                                     {
                                         Logging.Debug(ex);
-                                        myProcess.Kill();
+                                        process.Kill();
                                     }
 
                                     // Waits at most 5000 ms. A process that is still alive after
                                     // that is only logged, yet it is still counted as killed.
-                                    if (myProcess.WaitForExit(5000) == false)
+                                    if (process.WaitForExit(5000) == false)
                                     {
                                         Logging.Warning($"CoreInitializer.TryKillOldProcesses - Managed subprocess {pid} did not exit within 5000ms");
                                     }

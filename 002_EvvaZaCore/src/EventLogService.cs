@@ -275,13 +275,13 @@ public class EventLogService : IEventLogService
             GeneralSerializer.Instance.SaveToFile(EventLogEntries, _eventLogJsonFilePath);
             Logging.Debug($"{GetType().Name}.SaveEventLogsToJsonFile completed - Successfully saved {EventLogEntries.Count} entries to JSON file");
         }
-        catch (Exception excSaveEventLogsToJsonFile)
+        catch (Exception exception)
         {
-            Logging.Debug(excSaveEventLogsToJsonFile);
+            Logging.Debug(exception);
             // Failures are reported at error level as well as debug, so they show up in the normal
             // log.
-            Logging.Error($"Error when saving the EventLogs in JSON file: {excSaveEventLogsToJsonFile}");
-            Logging.Debug($"{GetType().Name}.SaveEventLogsToJsonFile - Exception details: {excSaveEventLogsToJsonFile}");
+            Logging.Error($"Error when saving the EventLogs in JSON file: {exception}");
+            Logging.Debug($"{GetType().Name}.SaveEventLogsToJsonFile - Exception details: {exception}");
         }
     }
 
@@ -344,11 +344,11 @@ public class EventLogService : IEventLogService
             }
             Logging.Debug($"{GetType().Name}.LoadEventLogsFromJsonFile completed - Final entries count: {EventLogEntries.Count}");
         }
-        catch (Exception excLoadEventLogsFromJsonFile)
+        catch (Exception exception)
         {
-            Logging.Debug(excLoadEventLogsFromJsonFile);
-            Logging.Error($"Error loading EventLogs from JSON file: {excLoadEventLogsFromJsonFile}");
-            Logging.Debug($"{GetType().Name}.LoadEventLogsFromJsonFile - Exception details: {excLoadEventLogsFromJsonFile}");
+            Logging.Debug(exception);
+            Logging.Error($"Error loading EventLogs from JSON file: {exception}");
+            Logging.Debug($"{GetType().Name}.LoadEventLogsFromJsonFile - Exception details: {exception}");
         }
     }
 
