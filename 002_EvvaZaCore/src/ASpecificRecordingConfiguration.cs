@@ -26,7 +26,7 @@ namespace EvvaZa.Core
 
         public void OnPropertyChanged(PropertyChangedEventArgs e)
         {
-            this.PropertyChanged?.Invoke((object)this, e);
+            this.PropertyChanged?.Invoke(this, e);
         }
 
         public void OnPropertyChanged([CallerMemberName] string propertyName = null)
@@ -178,7 +178,7 @@ namespace EvvaZa.Core
                 foreach (IRecordingSetting oldItem in e.OldItems)
                     oldItem.SettingsHaveBeenChanged -= new EventHandler(this.Item_SettingsHaveBeenChanged);
             }
-            this.SettingsHaveBeenChanged?.Invoke((object)this, EventArgs.Empty);
+            this.SettingsHaveBeenChanged?.Invoke(this, EventArgs.Empty);
         }
 
         private void CameraImageSettings_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
@@ -193,10 +193,10 @@ namespace EvvaZa.Core
                 foreach (ICameraImageSetting oldItem in e.OldItems)
                     oldItem.SettingsHaveBeenChanged -= new EventHandler(this.Item_SettingsHaveBeenChanged);
             }
-            this.SettingsHaveBeenChanged?.Invoke((object)this, EventArgs.Empty);
+            this.SettingsHaveBeenChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        private void Item_SettingsHaveBeenChanged(object sender, EventArgs e) => this.SettingsHaveBeenChanged?.Invoke((object)this, EventArgs.Empty);
+        private void Item_SettingsHaveBeenChanged(object sender, EventArgs e) => this.SettingsHaveBeenChanged?.Invoke(this, EventArgs.Empty);
 
         /// <summary>
         /// True only when this mode accepts at least one image adjustment. Audio returns an empty

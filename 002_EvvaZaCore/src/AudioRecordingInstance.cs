@@ -45,7 +45,7 @@ namespace EvvaZa.Core
              // The first heartbeat waits for the configured startup delay, then repeats every 5
              // seconds; both values are converted to milliseconds, e.g. a 30 second delay becomes
              // 30000.
-             _heartbeatTimer = new Timer(Heartbeat, null, (int)(startupDelaySeconds * MillisecondsPerSecond), (int)(HeartbeatIntervalInSeconds * MillisecondsPerSecond));
+             _heartbeatTimer = new Timer(Heartbeat, null, startupDelaySeconds * MillisecondsPerSecond, HeartbeatIntervalInSeconds * MillisecondsPerSecond);
              Logging.Debug($"{GetType().Name}.Constructor completed - Heartbeat timer started");
         }
 

@@ -160,7 +160,7 @@ public static class ConfigurationFileMigrationService
     /// </summary>
     private static SecretString GetEffectiveConfigurationEncryptionPassword(IAppRuntime appRuntime)
     {
-        if (!string.IsNullOrWhiteSpace((string)appRuntime.Configuration.ConfigurationEncryptionPassword))
+        if (!string.IsNullOrWhiteSpace(appRuntime.Configuration.ConfigurationEncryptionPassword))
         {
             return appRuntime.Configuration.ConfigurationEncryptionPassword;
         }

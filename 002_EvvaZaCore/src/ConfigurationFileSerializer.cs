@@ -134,8 +134,8 @@ public static class ConfigurationFileSerializer
 
     public static Configuration DeserializeEncrypted(string content, SecretString password)
     {
-        // The cast unwraps the secret; a null SecretString is assumed to convert to null here.
-        if (string.IsNullOrWhiteSpace((string)password))
+        // The implicit conversion unwraps the secret; a null SecretString converts to an empty string.
+        if (string.IsNullOrWhiteSpace(password))
         {
             throw new ArgumentException("Encryption password is required.", nameof(password));
         }
@@ -148,7 +148,7 @@ public static class ConfigurationFileSerializer
 
         // Decrypted text goes through DeserializePlain, so an envelope nested inside another is
         // rejected.
-        string plainJson = EncryptionHelper.DecryptConfiguration((string)password, encryptedConfiguration);
+        string plainJson = EncryptionHelper.DecryptConfiguration(password, encryptedConfiguration);
         return DeserializePlain(plainJson);
     }
 
@@ -173,12 +173,12 @@ public static class ConfigurationFileSerializer
         }
 
         string json = GeneralSerializer.Instance.Serialize(configuration);
-        if (string.IsNullOrWhiteSpace((string)password))
+        if (string.IsNullOrWhiteSpace(password))
         {
             return json;
         }
 
-        ConfigurationEncrypted encryptedConfiguration = EncryptionHelper.EncryptConfiguration((string)password, json);
+        ConfigurationEncrypted encryptedConfiguration = EncryptionHelper.EncryptConfiguration(password, json);
         return GeneralSerializer.Instance.Serialize(encryptedConfiguration);
     }
 

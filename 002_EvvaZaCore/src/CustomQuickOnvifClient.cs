@@ -92,7 +92,7 @@ namespace EvvaZa.Core
         /// </summary>
         protected virtual System.ServiceModel.CommunicationState GetDeviceClientState(DeviceClient deviceClient)
         {
-            return ((System.ServiceModel.ICommunicationObject)deviceClient).State;
+            return deviceClient.State;
         }
 
         protected virtual void CloseDeviceClient(DeviceClient deviceClient)

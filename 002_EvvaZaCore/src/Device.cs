@@ -654,7 +654,7 @@ namespace EvvaZa.Core
                 var rest = newDeviceURL.ToString().Substring(7); // Länge von "rtsp://" prefix
                 
                 var userEsc = CoreHelper.EscapeRTSPCredentials(DeviceCredentials.Username);
-                var passEsc = CoreHelper.EscapeRTSPCredentials((string)DeviceCredentials.Password);
+                var passEsc = CoreHelper.EscapeRTSPCredentials(DeviceCredentials.Password);
                 newDeviceURL = new URL($"rtsp://{userEsc}:{passEsc}@{rest}");
                 
                 Logging.Debug($"{GetType().Name}.GetDeviceStreamURLWithCredentials - Added RTSP credentials to URL, username length: {DeviceCredentials.Username?.Length ?? 0}");

@@ -24,6 +24,6 @@ public class DeviceCredentials : IDeviceCredentials
         var result = url.ToString()
             .Replace(URLVariableUsername, escapedUsername)
             .Replace(URLVariablePassword, escapedPassword);
-        return (URL)result;
+        return result;
     }
 }
