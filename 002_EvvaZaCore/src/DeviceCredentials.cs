@@ -21,9 +21,8 @@ public class DeviceCredentials : IDeviceCredentials
         var escapedUsername = CoreHelper.EscapeRTSPCredentials(Username);
         var escapedPassword = CoreHelper.EscapeRTSPCredentials(Password);
 
-        var result = url.ToString()
+        return url.ToString()
             .Replace(URLVariableUsername, escapedUsername)
             .Replace(URLVariablePassword, escapedPassword);
-        return result;
     }
 }

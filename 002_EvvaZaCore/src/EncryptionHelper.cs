@@ -18,14 +18,13 @@ namespace EvvaZa.Core
         {
             // 100,000 iterations with SHA-256; EncryptConfiguration writes the same values into
             // its metadata, so a change here must be made in both places.
-            var pbkdf2 = Rfc2898DeriveBytes.Pbkdf2(
+            return Rfc2898DeriveBytes.Pbkdf2(
                 password: Encoding.UTF8.GetBytes(password),
                 salt: salt,
                 iterations: 100_000,
                 hashAlgorithm: HashAlgorithmName.SHA256,
                 outputLength: keySize
             );
-            return pbkdf2; // 256-bit key
         }
         
         public static string EncryptStringAESGCM(string password, string plainText)
