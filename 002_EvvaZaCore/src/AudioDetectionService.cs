@@ -305,9 +305,9 @@ namespace EvvaZa.Core
 
                 // Determine if any detected sound is security-relevant
                 string primaryCategory = detectedSounds.FirstOrDefault()?.Category;
-                // Security relevance is judged from Priority as an integer, where 1 or above
-                // counts. This is separate from the IsSecurityRelevant flag used above.
-                bool hasSecurityRelevant = detectedSounds.Any(s => (int)s.Priority >= 1);
+                // Security relevance is judged from Priority, where Medium or above counts. This is
+                // separate from the IsSecurityRelevant flag used above.
+                bool hasSecurityRelevant = detectedSounds.Any(s => s.Priority >= SecurityPriority.Medium);
 
                 return new AudioDetectionResult
                 {
@@ -446,7 +446,7 @@ namespace EvvaZa.Core
             // merging discarded.
             ApplyAggregatedCategoryFilters(mergedDetections, allDetections);
 
-            bool hasSecurityRelevant = mergedDetections.Any(s => (int)s.Priority >= 1);
+            bool hasSecurityRelevant = mergedDetections.Any(s => s.Priority >= SecurityPriority.Medium);
             string primaryCategory = mergedDetections.FirstOrDefault()?.Category;
 
             return new AudioDetectionResult

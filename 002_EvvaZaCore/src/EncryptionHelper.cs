@@ -16,12 +16,11 @@ namespace EvvaZa.Core
 
         private static byte[] DeriveKey(string password, byte[] salt, int keySize = 32)
         {
-            // 100,000 iterations with SHA-256; EncryptConfiguration writes the same values into
-            // its metadata, so a change here must be made in both places.
+            // SHA-256 with the iteration count that EncryptConfiguration writes into its metadata.
             return Rfc2898DeriveBytes.Pbkdf2(
                 password: Encoding.UTF8.GetBytes(password),
                 salt: salt,
-                iterations: 100_000,
+                iterations: ConfigurationEncrypted.CurrentKeyDerivationIterations,
                 hashAlgorithm: HashAlgorithmName.SHA256,
                 outputLength: keySize
             );
@@ -62,11 +61,11 @@ namespace EvvaZa.Core
             var encryptedBytes = EncryptBytesAESGCM(password, Encoding.UTF8.GetBytes(plainText));
             return new ConfigurationEncrypted
             {
-                FileFormat = "EvvaZa.ConfigurationEncrypted",
+                FileFormat = ConfigurationEncrypted.CurrentFileFormat,
                 Version = CoreHelper.Version,
-                KeyDerivationAlgorithm = "PBKDF2-SHA256",
-                KeyDerivationIterations = 100_000,
-                EncryptionAlgorithm = "AES-256-GCM",
+                KeyDerivationAlgorithm = ConfigurationEncrypted.CurrentKeyDerivationAlgorithm,
+                KeyDerivationIterations = ConfigurationEncrypted.CurrentKeyDerivationIterations,
+                EncryptionAlgorithm = ConfigurationEncrypted.CurrentEncryptionAlgorithm,
                 Salt = Convert.ToBase64String(encryptedBytes[..16]),
                 InitializationVector = Convert.ToBase64String(encryptedBytes[16..28]),
                 AuthenticationTag = Convert.ToBase64String(encryptedBytes[28..44]),
