@@ -348,8 +348,8 @@ namespace EvvaZa.Core
                 else
                 {
                     // Stereo - average the first two channels
-                    short left = BitConverter.ToInt16(audioData, i * 4);
-                    short right = BitConverter.ToInt16(audioData, i * 4 + 2);
+                    short left = BitConverter.ToInt16(audioData, i * 2 * channels);
+                    short right = BitConverter.ToInt16(audioData, i * 2 * channels + 2);
                     // Dividing the sum by 65536 averages the two channels and scales the result to
                     // about -1..1. For example, 32767 + 32767 gives 0.99997.
                     mono[i] = (left + right) / 65536f;
@@ -641,13 +641,17 @@ namespace EvvaZa.Core
                                 }
 
                                 // Keep some overlap
+                                var pendingSamples = _audioBuffer.ToArray();
+                                _audioBuffer.Clear();
                                 for (int i = 0; i < OVERLAP_SAMPLES; i++)
                                 {
-                                    // The overlap is appended behind any samples still queued.
-                                    // When more than one frame's worth is buffered, the tail of
-                                    // one frame lands after newer audio, not at the start of the
-                                    // next frame.
+                                    // The overlap is placed ahead of any samples still queued,
+                                    // so the tail of one frame starts the next frame.
                                     _audioBuffer.Enqueue(frame[FRAME_SAMPLES - OVERLAP_SAMPLES + i]);
+                                }
+                                foreach (var pendingSample in pendingSamples)
+                                {
+                                    _audioBuffer.Enqueue(pendingSample);
                                 }
 
                                 // Process frame
