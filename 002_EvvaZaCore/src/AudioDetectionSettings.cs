@@ -14,10 +14,10 @@ public class AudioDetectionSettings
     public float GlobalThreshold { get; set; } = 0.5f;
     
     /// <summary>
-    /// Newtonsoft reuses this existing list when deserializing, so stored categories may be added
-    /// to the defaults rather than replace them.
+    /// Newtonsoft replaces this list when deserializing, so stored categories take the place of
+    /// the defaults.
     /// </summary>
-    [JsonProperty]
+    [JsonProperty(ObjectCreationHandling = ObjectCreationHandling.Replace)]
     public List<string> EnabledCategories { get; set; } = new()
     {
         "emergency_alarm",
