@@ -87,6 +87,15 @@ namespace EvvaZa.Core
             }
         }
 
+        // True when the part between "<name>." and the extension is exactly a backup timestamp.
+        private static bool IsOwnBackupFileName(string fileName, string configurationFileName)
+        {
+            var dateStart = Path.GetFileNameWithoutExtension(configurationFileName).Length + 1;
+            var dateLength = fileName.Length - dateStart - Path.GetExtension(configurationFileName).Length;
+            return dateLength > 0 &&
+                   DateTime.TryParseExact(fileName.Substring(dateStart, dateLength), "yyyy-MM-dd_HH-mm-ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out _);
+        }
+
         private void CleanupOldBackups(string backupDir, string configurationFileName)
         {
             try
@@ -98,6 +107,7 @@ namespace EvvaZa.Core
                         backupDir,
                         Path.GetFileNameWithoutExtension(configurationFileName) + ".*" + Path.GetExtension(configurationFileName)
                     )
+                    .Where(f => IsOwnBackupFileName(Path.GetFileName(f), configurationFileName))
                     .Select(f => new { FileInfo = new FileInfo(f), Timestamp = GetDateTimeFromFileName(f, configurationFileName) })
                     .OrderByDescending(f => f.Timestamp)
                     .ToList();
@@ -126,9 +136,9 @@ namespace EvvaZa.Core
                 // Rule 2: Keep 1 backup per hour for today (for hours not already covered)
                 if (oneHourAgo.Date == DateTime.Today)
                 {
-                    // Hours from oneHourAgo.Hour onward are left to Rule 1. At 14:20, oneHourAgo
-                    // is 13:20, so this checks hours 0 to 12 and keeps each hour's latest backup.
-                    for (int h = 0; h < oneHourAgo.Hour; h++)
+                    // Rule 1 covers only part of oneHourAgo.Hour, so that hour is checked too. At
+                    // 14:20, oneHourAgo is 13:20, so this checks hours 0 to 13 and keeps each hour's latest backup.
+                    for (int h = 0; h <= oneHourAgo.Hour; h++)
                     {
                         var backupForHour = latestPerMinute
                             .Where(f => f.Timestamp.Date == DateTime.Today && f.Timestamp.Hour == h)
