@@ -69,15 +69,23 @@ public class DeviceGroup : IDeviceGroup
         // An empty list, so the hierarchy getters work before anything is added.
         Devices = [];
         IsExpanded = true;
+        OnDeserializedMethod(default);
     }
 
+    private ObservableCollection<IDeviceOrDeviceGroup>? _observedDevices;
+
     /// <summary>
-    /// Handlers are attached only after deserialization, so a group made with the constructor does
-    /// not raise these notifications when its contents change.
+    /// Attaches the change handlers to Devices; runs from the constructor and again after
+    /// deserialization, attaching only once per collection instance.
     /// </summary>
     [OnDeserialized]
     void OnDeserializedMethod(StreamingContext context)
     {
+        if (ReferenceEquals(_observedDevices, Devices))
+        {
+            return;
+        }
+        _observedDevices = Devices;
         Devices.CollectionChanged += (sender, e) => { OnPropertyChanged("HasAnySubHierarchyNodes"); };
         Devices.CollectionChanged += (sender, e) => { OnPropertyChanged("IsSortableUnderCurrentParentUp"); };
         Devices.CollectionChanged += (sender, e) => { OnPropertyChanged("IsSortableUnderCurrentParentDown"); };
