@@ -379,9 +379,10 @@ public class EventLogService : IEventLogService
             Logging.Debug($"{GetType().Name}.AddLogEntriesInBulk - Posting to UI thread with Background priority");
             try
             {
-                // The sequence itself is captured, not a copy, so it is enumerated only when the
-                // posted work runs.
-                DispatcherHelper.Post(() => AddLogEntriesInBulkInternal(entries),
+                // A copy of the sequence is captured, so later changes by the caller do not affect
+                // the posted work.
+                var entriesSnapshot = entries.ToList();
+                DispatcherHelper.Post(() => AddLogEntriesInBulkInternal(entriesSnapshot),
                     Avalonia.Threading.DispatcherPriority.Background);
                 Logging.Debug($"{GetType().Name}.AddLogEntriesInBulk completed - Posted to UI thread successfully");
             }
