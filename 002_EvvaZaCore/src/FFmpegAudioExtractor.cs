@@ -28,6 +28,7 @@ namespace EvvaZa.Core
         private bool _disposed;
         private string? _audioOutputPath;
         private FileSystemWatcher _fileWatcher;
+        private string? _currentChunkPath;
 
         // Buffer settings for audio processing
         private const int BUFFER_SIZE_BYTES = 32768; // 32KB buffer
@@ -73,9 +74,17 @@ namespace EvvaZa.Core
 
             // The service is initialized before FFmpeg starts, so the first chunk file never
             // reaches an uninitialized service.
-            await _audioDetectionService.InitializeAsync();
+            try
+            {
+                await _audioDetectionService.InitializeAsync();
 
-            StartFFmpegAudioExtraction();
+                StartFFmpegAudioExtraction();
+            }
+            catch
+            {
+                await StopExtractionAsync();
+                throw;
+            }
 
             // The monitor task is kept so StopExtractionAsync can await it after cancelling.
             _extractionTask = MonitorAudioExtractionAsync(_cancellationTokenSource.Token);
@@ -156,8 +165,8 @@ namespace EvvaZa.Core
             };
 
             _fileWatcher.Created += OnAudioChunkCreated;
-            // Changed fires too, and usually several times per file, so one chunk can be read and
-            // analysed more than once or while FFmpeg is still writing it.
+            // Changed fires too, and usually several times per file; only a switch to a new file
+            // marks the previous chunk as complete.
             _fileWatcher.Changed += OnAudioChunkCreated;
             _fileWatcher.EnableRaisingEvents = true;
         }
@@ -170,12 +179,25 @@ namespace EvvaZa.Core
         {
             try
             {
+                // A chunk is complete once FFmpeg has moved on to the next segment file
+                string? completedPath;
+                lock (_lockObject)
+                {
+                    if (string.Equals(_currentChunkPath, e.FullPath, StringComparison.Ordinal))
+                        return;
+                    completedPath = _currentChunkPath;
+                    _currentChunkPath = e.FullPath;
+                }
+
+                if (completedPath == null)
+                    return;
+
                 // Wait a bit to ensure file is fully written
                 await Task.Delay(100);
 
-                if (File.Exists(e.FullPath))
+                if (File.Exists(completedPath))
                 {
-                    var audioData = await ReadAudioFileAsync(e.FullPath);
+                    var audioData = await ReadAudioFileAsync(completedPath);
                     if (audioData != null && audioData.Length > 0)
                     {
                         await ProcessAudioChunkAsync(audioData);
@@ -186,7 +208,7 @@ namespace EvvaZa.Core
                     {
                         // The file is deleted even when it was empty or unreadable, so FFmpeg's
                         // wrapped segment names start fresh.
-                        File.Delete(e.FullPath);
+                        File.Delete(completedPath);
                     }
                     catch (Exception ex)
                     {
