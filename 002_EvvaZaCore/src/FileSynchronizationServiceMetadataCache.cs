@@ -75,10 +75,9 @@ namespace EvvaZa.Core
                 {
                     TargetStorageMetadataDocument loadedDocument = await TargetStorageMetadataManager.LoadAsync(targetStorage).ConfigureAwait(false);
 
-                    // Only populate when the loaded document holds entries.
-                    if (loadedDocument != null && loadedDocument.Entries.Count > 0)
+                    // Only populate when the loaded document holds entries and no newer document is cached.
+                    if (loadedDocument != null && loadedDocument.Entries.Count > 0 && PendingMetadataDocuments.TryAdd(storageId, loadedDocument))
                     {
-                        PendingMetadataDocuments[storageId] = loadedDocument;
                         Logging.Debug($"Background metadata load completed for '{targetStorage.Name}': {loadedDocument.Entries.Count} entries");
                     }
                 }
