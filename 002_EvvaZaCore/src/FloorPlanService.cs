@@ -173,7 +173,7 @@ public class FloorPlanService : IFloorPlanService
     /// <returns>The local file path where the image was saved</returns>
     public async Task<FilePath> SaveFloorPlanImageForFloorAsync(Floor floor, Stream imageStream, string fileName)
     {
-        Logging.Debug($"{GetType().Name}.SaveFloorPlanImageForFloorAsync started - FloorId: {floor?.Identifier}, FileName: {fileName}, StreamLength: {imageStream?.Length ?? 0}");
+        Logging.Debug($"{GetType().Name}.SaveFloorPlanImageForFloorAsync started - FloorId: {floor?.Identifier}, FileName: {fileName}, StreamLength: {(imageStream != null && imageStream.CanSeek ? imageStream.Length : 0)}");
 
         if (floor == null)
         {
@@ -209,6 +209,7 @@ public class FloorPlanService : IFloorPlanService
         }
 
         var destPath = Path.Combine(floorDir, safeFileName);
+        var tempPath = destPath + ".tmp";
         // The old path is resolved before the floor is changed, so it still points at the image
         // this upload replaces. The old file is only deleted after the new one is fully written.
         string oldImagePath = GetFloorPlanImagePath(floor);
@@ -222,7 +223,7 @@ public class FloorPlanService : IFloorPlanService
 
             var buffer = new byte[1024 * 80];
             long bytesWritten = 0;
-            await using (var fileStream = new FileStream(destPath, FileMode.Create, FileAccess.Write, FileShare.None))
+            await using (var fileStream = new FileStream(tempPath, FileMode.Create, FileAccess.Write, FileShare.None))
             {
                 while (true)
                 {
@@ -256,11 +257,13 @@ public class FloorPlanService : IFloorPlanService
             var extension = Path.GetExtension(destPath).ToLowerInvariant();
             if (extension == ".svg")
             {
-                if (!File.Exists(destPath) || new FileInfo(destPath).Length == 0)
+                if (!File.Exists(tempPath) || new FileInfo(tempPath).Length == 0)
                 {
                     throw new FloorPlanException(FloorPlanErrorType.ImageCorrupted, "SVG file is empty or invalid");
                 }
             }
+
+            File.Move(tempPath, destPath, true);
 
             // Only the bare file name is stored. GetFloorPlanImagePath later resolves it against
             // the storage directory and this floor's Identifier.
@@ -280,9 +283,9 @@ public class FloorPlanService : IFloorPlanService
         catch (Exception ex)
         {
             Logging.Debug(ex);
-            if (File.Exists(destPath))
+            if (File.Exists(tempPath))
             {
-                File.Delete(destPath);
+                File.Delete(tempPath);
             }
             throw;
         }
