@@ -34,6 +34,7 @@ public class GeneralSerializer
         {
             Formatting = Formatting.Indented,
             TypeNameHandling = TypeNameHandling.Objects,
+            SerializationBinder = new SaveDataBinder(),
             MissingMemberHandling = MissingMemberHandling.Ignore,
             NullValueHandling = NullValueHandling.Ignore,
             PreserveReferencesHandling = PreserveReferencesHandling.Objects,
@@ -44,6 +45,28 @@ public class GeneralSerializer
                 new Newtonsoft.Json.Converters.StringEnumConverter(),
             }
         };
+    }
+
+    private sealed class SaveDataBinder : DefaultSerializationBinder
+    {
+        public override Type BindToType(string? assemblyName, string typeName)
+        {
+            var type = base.BindToType(assemblyName, typeName);
+            if (!IsAllowed(type)) throw new JsonSerializationException($"Type '{typeName}' is not allowed.");
+            return type;
+        }
+
+        private static bool IsAllowed(Type type)
+        {
+            if (type.IsArray) return IsAllowed(type.GetElementType()!);
+            if (type.IsGenericType && !type.GetGenericArguments().All(IsAllowed)) return false;
+            var ns = type.Namespace ?? string.Empty;
+            if (ns == "EvvaZa" || ns.StartsWith("EvvaZa.")) return true;
+            // Saved PTZ presets (PtzPresetInfo) carry their position in these ONVIF types.
+            if (ns == "Onvif.Core.Client.Common") return true;
+            if (ns == "System.Collections.Generic" || ns == "System.Collections.ObjectModel") return true;
+            return type.Assembly == typeof(object).Assembly && (type.IsValueType || type == typeof(string));
+        }
     }
 
     protected static void HandleDeserializationError(object? sender, Newtonsoft.Json.Serialization.ErrorEventArgs? errorArgs)
