@@ -17,9 +17,21 @@ public sealed class GoogleDriveClientAdapter : IGoogleDriveClientAdapter, IDispo
     {
         var list = this._service.Files.List();
         list.Q = query;
-        list.Fields = fields;
+        list.Fields = string.IsNullOrEmpty(fields) || fields == "*" || fields.Contains("nextPageToken") ? fields : "nextPageToken," + fields;
         list.PageSize = pageSize;
-        return (await list.ExecuteAsync()).Files?.ToList() ?? new List<File>();
+        var files = new List<File>();
+        do
+        {
+            var result = await list.ExecuteAsync();
+            if (result.Files != null)
+            {
+                files.AddRange(result.Files);
+            }
+            list.PageToken = result.NextPageToken;
+        }
+        // A page size of 1 is the sign-in check: one page answers it, so the drive is not walked.
+        while (pageSize != 1 && !string.IsNullOrEmpty(list.PageToken));
+        return files;
     }
 
     public async Task<File> CreateFileAsync(File metadata, string fields)
