@@ -28,8 +28,8 @@ public class IniConfiguration : IIniConfiguration
     protected void TryLoad()
     {
         var fileExists = File.Exists(configurationFilePath);
-        // Locks on the current data object before reading. The assignment inside replaces that
-        // object, so later locks are taken on the freshly loaded instance.
+        // Locks on the data object before reading. The loaded contents are copied into that same
+        // object, so every lock keeps using one instance.
         lock (data)
         {
             CoreHelper.TryCatchLogAndIgnore(() =>
@@ -37,7 +37,11 @@ public class IniConfiguration : IIniConfiguration
                 // A missing file leaves the existing (initially empty) data in place. Read errors
                 // are logged and ignored, so the previous contents are kept.
                 if (fileExists)
-                    data = parser.ReadFile(configurationFilePath);
+                {
+                    var loaded = parser.ReadFile(configurationFilePath);
+                    data.Sections.Clear();
+                    data.Merge(loaded);
+                }
             });
         }
     }
