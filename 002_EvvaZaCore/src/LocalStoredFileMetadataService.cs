@@ -149,6 +149,10 @@ public sealed class TargetStorageMetadataDocument
         {
             // A new entry always gets a fresh UpdatedAtUtc, whatever the caller set.
             newEntry.UpdatedAtUtc = DateTime.UtcNow;
+            if (newEntry.CreatedAtUtc == default)
+            {
+                newEntry.CreatedAtUtc = newEntry.UpdatedAtUtc;
+            }
             Entries.Add(newEntry);
             Touch();
             return true;
@@ -248,7 +252,7 @@ public sealed class TargetStorageMetadataEntry
     public string? FileHash { get; set; }
 
     [JsonProperty("createdAtUtc")]
-    public DateTime CreatedAtUtc { get; set; } = DateTime.UtcNow;
+    public DateTime CreatedAtUtc { get; set; }
 
     [JsonProperty("updatedAtUtc")]
     public DateTime UpdatedAtUtc { get; set; } = DateTime.UtcNow;
