@@ -337,7 +337,7 @@ public static class Logging
         {
             return;
         }
-        WriteToFile("Warning", message, memberName, sourceFilePath, sourceLineNumber);
+        WriteToFile("Warning", message ?? "", memberName, sourceFilePath, sourceLineNumber);
     }
 
     /// <summary>
@@ -363,7 +363,7 @@ public static class Logging
             return;
         }
 
-        WriteToFile("Debug", message, memberName, sourceFilePath, sourceLineNumber);
+        WriteToFile("Debug", message ?? "", memberName, sourceFilePath, sourceLineNumber);
     }
 
     /// <summary>
@@ -581,6 +581,7 @@ public static class Logging
     {
         var reader = logChannel.Reader;
         var buffer = new System.Collections.Generic.List<string>(100);
+        Task<bool> pendingRead = null;
         DateTime lastFlush = DateTime.UtcNow;
         TimeSpan flushInterval = TimeSpan.FromMilliseconds(100);
 
@@ -589,18 +590,22 @@ public static class Logging
             while (!cancellationToken.IsCancellationRequested)
             {
                 // Try to read with timeout for batching
-                var readTask = reader.ReadAsync(cancellationToken).AsTask();
+                var readTask = pendingRead ?? reader.WaitToReadAsync(cancellationToken).AsTask();
+                pendingRead = null;
                 var timeoutTask = Task.Delay(flushInterval, cancellationToken);
                 
                 var completedTask = await Task.WhenAny(readTask, timeoutTask);
                 
-                // IsCompletedSuccessfully is checked because WhenAny also returns a read task that
-                // faulted or was cancelled. Awaiting such a task in the branch would throw out of
-                // the loop. When the timeout wins, the pending read task is dropped and a new
-                // ReadAsync is started on the next pass.
-                if (completedTask == readTask && readTask.IsCompletedSuccessfully)
+                // IsCompletedSuccessfully is checked because WhenAny also returns a wait that
+                // faulted or was cancelled. When the wait is still pending, it is kept and awaited
+                // again on the next pass; it takes no entry, so entries are read in the order they
+                // were queued.
+                if (!readTask.IsCompleted)
                 {
-                    var entry = await readTask;
+                    pendingRead = readTask;
+                }
+                else if (readTask.IsCompletedSuccessfully && reader.TryRead(out var entry))
+                {
                     var logText = GetLogEntryText(entry.Tag, entry.Message, entry.MemberName, entry.SourceFilePath, entry.SourceLineNumber, entry.Timestamp);
                     buffer.Add(logText);
                 }
