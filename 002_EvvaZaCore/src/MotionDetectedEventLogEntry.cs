@@ -26,6 +26,11 @@ namespace EvvaZa.Core
         public override string EventName => Resources.MotionDetectedEventLogEntry_EventName;
 
         /// <summary>
+        /// Gets the associated motion detection recording event, if any.
+        /// </summary>
+        public MotionDetectionRecordingEvent? RecordingEvent { get; private set; }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="MotionDetectedEventLogEntry"/> class.
         /// </summary>
         /// <param name="createDate">The date and time when the motion detected event occurred.</param>
@@ -35,14 +40,15 @@ namespace EvvaZa.Core
         [JsonConstructor]
         public MotionDetectedEventLogEntry(DateTime createDate, string[] eventData, Guid[]? identifiers = null, MotionDetectionRecordingEvent? recordingEvent = null)
         {
-            // Only createDate, eventData and identifiers are kept; EventText reads slots [0] and
+            // createDate, eventData, identifiers and recordingEvent are kept; EventText reads slots [0] and
             // [1] by index, so eventData needs at least two elements. A null array formats both
             // placeholders as empty.
             CreateDate = createDate;
             EventData = eventData;
             Identifiers = identifiers;
+            RecordingEvent = recordingEvent;
 
-            // Called last, once all three fields hold this entry's values.
+            // Called last, once all four fields hold this entry's values.
             LogEventCreated();
         }
     }
