@@ -157,12 +157,13 @@ public class MotionDetectionService : IMotionDetectionService, IDisposable
                     MotionDetected?.Invoke(this, motionEventArgs);
 
                     // Save motion frame asynchronously if enabled
+                    Task plainSaveTask = null;
                     if (Config.SaveMotionFrames)
                     {
                         // This snapshot is written even when object detection later finds nothing.
                         // When objects are found, a second annotated snapshot follows with the
                         // same timestamp and therefore the same file name.
-                        _ = Task.Run(() => SaveMotionFrameFromData(frameData, width, height, timestamp, null));
+                        plainSaveTask = Task.Run(() => SaveMotionFrameFromData(frameData, width, height, timestamp, null));
                     }
 
                     // Perform object detection if enabled
@@ -202,9 +203,11 @@ public class MotionDetectionService : IMotionDetectionService, IDisposable
                     // Save motion frame with object detection overlays if available
                     if (Config.SaveMotionFrames && detectedObjects != null && detectedObjects.Count > 0)
                     {
-                        // This targets the same file name as the plain snapshot saved above. Which
-                        // file survives depends on which background task finishes last.
-                        _ = Task.Run(() => SaveMotionFrameFromData(frameData, width, height, timestamp, detectedObjects));
+                        // This targets the same file name as the plain snapshot saved above. It
+                        // runs after that save completes, so the annotated file replaces it.
+                        _ = (plainSaveTask ?? Task.CompletedTask).ContinueWith(
+                            t => SaveMotionFrameFromData(frameData, width, height, timestamp, detectedObjects),
+                            TaskScheduler.Default);
                     }
                 }
             }
@@ -365,9 +368,9 @@ public class MotionDetectionService : IMotionDetectionService, IDisposable
                 using var image = surface.Snapshot();
                 // PNG is lossless, so the quality value of 90 has no effect on the output.
                 using var data = image.Encode(SKEncodedImageFormat.Png, 90);
-                // OpenWrite does not truncate an existing file. If a second, smaller image is
-                // written to the same name, trailing bytes from the earlier file remain.
-                using var stream = System.IO.File.OpenWrite(framePath);
+                // Create truncates an existing file, so a second image written to the same name
+                // fully replaces the earlier one.
+                using var stream = System.IO.File.Create(framePath);
                 data.SaveTo(stream);
             }
         }
