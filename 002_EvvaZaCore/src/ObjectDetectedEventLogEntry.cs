@@ -27,6 +27,11 @@ namespace EvvaZa.Core
         public override string EventName => Resources.ObjectDetectedEventLogEntry_EventName;
 
         /// <summary>
+        /// Gets the associated object detection recording event, if any.
+        /// </summary>
+        public ObjectDetectionRecordingEvent? RecordingEvent { get; }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="ObjectDetectedEventLogEntry"/> class.
         /// </summary>
         /// <param name="createDate">The date and time when the object detected event occurred.</param>
@@ -42,8 +47,9 @@ namespace EvvaZa.Core
             CreateDate = createDate;
             EventData = eventData;
             Identifiers = identifiers;
+            RecordingEvent = recordingEvent;
 
-            // Called last, once all three fields hold this entry's values.
+            // Called last, once all fields hold this entry's values.
             LogEventCreated();
         }
     }
