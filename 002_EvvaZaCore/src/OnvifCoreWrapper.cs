@@ -796,7 +796,7 @@ namespace EvvaZa.Core
             catch (Exception ex) 
             { 
                 ex.Debug();
-                rawData["MediaClient_Error"] = ex.ToString();
+                using (LockHelper.Enter(rawData, true)) { rawData["MediaClient_Error"] = ex.ToString(); }
             }
 
             // Waits for both device and media tasks before the dictionary is returned. Returning
