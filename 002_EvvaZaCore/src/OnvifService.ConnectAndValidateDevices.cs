@@ -12,6 +12,12 @@ public partial class OnvifService : IOnvifService, INetworkProtocolDiscoveryServ
         var localExceptions = new List<Exception>();
         var budget = new TimeoutBudget(timeoutInSeconds);
 
+        // Background raw-information tasks add only to these two lists, under rawInfoLock; what
+        // they have added by the time a result is built is copied into it.
+        var rawInfoLock = new object();
+        var rawInfoExceptions = new List<Exception>();
+        var rawInfoData = new List<string>();
+
         var triedEndpointScanFallback = false;
         if (string.IsNullOrWhiteSpace(discovered.OnvifServiceAddress))
         {
@@ -119,6 +125,7 @@ public partial class OnvifService : IOnvifService, INetworkProtocolDiscoveryServ
                     {
                         Logging.Info($"[ONVIF] {wrapperName} aborted due to shutdown");
                         localExceptions.Add(new OperationCanceledException("ConnectAndGetOnvifFunctionalDevice aborted due to shutdown"));
+                        using (LockHelper.Enter(rawInfoLock, true)) { localExceptions.AddRange(rawInfoExceptions); }
                         return new FailableReturn<Device?>(null, localExceptions);
                     }
                     if (!completed)
@@ -226,20 +233,22 @@ public partial class OnvifService : IOnvifService, INetworkProtocolDiscoveryServ
                             }
                         }
 
-                        // This fire-and-forget task writes to localExceptions and rawDataList
-                        // without waiting or locking. Its results show up only if it finishes
-                        // before those lists are read or returned, and it may still be adding to
-                        // them afterwards.
+                        // This fire-and-forget task is not waited for. It writes only to the
+                        // rawInfo lists under rawInfoLock, so its results show up only if it
+                        // finishes before a result is built.
                         _ = Task.Run(async () =>
                         {
                             try
                             {
                                 var allRawResult = await wrapper.GatherAllRawInformationAsync(discovered, credentials, budget.GetRemainingSeconds());
-                                if (!allRawResult.HasNoExceptions && allRawResult.Exceptions.Any())
+                                using (LockHelper.Enter(rawInfoLock, true))
                                 {
-                                    localExceptions.AddRange(allRawResult.Exceptions);
+                                    if (!allRawResult.HasNoExceptions && allRawResult.Exceptions.Any())
+                                    {
+                                        rawInfoExceptions.AddRange(allRawResult.Exceptions);
+                                    }
+                                    rawInfoData.Add(GeneralSerializer.Instance.Serialize(allRawResult.Data));
                                 }
-                                rawDataList.Add(GeneralSerializer.Instance.Serialize(allRawResult.Data));
                             }
                             catch (Exception exception)
                             {
@@ -299,6 +308,7 @@ public partial class OnvifService : IOnvifService, INetworkProtocolDiscoveryServ
 
             if (GlobalShelf.GetFromShelf<IIniConfiguration>().DebugMode)
             {
+                using (LockHelper.Enter(rawInfoLock, true)) { rawDataList.AddRange(rawInfoData); }
                 var deviceRawData = GeneralSerializer.Instance.SerializeToXML(rawDataList);
                 functionalDevice.RawData = deviceRawData;
                 Logging.Info($"[ONVIF] Device RawData captured during connect: {deviceRawData}");
@@ -321,6 +331,7 @@ public partial class OnvifService : IOnvifService, INetworkProtocolDiscoveryServ
         {
             Logging.Debug(exception);
             localExceptions.Add(exception);
+            using (LockHelper.Enter(rawInfoLock, true)) { localExceptions.AddRange(rawInfoExceptions); }
             Logging.Info($"[ONVIF] Exception in ConnectAndGetOnvifFunctionalDevice: ip={discovered.IPAddress}, port={discovered.Port}, error={exception}");
             return new FailableReturn<Device?>(null, localExceptions);
         }
