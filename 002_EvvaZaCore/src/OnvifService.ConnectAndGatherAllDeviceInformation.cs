@@ -355,25 +355,36 @@ public partial class OnvifService
         if (!allTasksCompleted)
         {
             // The message reports the full configured timeout rather than the actual elapsed time.
-            localExceptions.Add(new TimeoutException(
-                $"ConnectAndGatherAllRawDeviceInformation timed out after {timeoutInSeconds} seconds"));
+            using (LockHelper.Enter(localExceptions, true))
+            {
+                localExceptions.Add(new TimeoutException(
+                    $"ConnectAndGatherAllRawDeviceInformation timed out after {timeoutInSeconds} seconds"));
+            }
         }
         
         Logging.Debug($"{GetType().Name}.ConnectAndGatherAllRawDeviceInformation - All main gathering tasks completed");
 
         string? finalRawData = null;
-        // When no task added anything, the result is null even if no exceptions were recorded.
-        if (rawDataList.Count > 0)
+        using (LockHelper.Enter(rawDataList, true))
         {
-            // The whole list is serialized as one XML document, one element for each gathered
-            // string.
-            finalRawData = GeneralSerializer.Instance.SerializeToXML(rawDataList);
+            // When no task added anything, the result is null even if no exceptions were recorded.
+            if (rawDataList.Count > 0)
+            {
+                // The whole list is serialized as one XML document, one element for each gathered
+                // string.
+                finalRawData = GeneralSerializer.Instance.SerializeToXML(rawDataList);
+            }
         }
 
         // Writes the full raw data, including any stream addresses, to the info log.
         Logging.Info("[ONVIF] Raw device data captured: " + finalRawData);
         Logging.Debug($"{GetType().Name}.ConnectAndGatherAllRawDeviceInformation completed - RawData: {finalRawData?.Length ?? 0} chars, Exceptions: {localExceptions.Count}");
         Logging.Info($"[ONVIF] ConnectAndGatherAllRawDeviceInformation completed: ip={discovered.IPAddress}, rawDataSize={finalRawData?.Length ?? 0}, exceptions={localExceptions.Count}");
-        return new FailableReturn<string>(finalRawData, localExceptions);
+        List<Exception> exceptionsSnapshot;
+        using (LockHelper.Enter(localExceptions, true))
+        {
+            exceptionsSnapshot = localExceptions.ToList();
+        }
+        return new FailableReturn<string>(finalRawData, exceptionsSnapshot);
     }
 }
