@@ -220,7 +220,16 @@ namespace EvvaZa.Core
 					Logging.Debug($"{typeName}.GetVideoSourceTokenAsync - Probing {wrapper.LibraryType} wrapper");
 					// A null Data result is treated like an empty profile list, so the next
 					// wrapper is tried.
-					List<OnvifProfile> profiles = (await wrapper.GetProfilesAsync(device.DiscoveredDevice, device.DeviceCredentials, budget.GetRemainingSeconds())).Data?.ToList() ?? new List<OnvifProfile>();
+					List<OnvifProfile> profiles;
+					try
+					{
+						profiles = (await wrapper.GetProfilesAsync(device.DiscoveredDevice, device.DeviceCredentials, budget.GetRemainingSeconds())).Data?.ToList() ?? new List<OnvifProfile>();
+					}
+					catch (Exception probeEx)
+					{
+						Logging.Debug($"{typeName}.GetVideoSourceTokenAsync - {wrapper.LibraryType} wrapper failed: {probeEx.GetType().Name} - {probeEx}");
+						continue;
+					}
 					if (profiles.Count == 0)
 					{
 						continue;
