@@ -13,7 +13,7 @@ namespace EvvaZa.Core
             {
                 // Expanded on each read, so changes to the environment are picked up. Only the
                 // unexpanded form is serialized, so %VAR% tokens survive a round trip.
-                return Environment.ExpandEnvironmentVariables(Path);
+                return Path == null ? string.Empty : Environment.ExpandEnvironmentVariables(Path);
             }
         }
 
