@@ -132,7 +132,23 @@ namespace EvvaZa.Core
         {
             var result = await _client.Drives[driveId].Items[itemId].Children.GetAsync();
             // A null response or collection becomes an empty list, so callers never get null.
-            return result?.Value ?? new List<DriveItem>();
+            var items = new List<DriveItem>();
+            while (result != null)
+            {
+                if (result.Value != null)
+                {
+                    items.AddRange(result.Value);
+                }
+
+                if (string.IsNullOrEmpty(result.OdataNextLink))
+                {
+                    break;
+                }
+
+                result = await _client.Drives[driveId].Items[itemId].Children.WithUrl(result.OdataNextLink).GetAsync();
+            }
+
+            return items;
         }
 
         public Task<DriveItem?> CreateFolderAsync(string driveId, string parentId, DriveItem folder)
@@ -255,7 +271,8 @@ namespace EvvaZa.Core
 
             // The colon-delimited segment addresses the file by name under the folder item, so the
             // file does not have to exist yet.
-            var uploadUrl = $"https://graph.microsoft.com/v1.0/drives/{driveId}/items/{folderId}:/{fileName}:/content";
+            var escapedFileName = string.Join("/", fileName.Split('/').Select(Uri.EscapeDataString));
+            var uploadUrl = $"https://graph.microsoft.com/v1.0/drives/{driveId}/items/{folderId}:/{escapedFileName}:/content";
             // Rewinding sends the whole stream even if it was read before, so the stream must be
             // seekable.
             stream.Position = 0;
