@@ -38,6 +38,7 @@ namespace EvvaZa.Core
         private bool _disposed = false;
         private bool? _zoomIsSupported = null;
         private bool? _focusIsSupported = null;
+        private bool _lastCapabilityCheckFailed = false;
         private Task? _backgroundPresetRefreshTask;
 
         /// <summary>
@@ -91,8 +92,11 @@ namespace EvvaZa.Core
                 Logging.Debug($"{GetType().Name}.LoadZoomSupportAsync - Capability check result: PTZ={capability.SupportsPtz}, Zoom={capability.SupportsZoom}");
 
                 // Step 3: Cache the result for future fast access
-                PtzCapabilityCache.Instance.CacheCapability(_device, capability);
-                Logging.Debug($"{GetType().Name}.LoadZoomSupportAsync - Cached capability for future use");
+                if (!_lastCapabilityCheckFailed)
+                {
+                    PtzCapabilityCache.Instance.CacheCapability(_device, capability);
+                    Logging.Debug($"{GetType().Name}.LoadZoomSupportAsync - Cached capability for future use");
+                }
 
                 Logging.Info($"[PTZ Controller] Zoom support loaded: {_zoomIsSupported} for {_device.CustomName}");
             }
@@ -150,8 +154,11 @@ namespace EvvaZa.Core
                 Logging.Debug($"{GetType().Name}.LoadFocusSupportAsync - Capability check result: PTZ={capability.SupportsPtz}, Focus={capability.SupportsFocus}");
 
                 // Step 3: Cache the result for future fast access
-                PtzCapabilityCache.Instance.CacheCapability(_device, capability);
-                Logging.Debug($"{GetType().Name}.LoadFocusSupportAsync - Cached capability for future use");
+                if (!_lastCapabilityCheckFailed)
+                {
+                    PtzCapabilityCache.Instance.CacheCapability(_device, capability);
+                    Logging.Debug($"{GetType().Name}.LoadFocusSupportAsync - Cached capability for future use");
+                }
 
                 Logging.Info($"[PTZ Controller] Focus support loaded: {_focusIsSupported} for {_device.CustomName}");
             }
@@ -175,6 +182,7 @@ namespace EvvaZa.Core
         private async Task<PtzCapabilityInfo> CheckPtzCapabilitiesAsync()
         {
             Logging.Debug($"{GetType().Name}.CheckPtzCapabilitiesAsync started - Device: {_device.CustomName}");
+            _lastCapabilityCheckFailed = false;
 
             var capability = new PtzCapabilityInfo
             {
@@ -190,6 +198,7 @@ namespace EvvaZa.Core
             {
                 Logging.Debug($"{GetType().Name}.CheckPtzCapabilitiesAsync - Missing device info or credentials");
                 Logging.Warning($"[PTZ Controller] Device information or credentials missing for PTZ capability check");
+                _lastCapabilityCheckFailed = true;
                 return capability;
             }
 
@@ -210,6 +219,7 @@ namespace EvvaZa.Core
             {
                 Logging.Debug(ex);
                 Logging.Warning($"[PTZ Controller] Wrapper-based PTZ detection failed for {_device.DiscoveredDevice.IPAddress}: {ex}");
+                _lastCapabilityCheckFailed = true;
             }
 
             try
@@ -313,6 +323,7 @@ namespace EvvaZa.Core
                 // Handle ONVIF communication errors - common on non-ONVIF cameras
                 Logging.Debug(ex);
                 Logging.Warning($"[PTZ Controller] Communication error during PTZ capability check for {_device.DiscoveredDevice.IPAddress}: {ex}");
+                _lastCapabilityCheckFailed = true;
                 // When the direct query fails, wrapper detection results are kept. Zoom stays
                 // false because only the profile scan sets it.
                 capability.SupportsPtz = capability.SupportsPtz || (detection?.SupportsPtz ?? false);
@@ -324,6 +335,7 @@ namespace EvvaZa.Core
                 // Handle network connection issues (Connection refused, timeout, etc.)
                 Logging.Debug(ex);
                 Logging.Warning($"[PTZ Controller] Network error during PTZ capability check for {_device.DiscoveredDevice.IPAddress}: {ex}");
+                _lastCapabilityCheckFailed = true;
                 capability.SupportsPtz = capability.SupportsPtz || (detection?.SupportsPtz ?? false);
                 capability.PreferredOnvifLibraryType ??= detection?.PreferredLibraryType;
                 return capability;
@@ -333,6 +345,7 @@ namespace EvvaZa.Core
                 // Handle HTTP communication issues - common with ONVIF service endpoints
                 Logging.Debug(ex);
                 Logging.Warning($"[PTZ Controller] HTTP error during PTZ capability check for {_device.DiscoveredDevice.IPAddress}: {ex}");
+                _lastCapabilityCheckFailed = true;
                 capability.SupportsPtz = capability.SupportsPtz || (detection?.SupportsPtz ?? false);
                 capability.PreferredOnvifLibraryType ??= detection?.PreferredLibraryType;
                 return capability;
@@ -342,6 +355,7 @@ namespace EvvaZa.Core
                 // Handle connection timeouts
                 Logging.Debug(ex);
                 Logging.Warning($"[PTZ Controller] Timeout during PTZ capability check for {_device.DiscoveredDevice.IPAddress}: {ex}");
+                _lastCapabilityCheckFailed = true;
                 capability.SupportsPtz = capability.SupportsPtz || (detection?.SupportsPtz ?? false);
                 capability.PreferredOnvifLibraryType ??= detection?.PreferredLibraryType;
                 return capability;
@@ -351,6 +365,7 @@ namespace EvvaZa.Core
                 // Handle any other unexpected errors
                 Logging.Debug(ex);
                 Logging.Warning($"[PTZ Controller] Unexpected error during PTZ capability check for {_device.DiscoveredDevice.IPAddress}: {ex}");
+                _lastCapabilityCheckFailed = true;
                 capability.SupportsPtz = capability.SupportsPtz || (detection?.SupportsPtz ?? false);
                 capability.PreferredOnvifLibraryType ??= detection?.PreferredLibraryType;
                 return capability;
@@ -978,13 +993,16 @@ namespace EvvaZa.Core
                 string? resolvedToken = null;
 
                 // Up to 4 sync attempts with a 500 ms pause between them, which adds at most 1.5 s
-                // of waiting on top of the four calls. The loop stops at the first listed preset
-                // whose name matches presetName, whose token matches presetToken, or whose token
-                // equals presetName.
+                // of waiting on top of the four calls. When the set call returned a token, the loop
+                // stops once a listed preset has that token. Otherwise it stops at the first listed
+                // preset whose name matches presetName, whose token matches presetToken, or whose
+                // token equals presetName.
                 for (var attempt = 1; attempt <= 4; attempt++)
                 {
                     var refreshedPresets = await SyncPresetsWithDeviceAsync();
-                    resolvedToken = refreshedPresets.FirstOrDefault(p =>
+                    resolvedToken = !string.IsNullOrWhiteSpace(returnedToken)
+                        ? refreshedPresets.FirstOrDefault(p => string.Equals(p.Token, returnedToken, StringComparison.Ordinal))?.Token
+                        : refreshedPresets.FirstOrDefault(p =>
                         string.Equals(p.UserGivenName, presetName, StringComparison.OrdinalIgnoreCase) ||
                         (!string.IsNullOrWhiteSpace(presetToken) && string.Equals(p.Token, presetToken, StringComparison.Ordinal)) ||
                         string.Equals(p.Token, presetName, StringComparison.Ordinal))?.Token;
