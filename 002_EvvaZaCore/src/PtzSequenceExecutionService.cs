@@ -420,6 +420,7 @@ public class PtzSequenceExecutionService : IPtzSequenceExecutionService, IDispos
 								}
 								
 								Logging.Warning($"PtzSequenceExecutionService - Sequence workflow '{PtzSequenceExecutionService.ResolveSequenceName(sequence)}' failed for device '{PtzSequenceExecutionService.ResolveDeviceName(_device)}' (RunId='{workflowRunIdentifier}', Iteration={workflowIteration}, ConsecutiveFailures={workflow.ConsecutiveFailures}): {failureReason}");
+								await Task.Delay(FailureRetryDelayMilliseconds, cancellationToken).ConfigureAwait(false);
 							}
 						}
 						catch (OperationCanceledException ex)
