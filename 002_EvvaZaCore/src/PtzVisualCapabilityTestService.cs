@@ -361,10 +361,9 @@ public class PtzVisualCapabilityTestService : IDisposable
             await Task.Delay(1500, cancellationToken);
 
             string beforePath;
-            // Focus tests carry FocusDirection instead of Direction, so headroom is created with a
-            // focus pulse. StepFocus has no Direction and takes the final else branch, so it
-            // returns without capturing.
-            if (test.TestCaseKey.OperationType == PtzVisualOperationType.Focus)
+            // Focus and step-focus tests carry FocusDirection instead of Direction, so headroom is
+            // created with a focus pulse.
+            if (test.TestCaseKey.OperationType is PtzVisualOperationType.Focus or PtzVisualOperationType.StepFocus)
             {
                 if (test.TestCaseKey.FocusDirection == null)
                 {
