@@ -141,7 +141,7 @@ namespace EvvaZa.Core
                 // This prevents race conditions where NameModeOptions is accessed before SelectedNameModeOption
                 if (selectedNameModeOption == null || selectedNameModeOption.EmbeddedEnum != nameMode)
                 {
-                    UpdateSelectedNameModeOption();
+                    selectedNameModeOption = NameModeOptions.FirstOrDefault(x => x.EmbeddedEnum == nameMode);
                 }
                 return selectedNameModeOption;
             }
