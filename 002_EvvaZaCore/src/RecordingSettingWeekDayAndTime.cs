@@ -56,13 +56,14 @@ public class RecordingSettingWeekdayAndTime : IRecordingSetting
             activeWeekdays = value;
             
             activeWeekdays.CollectionChanged += handler;
+            handler(activeWeekdays, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
     }
     
     public RecordingSettingWeekdayAndTime()
     {
         // Runs before AllWeekdays is filled; a collection assigned later during deserialization
-        // triggers the handler only on its next change.
+        // triggers the handler when it is assigned and on each change.
         ActiveWeekdays = new();
 
         foreach (var weekday in ((DayOfWeek[])[DayOfWeek.Monday, DayOfWeek.Tuesday, DayOfWeek.Wednesday, DayOfWeek.Thursday, DayOfWeek.Friday, DayOfWeek.Saturday, DayOfWeek.Sunday]))
