@@ -481,7 +481,7 @@ namespace EvvaZa.Core
                     var request = new ListObjectsV2Request
                     {
                         BucketName = BucketName,
-                        Prefix = FolderPath,
+                        Prefix = GetNormalizedFolderPrefix(),
                     };
 
                     ListObjectsV2Response response;
@@ -546,13 +546,14 @@ namespace EvvaZa.Core
                     var request = new ListObjectsV2Request
                     {
                         BucketName = BucketName,
-                        Prefix = FolderPath,
+                        Prefix = GetNormalizedFolderPrefix(),
                     };
                     var objectsToDelete = new List<KeyVersion>();
 
                     ListObjectsV2Response response;
                     do
                     {
+                        client = await GetClientAsync(timeoutSeconds);
                         response = await ExecuteWithTimeoutAsync(
                             token => client.ListObjectsV2Async(request, token),
                             timeoutSeconds,
@@ -590,7 +591,7 @@ namespace EvvaZa.Core
                     // Delete remaining objects
                     if (objectsToDelete.Count > 0)
                     {
-                        deletedFilesCount += await DeleteObjectsBatch(client, objectsToDelete, exceptionList, timeoutSeconds);
+                        deletedFilesCount += await DeleteObjectsBatch(await GetClientAsync(timeoutSeconds), objectsToDelete, exceptionList, timeoutSeconds);
                     }
 
                     Logging.Debug($"{GetType().Name}.CleanupOldFilesAsync - Deleted {deletedFilesCount} files");
@@ -639,7 +640,7 @@ namespace EvvaZa.Core
                     var request = new ListObjectsV2Request
                     {
                         BucketName = BucketName,
-                        Prefix = FolderPath,
+                        Prefix = GetNormalizedFolderPrefix(),
                     };
 
                     ListObjectsV2Response response;
@@ -669,6 +670,7 @@ namespace EvvaZa.Core
                         // oldest file, and that file's size does not count toward the target.
                         try
                         {
+                            client = await GetClientAsync(timeoutSeconds);
                             var deleteRequest = new DeleteObjectRequest
                             {
                                 BucketName = BucketName,
