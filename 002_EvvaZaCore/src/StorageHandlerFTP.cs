@@ -170,6 +170,27 @@ namespace EvvaZa.Core
             return remotePath.Substring(0, separatorIndex);
         }
 
+        /// <summary>
+        /// Returns the path of a listed file relative to the given base directory, keeping any
+        /// subfolders; falls back to the bare name when the full name is not under the base.
+        /// </summary>
+        private static string GetRelativeFileName(string fullName, string name, string normalizedBasePath)
+        {
+            if (string.IsNullOrEmpty(fullName))
+            {
+                return name;
+            }
+
+            string full = fullName.Replace('\\', '/').TrimStart('/');
+            string basePath = normalizedBasePath.TrimStart('/');
+            if (basePath.Length == 0)
+            {
+                return full;
+            }
+
+            return full.StartsWith(basePath, StringComparison.Ordinal) ? full.Substring(basePath.Length) : name;
+        }
+
         private string BuildClientKey()
         {
             string host = Host ?? string.Empty;
@@ -958,7 +979,7 @@ namespace EvvaZa.Core
                             size = new Bytes(0);
                         }
 
-                        yield return (item.Name, size);
+                        yield return (GetRelativeFileName(item.FullName, item.Name, normalizedPath), size);
                         await Task.Yield();
                     }
                 }
