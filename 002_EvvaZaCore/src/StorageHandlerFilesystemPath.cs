@@ -75,8 +75,12 @@ namespace EvvaZa.Core
 
                 // GetFullPath collapses "." and ".." segments before the comparison, so
                 // "a/../../x" resolves outside the base and is refused. The trailing separator is
-                // trimmed so that exactly one separator is added in the test below.
+                // trimmed so that exactly one separator ends the prefix used in the test below; a
+                // root keeps its own separator, so none is added to it.
                 string normalizedBasePath = Path.TrimEndingDirectorySeparator(Path.GetFullPath(basePath));
+                string basePrefix = Path.EndsInDirectorySeparator(normalizedBasePath)
+                    ? normalizedBasePath
+                    : normalizedBasePath + Path.DirectorySeparatorChar;
                 // Path.Combine returns fileName unchanged when it is rooted, so an absolute name
                 // is checked against the base just like a relative one.
                 string candidatePath = Path.GetFullPath(Path.Combine(normalizedBasePath, fileName));
@@ -89,8 +93,8 @@ namespace EvvaZa.Core
                 // The separator is appended before the prefix test so that a sibling folder whose
                 // name starts with the base name is refused. With base "rec", the candidate
                 // "rec2/a.mp4" fails the test. A name that resolves to the base folder itself also
-                // fails, because the base has no trailing separator.
-                if (!candidatePath.StartsWith(normalizedBasePath + Path.DirectorySeparatorChar, pathComparison))
+                // fails, because the candidate must be longer than the prefix.
+                if (!candidatePath.StartsWith(basePrefix, pathComparison) || candidatePath.Length <= basePrefix.Length)
                 {
                     Exception pathException = new InvalidOperationException("Filesystem " + operationName + " path escapes configured base path: " + fileName);
                     Logging.Debug($"Filesystem {operationName} skipped - {pathException}");
