@@ -1062,13 +1062,28 @@ namespace EvvaZa.Core
                 Folder = new Folder(),
                 AdditionalData = new Dictionary<string, object>
                 {
-                    { "@microsoft.graph.conflictBehavior", "rename" }
+                    { "@microsoft.graph.conflictBehavior", "fail" }
                 }
             };
 
-            var createdFolder = await client.CreateFolderAsync(driveId, parentFolderId, folder)
-                ?? throw new InvalidOperationException("Failed to create OneDrive subfolder");
-            return EnsureId(createdFolder.Id, "OneDrive subfolder id missing after creation");
+            try
+            {
+                var createdFolder = await client.CreateFolderAsync(driveId, parentFolderId, folder)
+                    ?? throw new InvalidOperationException("Failed to create OneDrive subfolder");
+                return EnsureId(createdFolder.Id, "OneDrive subfolder id missing after creation");
+            }
+            catch (Exception ex)
+            {
+                Logging.Debug(ex);
+                // Another caller may have created the folder meanwhile; use it if it now exists.
+                var retriedFolder = await FindSubfolderAsync(client, driveId, parentFolderId, folderName);
+                if (retriedFolder != null)
+                {
+                    return EnsureId(retriedFolder.Id, "OneDrive subfolder id missing after retry");
+                }
+
+                throw;
+            }
         }
 
         /// <summary>
