@@ -494,7 +494,7 @@ public class StorageHandlerS3Compatible : IStorageHandler, System.ComponentModel
         var request = new ListObjectsV2Request
         {
           BucketName = BucketName,
-          Prefix = FolderPath
+          Prefix = GetStoredKeyFolderPrefix()
         };
 
         var objectsToDelete = new List<KeyVersion>();
@@ -576,7 +576,7 @@ public class StorageHandlerS3Compatible : IStorageHandler, System.ComponentModel
         var request = new ListObjectsV2Request
         {
           BucketName = BucketName,
-          Prefix = FolderPath
+          Prefix = GetStoredKeyFolderPrefix()
         };
 
         // The whole listing is held in memory, because ordering by age needs all objects before
@@ -887,6 +887,19 @@ public class StorageHandlerS3Compatible : IStorageHandler, System.ComponentModel
 
     var normalized = FolderPath.Replace('\\', '/').Trim('/');
     return string.IsNullOrEmpty(normalized) ? string.Empty : normalized + "/";
+  }
+
+  /// <summary>
+  /// Gives the folder prefix as the stored keys begin, with forward slashes and one trailing
+  /// slash, so sibling folders sharing leading text are not matched. An empty path stays empty.
+  /// </summary>
+  private string GetStoredKeyFolderPrefix()
+  {
+    if (string.IsNullOrEmpty(FolderPath))
+      return FolderPath;
+
+    var prefix = FolderPath.Replace('\\', '/');
+    return prefix.EndsWith("/", StringComparison.Ordinal) ? prefix : prefix + "/";
   }
 
   /// <summary>
