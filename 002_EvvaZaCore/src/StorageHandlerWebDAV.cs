@@ -771,7 +771,7 @@ namespace EvvaZa.Core
                     {
                         var uriString = resource.Uri;
                         // Skip the current directory entry
-                        if (uriString.EndsWith(path, StringComparison.Ordinal))
+                        if (IsRequestedFolderEntry(uriString, path))
                             continue;
 
                         if (CheckIfDirectory(resource))
@@ -837,7 +837,7 @@ namespace EvvaZa.Core
                         var uriString = resource.Uri;
                         
                         // Skip the current directory
-                        if (uriString.EndsWith(path, StringComparison.Ordinal))
+                        if (IsRequestedFolderEntry(uriString, path))
                             continue;
 
                         if (CheckIfDirectory(resource))
@@ -910,9 +910,9 @@ namespace EvvaZa.Core
 
                 foreach (var resource in response.Resources)
                 {
-                    // The requested folder's own entry is excluded by the same suffix check as in
+                    // The requested folder's own entry is excluded by the same check as in
                     // GetDirectorySize.
-                    if (!resource.Uri.EndsWith(path, StringComparison.Ordinal)) // Exclude base directory
+                    if (!IsRequestedFolderEntry(resource.Uri, path)) // Exclude base directory
                     {
                         if (CheckIfDirectory(resource))
                         {
@@ -1040,6 +1040,17 @@ namespace EvvaZa.Core
             }
 
             return normalizedFullPath;
+        }
+
+        /// <summary>
+        /// True when the resource is the folder that was requested, comparing decoded paths after
+        /// resolving both the resource URI and the requested path against the base URL.
+        /// </summary>
+        private bool IsRequestedFolderEntry(string resourceUri, string requestedPath)
+        {
+            var baseUri = new Uri(NormalizePath(Url));
+            var requested = new Uri(baseUri, requestedPath);
+            return NormalizeUriPath(new Uri(baseUri, resourceUri).AbsoluteUri).Equals(NormalizeUriPath(requested.AbsoluteUri), StringComparison.Ordinal);
         }
 
         private static string NormalizeUriPath(string value)
