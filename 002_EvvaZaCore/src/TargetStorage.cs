@@ -557,8 +557,8 @@ namespace EvvaZa.Core
                 }
 
                 // Create temp directory for this target storage if it doesn't exist
-                string safeTargetStorageName = Name ?? "UnnamedStorage";
-                // The storage name becomes a folder name, so each storage caches under its own
+                string safeTargetStorageName = Identifier.ToString("N");
+                // The storage identifier becomes a folder name, so each storage caches under its own
                 // directory and the same relative file name does not collide across storages.
                 string tempDir = Path.Combine(CoreHelper.TempDirectoryPath, "Playback", safeTargetStorageName);
                 Logging.Debug($"{GetType().Name}.GetLocalPlaybackPathAsync - TempDir: {tempDir}");
