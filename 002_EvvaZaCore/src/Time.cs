@@ -3,10 +3,10 @@ using ValueOf;
 namespace EvvaZa.Core;
 
 /// <summary>
-/// Note the base type's second parameter is Seconds, not Milliseconds; conversions divide or
+/// Conversions to and from Seconds divide or
 /// multiply by 1000, so 1500 ms equals 1.5 s.
 /// </summary>
-public class Milliseconds : ValueOf<double, Seconds>
+public class Milliseconds : ValueOf<double, Milliseconds>
 {
 	public Milliseconds() { }
 
