@@ -67,7 +67,7 @@ public partial class VideoBackendService
             // Get file and length settings
             var segmentDuration = (string)videoRecordingConfiguration.LengthPerSegment;
             // Only the first file name customization counts; any further ones are ignored.
-            var fileNameCustomization = recordingConfiguration.SpecificRecordingConfiguration?.RecordingSettings
+            var fileNameCustomization = recordingConfiguration.SpecificRecordingConfiguration?.RecordingSettings?
                 .OfType<RecordingSettingFileNameCustomization>()
                 .FirstOrDefault();
             // The default pattern uses strftime placeholders, expanded by "-strftime 1" into one
@@ -262,6 +262,8 @@ public partial class VideoBackendService
                 switch (audioCodec.ToLowerInvariant())
                 {
                     case "wav":
+                        audioCodec = "pcm_s16le";
+                        goto case "pcm_s16le";
                     case "pcm_s16le":
                         fileExtension = ".wav";
                         segmentFormat = "wav";
@@ -321,7 +323,7 @@ public partial class VideoBackendService
             }
             // The customized pattern gets the codec-specific extension, so segment names match the
             // chosen container.
-            var fileNameCustomization = recordingConfiguration.SpecificRecordingConfiguration?.RecordingSettings
+            var fileNameCustomization = recordingConfiguration.SpecificRecordingConfiguration?.RecordingSettings?
                 .OfType<RecordingSettingFileNameCustomization>()
                 .FirstOrDefault();
             var fileNamePattern = fileNameCustomization is not null
