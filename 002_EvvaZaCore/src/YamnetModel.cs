@@ -54,7 +54,9 @@ public class YamnetModel : IAudioDetectionModel
     
     public List<string> GetSecurityRelevantClasses()
     {
-        // The new manager has no classes loaded, so this returns an empty list.
-        return CreateClassificationManager().GetSecurityRelevantClasses();
+        // Load the classes into the new manager before querying it.
+        var manager = CreateClassificationManager();
+        Task.Run(() => manager.LoadDetectableSoundsAsync(this)).GetAwaiter().GetResult();
+        return manager.GetSecurityRelevantClasses();
     }
 }
