@@ -9,7 +9,7 @@ using System.Xml.Serialization;
 /// Describes the status of a preset tour.
 /// </summary>
 [XmlType(Namespace="http://www.onvif.org/ver10/schema")]
-public class PTZPresetTourStatus : XmlContract
+public partial class PTZPresetTourStatus : XmlContract
 {
 
     private PTZPresetTourState stateField;
