@@ -2,6 +2,7 @@ namespace SharpOnvifCommon.Onvif
 {
     using System;
     using System.Collections.Generic;
+    using System.Runtime.CompilerServices;
     using System.Threading;
     using System.Xml;
     using System.Xml.Serialization;
@@ -74,6 +75,7 @@ namespace SharpOnvifCommon.Onvif
                     if (reader.NamespaceUri != "http://www.onvif.org/ver10/schema") break;
                     // Reads into a new Transport for each nested Tunnel element. The recursion
                     // depth follows the nesting in the input.
+                    RuntimeHelpers.EnsureSufficientExecutionStack();
                     this.tunnelField = reader.ReadElementObject<Transport>(() => new Transport());
 
                     return true;
