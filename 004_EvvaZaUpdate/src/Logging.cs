@@ -319,16 +319,14 @@ public static class Logging
                     Task delayTask = Task.Delay(maxFlushInterval, cancellationToken);
                     // Both tasks share the shutdown token, so cancelling throws
                     // OperationCanceledException out of the await and ends the loop.
-                    Task readTask = logChannel.Reader.ReadAsync(cancellationToken).AsTask();
+                    Task readTask = logChannel.Reader.WaitToReadAsync(cancellationToken).AsTask();
 
                     Task completedTask = await Task.WhenAny(readTask, delayTask);
 
-                    // A read that finishes after the delay won is not lost: its task stays pending
-                    // and the next pass starts a new ReadAsync, so that entry is consumed by the
-                    // abandoned task and dropped.
-                    if (completedTask == readTask && readTask.IsCompletedSuccessfully)
+                    // A wait that finishes after the delay won takes nothing from the channel, so
+                    // the entry stays queued and is read on this or the next pass.
+                    if (completedTask == readTask && readTask.IsCompletedSuccessfully && logChannel.Reader.TryRead(out LogEntry entry))
                     {
-                        LogEntry entry = await (Task<LogEntry>)readTask;
                         // Serialize on background thread (off producers' hot path)
                         string logText = GetLogEntryText(entry.Tag, entry.Message, entry.MemberName, entry.SourceFilePath, entry.SourceLineNumber, entry.Timestamp);
                         buffer.Add(logText);
