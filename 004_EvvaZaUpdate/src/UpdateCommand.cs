@@ -6,6 +6,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Security.Principal;
 using System.Threading;
 using System.Threading.Tasks;
 using EvvaZa.Core;
@@ -1003,13 +1004,27 @@ public static class UpdateCommand
             FileName = "sudo",
             UseShellExecute = false
         };
-        // The tool is relaunched as "sudo dotnet <path> <args>". The arguments are passed as a
-        // list, so spaces inside them survive without quoting.
-        startInfo.ArgumentList.Add("dotnet");
-        startInfo.ArgumentList.Add(currentApplicationExecutablePath);
-        foreach (var arg in args)
+        // The tool is relaunched as "sudo <path> <args>", or elevated through the shell on
+        // Windows. The arguments are passed as a list, so spaces inside them survive without
+        // quoting.
+        if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
         {
-            startInfo.ArgumentList.Add(arg);
+            startInfo = new ProcessStartInfo
+            {
+                FileName = currentApplicationExecutablePath,
+                WorkingDirectory = installationFolder,
+                UseShellExecute = true,
+                Verb = "runas"
+            };
+            CommandLineArgumentHelper.AddArguments(startInfo, args);
+        }
+        else
+        {
+            startInfo.ArgumentList.Add(currentApplicationExecutablePath);
+            foreach (var arg in args)
+            {
+                startInfo.ArgumentList.Add(arg);
+            }
         }
 
         try
@@ -1036,6 +1051,12 @@ public static class UpdateCommand
     /// <returns>True if the application has the necessary administrator or root privileges; otherwise, false.</returns>
     private static bool CheckForAdminOrRootRights()
     {
+        if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
+        {
+            using var identity = WindowsIdentity.GetCurrent();
+            return new WindowsPrincipal(identity).IsInRole(WindowsBuiltInRole.Administrator);
+        }
+
         return IsRunningAsRoot();
     }
 }
