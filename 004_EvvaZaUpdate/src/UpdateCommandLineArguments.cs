@@ -136,7 +136,7 @@ internal sealed class UpdateCommandLineArguments
             if (knownOptionPrefix != null)
             {
                 normalizedArgs.Add(knownOptionPrefix);
-                currentArgument = currentArgument[knownOptionPrefix.Length..];
+                currentArgument = currentArgument[knownOptionPrefix.Length..].TrimStart();
                 continue;
             }
 
