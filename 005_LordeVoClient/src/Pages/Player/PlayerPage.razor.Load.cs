@@ -16,15 +16,18 @@ public partial class PlayerPage
     private async Task LoadPlayerSettingsAsync()
     {
         _playerSettings = await _playerApiClient!.GetPlayerSettingsAsync();
-        // Resets the visibility list to one slot from the settings, defaulting to hidden when
-        // settings are missing.
-        _canPlayVideo = [_playerSettings?.IsShowPlayer ?? false];
+        // Resets the visibility list to one slot per forwarder (at least one) from the settings,
+        // defaulting to hidden when settings are missing.
+        _canPlayVideo = [.. Enumerable.Repeat(_playerSettings?.IsShowPlayer ?? false, Math.Max(1, _rtspForwarders?.Count() ?? 0))];
         _beforePlayButtonText = _playerSettings?.BeforeNextPlayButtonText ?? "Play";
     }
 
     private async Task LoadRtspForwardersAsync()
     {
         _rtspForwarders = await _playerApiClient!.GetRTSPForwardersAsync();
+        // New forwarders get a slot at the settings' default; existing slots keep their state.
+        while (_canPlayVideo.Count < (_rtspForwarders?.Count ?? 0))
+            _canPlayVideo.Add(_playerSettings?.IsShowPlayer ?? false);
     }
 
     private async Task LoadFilesAsync()

@@ -20,7 +20,7 @@ public partial class PlayerPage : ComponentBase
 
     /// <summary>
     /// One visibility flag per player slot, indexed by forwarder index; LoadPlayerSettingsAsync
-    /// resets it to a single entry.
+    /// resets it to one entry per forwarder (at least one).
     /// </summary>
     private List<bool> _canPlayVideo = [];
     private PlayerSettings? _playerSettings;
