@@ -136,6 +136,7 @@ public partial class PlayerPage : ComponentBase
             }
             finally
             {
+                _isBusy = false;
             }
         }
     }
