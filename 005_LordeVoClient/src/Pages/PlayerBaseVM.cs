@@ -1697,7 +1697,23 @@ public abstract class PlayerBaseVM : ComponentBase, IAsyncDisposable
             return;
         }
 
-        var detail = await Api.GetStorageAsync(storage.Id);
+        var detailTask = Api.GetStorageAsync(storage.Id);
+        try
+        {
+            await detailTask;
+        }
+        catch (Exception ex)
+        {
+            if (await TryHandleUnauthorizedAsync(ex))
+            {
+                return;
+            }
+
+            Snackbar.Add(ex.Message, Severity.Error);
+            return;
+        }
+
+        var detail = await detailTask;
         if (detail is null)
         {
             Snackbar.Add(S("Player_StorageMissing"), Severity.Error);
@@ -1822,8 +1838,21 @@ public abstract class PlayerBaseVM : ComponentBase, IAsyncDisposable
         }
 
         Snackbar.Add(SF("Player_ImportSummary", resultDto.AddedStorages, resultDto.SkippedStorages), Severity.Success);
-        await FetchSummaryAndStoragesAsync();
-        await LoadRecordingsAsync(CurrentPage);
+        try
+        {
+            await FetchSummaryAndStoragesAsync();
+            await LoadRecordingsAsync(CurrentPage);
+        }
+        catch (Exception ex)
+        {
+            if (await TryHandleUnauthorizedAsync(ex))
+            {
+                return;
+            }
+
+            _error = ex.Message;
+            StateHasChanged();
+        }
     }
 
     protected async Task ConnectCloudStorageAsync(string provider, string displayName)
