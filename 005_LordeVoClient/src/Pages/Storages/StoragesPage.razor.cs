@@ -90,6 +90,7 @@ public partial class StoragesPage : ComponentBase
                             // passed as dynamic to reach the exchange overload.
                             await _playerApiClient.OAuth2ExchangeAsync((dynamic)manualResult.Data);
                             _snackbar!.Add(commonLanguage.SaveSuccessMessage, Severity.Info);
+                            await LoadDataStoragesAsync();
                         }
                     }
                     break;
