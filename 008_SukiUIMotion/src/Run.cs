@@ -125,6 +125,16 @@ internal sealed class Run
             }
 
             // 1. Claim: interrupt any other Run that owns or waits on one of these tracks.
+            //    A Run parked on one of them loses its place too, so the newest claim wins. Parked
+            //    Runs go first, so interrupting an owner resumes none of them.
+            foreach (var segment in segments)
+            {
+                if (!segment.Consumed && segment.Track?.Waiting is { } parked && !ReferenceEquals(parked, this))
+                {
+                    parked.Interrupt();
+                }
+            }
+
             foreach (var segment in segments)
             {
                 if (segment.Consumed) continue;
@@ -133,12 +143,6 @@ internal sealed class Run
                 if (track.Active is { Run: { } previous } && !ReferenceEquals(previous, this))
                 {
                     previous.Interrupt();
-                }
-
-                // A Run parked on this track loses its place too, so the newest claim wins.
-                if (track.Waiting is { } parked && !ReferenceEquals(parked, this))
-                {
-                    parked.Interrupt();
                 }
             }
 
@@ -316,7 +320,7 @@ internal sealed class Run
 
             // Handing over ends this Run. It is interrupted, its completion resolves to false and
             // its later steps never play.
-            Interrupt();
+            Interrupt(handed);
             // Each waiter resumes in this same frame and skips posing the handed tracks.
             foreach (var (waiter, _) in notify) waiter.Resume(now, handed);
             return;
@@ -339,7 +343,12 @@ internal sealed class Run
     /// <summary>
     /// Stop now, at wherever the pieces are. The completion resolves to <c>false</c>.
     /// </summary>
-    public void Interrupt()
+    public void Interrupt() => Interrupt(null);
+
+    /// <summary>
+    /// handedOff is passed on to the waiters resumed here, as OnFrame passes it to its own.
+    /// </summary>
+    private void Interrupt(HashSet<Track>? handedOff)
     {
         // Repeated calls, and calls after completion, do nothing.
         if (!IsAlive) return;
@@ -348,10 +357,18 @@ internal sealed class Run
         _subscription?.Dispose();
         _subscription = null;
 
+        List<Run>? released = null;
         if (_current != null)
         {
             foreach (var segment in _current)
             {
+                // A waiter behind an unfinished MustFinish segment is resumed once the track is given up.
+                if (segment.MustFinish && !segment.Done && segment.Track is { Waiting: { } waiting }
+                    && !ReferenceEquals(waiting, this))
+                {
+                    (released ??= new List<Run>()).Add(waiting);
+                }
+
                 // OnInterrupted comes before Release, so a cascade can still complete its items
                 // while they hold their tracks.
                 segment.OnInterrupted();
@@ -363,6 +380,11 @@ internal sealed class Run
         _pending = null;
         ClearWaiting();
         _completion.TrySetResult(false);
+
+        if (released != null)
+        {
+            foreach (var waiter in released) waiter.Resume(SukiTicker.Now, handedOff);
+        }
     }
 
     private void Finish()
@@ -432,6 +454,9 @@ internal sealed class Run
             if (track.Active == null) segment.PoseFrom();
             else if (!ReferenceEquals(track.Active.Run, this)) seed = (double[])track.Velocity.Clone();
 
+            // A Run parked on the track goes first, as in StartStep, so the owner's interrupt does
+            // not resume it onto the track taken here.
+            if (track.Waiting is { } parked && !ReferenceEquals(parked, this)) parked.Interrupt();
             if (track.Active is { Run: { } previous } && !ReferenceEquals(previous, this))
             {
                 previous.Interrupt();
@@ -453,12 +478,17 @@ internal sealed class Run
     /// </summary>
     internal static void StopAll(Visual target)
     {
+        // Parked Runs go first, so interrupting an owner resumes none of them.
+        foreach (var track in Track.On(target))
+        {
+            track.Waiting?.Interrupt();
+        }
+
         // A set, so a Run that holds several of these tracks is interrupted once.
         var runs = new HashSet<Run>();
         foreach (var track in Track.On(target))
         {
             if (track.Active is { Run: { } run }) runs.Add(run);
-            if (track.Waiting is { } parked) runs.Add(parked);
         }
 
         foreach (var run in runs)
