@@ -17,7 +17,7 @@ namespace ValneRa.Converters
                 return string.Empty;
 
             // Parsing uses the binding culture, so the decimal separator follows the UI language.
-            if (double.TryParse(value.ToString(), NumberStyles.Any, culture, out double number))
+            if (double.TryParse(System.Convert.ToString(value, culture), NumberStyles.Any, culture, out double number))
             {
                 // Add "+" for positive numbers
                 return number > 0 ? "+" + number.ToString(culture) : number.ToString(culture);
@@ -33,7 +33,7 @@ namespace ValneRa.Converters
 
             // An empty field writes back 0 rather than leaving the old value.
             if (string.IsNullOrEmpty(str))
-                return 0;
+                return 0.0;
 
             if (double.TryParse(str, NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, culture, out double result))
                 return result;
