@@ -293,9 +293,12 @@ public class DahuaRtmpService : IDahuaRtmpService
             baseUrl,
             $"/cgi-bin/configManager.cgi?action=getConfig&name={rtmpNode}");
 
-        var nodeEnabled = ExtractBool(resp, $"table\\.{Regex.Escape(rtmpNode)}\\.Enable=(true|false)");
-        var mainEnabled = ExtractBool(resp, $"table\\.{Regex.Escape(rtmpNode)}\\.Main\\[0\\]\\.Enable=(true|false)");
-        var urlRaw = ExtractValue(resp, $"table\\.{Regex.Escape(rtmpNode)}\\.Main\\[0\\]\\.Url=(.+)");
+        var nodeKey = rtmpNode == "VideoPush" ? "table\\.VideoPush\\[0\\]" : $"table\\.{Regex.Escape(rtmpNode)}";
+        var nodeEnabled = ExtractBool(resp, $"{nodeKey}\\.Enable=(true|false)");
+        var mainEnabled = rtmpNode != "RTMP_NVR" || ExtractBool(resp, $"table\\.{Regex.Escape(rtmpNode)}\\.Main\\[0\\]\\.Enable=(true|false)");
+        var urlRaw = ExtractValue(resp, rtmpNode == "RTMP_NVR"
+            ? $"table\\.{Regex.Escape(rtmpNode)}\\.Main\\[0\\]\\.Url=(.+)"
+            : $"{nodeKey}\\.Url=(.+)");
 
         var enabled = nodeEnabled && mainEnabled;
 
