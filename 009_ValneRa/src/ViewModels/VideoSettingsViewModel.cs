@@ -489,6 +489,7 @@ namespace ValneRa.ViewModels
         {
             if (Original == null) return;
 
+            SelectedProfile = CustomProfile;
             SelectedEncoding = Original.SelectedEncoding;
             SelectedProfile = AvailableProfiles.FirstOrDefault(profile => profile.Kind == Original.SelectedProfileKind) ?? CustomProfile;
             if (SelectedProfile.Kind == VideoProfileKind.Custom)
