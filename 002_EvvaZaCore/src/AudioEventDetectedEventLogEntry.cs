@@ -26,9 +26,8 @@ public class AudioEventDetectedEventLogEntry : AEventLogEntry
         get { return Properties.Resources.AudioEventDetectedEventLogEntry_EventName; }
     }
 
-    /// <summary>
-    /// The recording event parameter is accepted but not stored.
-    /// </summary>
+    public AudioDetectionRecordingEvent? RecordingEvent { get; }
+
     [JsonConstructor]
     public AudioEventDetectedEventLogEntry(
         DateTime createDate, string[] eventData, Guid[]? identifiers = null,
@@ -37,6 +36,7 @@ public class AudioEventDetectedEventLogEntry : AEventLogEntry
         CreateDate = createDate;
         EventData = eventData;
         Identifiers = identifiers;
+        RecordingEvent = recordingEvent;
 
         LogEventCreated();
     }
