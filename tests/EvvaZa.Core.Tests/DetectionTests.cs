@@ -178,5 +178,25 @@ public class DetectionTests
         error = await Assert.ThrowsAnyAsync<Exception>(() => manager.StartAudioDetectionAsync(device));
         Assert.Equal("Failed to load TensorFlow model", error.Message);
         Assert.False(manager.IsMonitoringDevice(device.Identifier.ToString()));
+
+        // A failed start leaves the extractor stopped, so a second start tries again.
+        var extractor = new FFmpegAudioExtractor(device, service);
+        await Assert.ThrowsAnyAsync<Exception>(() => extractor.StartExtractionAsync());
+        error = await Assert.ThrowsAnyAsync<Exception>(() => extractor.StartExtractionAsync());
+        Assert.Equal("Failed to load TensorFlow model", error.Message);
+    }
+
+    [Fact]
+    public void SecurityRelevantClassesComeFromTheModelLabels()
+    {
+        WriteYamnetFiles(AudioDetectionModelRegistry.GetDefaultModel());
+        Assert.Equal(["Glass, shatter"], AudioDetectionModelRegistry.GetSecurityRelevantClasses());
+    }
+
+    [Fact]
+    public void StoredAudioCategoriesReplaceTheDefaults()
+    {
+        var stored = GeneralSerializer.Instance.Serialize(new AudioDetectionSettings { EnabledCategories = ["glass_break"] });
+        Assert.Equal(["glass_break"], GeneralSerializer.Instance.Deserialize<AudioDetectionSettings>(stored).EnabledCategories);
     }
 }
