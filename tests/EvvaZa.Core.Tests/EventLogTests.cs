@@ -31,4 +31,27 @@ public class EventLogTests
         Assert.DoesNotContain(eventLog.EventLogEntries, e => e.EventData[0] == "expired");
         ini.MaxEventLogEntries = 1000;
     }
+
+    [Fact]
+    public void BulkEntriesAreTakenWhenPostedAndRecordingEventsSurviveAReload()
+    {
+        CoreFixture.InitializeCore();
+        var ini = GlobalShelf.GetFromShelf<IIniConfiguration>();
+        var eventLog = GlobalShelf.GetFromShelf<IEventLogService>();
+        eventLog.ClearEventLog();
+
+        // The caller reuses its list right after the call; the posted work still adds what was passed.
+        var batch = new List<IEventLogEntry>
+        {
+            new ObjectDetectedEventLogEntry(DateTime.Now, new[] { "camera", "area", "person" }, null,
+                new ObjectDetectionRecordingEvent { EventType = "Object", Description = "person seen at the door" })
+        };
+        eventLog.AddLogEntriesInBulk(batch);
+        batch.Clear();
+        CoreFixture.RunDispatcherJobs();
+        Assert.Single(eventLog.EventLogEntries);
+
+        var reloaded = Assert.Single(new EventLogService(ini).EventLogEntries);
+        Assert.Contains("person seen at the door", GeneralSerializer.Instance.Serialize(reloaded));
+    }
 }
