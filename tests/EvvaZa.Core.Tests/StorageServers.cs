@@ -181,8 +181,9 @@ public sealed class StorageServer : IDisposable
     /// <summary>
     /// moto's S3 in server mode (pip moto[server], which .ci/run installs) with its IAM check on, so each request's
     /// signature is checked: one user allowed s3:*, whose key pair the launcher writes to Folder/key, and the bucket.
+    /// moto's check refuses a signed listing whose prefix holds a "/", so a test listing a folder turns the check off.
     /// </summary>
-    public static StorageServer StartS3(string bucket)
+    public static StorageServer StartS3(string bucket, bool checkSignatures = true)
     {
         var (folder, data) = CreateFolders("moto");
         int port = FreePort();
@@ -190,7 +191,7 @@ public sealed class StorageServer : IDisposable
             import json, sys, threading, boto3
             from moto import mock_aws, settings
             from moto.server import ThreadedMotoServer
-            port, bucket, key_file = int(sys.argv[1]), sys.argv[2], sys.argv[3]
+            port, bucket, key_file, check = int(sys.argv[1]), sys.argv[2], sys.argv[3], sys.argv[4] == "1"
             with mock_aws():
                 iam = boto3.client("iam", region_name="us-east-1")
                 iam.create_user(UserName="recorder")
@@ -200,12 +201,13 @@ public sealed class StorageServer : IDisposable
                 boto3.client("s3", region_name="us-east-1").create_bucket(Bucket=bucket)
                 with open(key_file, "w") as f:
                     f.write(key["AccessKeyId"] + "\n" + key["SecretAccessKey"] + "\n")
-                settings.INITIAL_NO_AUTH_ACTION_COUNT = 0  # from here on every request is signed and checked
+                if check:
+                    settings.INITIAL_NO_AUTH_ACTION_COUNT = 0  # from here on every request is signed and checked
                 ThreadedMotoServer(ip_address="127.0.0.1", port=port, verbose=False).start()
                 threading.Event().wait()
 
             """);
-        return new StorageServer(folder, data, port, "python3", $"\"{folder}/moto_s3.py\" {port} {bucket} \"{folder}/key\"");
+        return new StorageServer(folder, data, port, "python3", $"\"{folder}/moto_s3.py\" {port} {bucket} \"{folder}/key\" {(checkSignatures ? 1 : 0)}");
     }
 
     public void Dispose()
