@@ -293,6 +293,78 @@ public class StorageTests : IDisposable
     }
 
     [Fact]
+    public void FtpListingKeepsTheSubfolderOfAFile()
+    {
+        using var server = StorageServer.StartFtp();
+        Directory.CreateDirectory(Path.Combine(server.DataFolder, "cam1"));
+        File.WriteAllBytes(Path.Combine(server.DataFolder, "cam1", "2024-01-02_03-04-05.ts"), new byte[10]);
+        var handler = new StorageHandlerFTP
+        {
+            Host = "127.0.0.1",
+            Port = server.Port,
+            User = StorageServer.User,
+            Password = new SecretString(StorageServer.Password),
+            RemotePath = server.DataFolder,
+        };
+
+        Assert.Equal(new[] { "cam1/2024-01-02_03-04-05.ts" }, handler.ListFilesAsync(30).Result.Data.ToBlockingEnumerable().ToArray());
+    }
+
+    [Fact]
+    public void WebDavUsedStorageCountsAFolderWithASpaceOnce()
+    {
+        using var server = StorageServer.StartWebDav();
+        Directory.CreateDirectory(Path.Combine(server.DataFolder, "my recordings"));
+        File.WriteAllBytes(Path.Combine(server.DataFolder, "my recordings", "2024-01-02_03-04-05.ts"), new byte[1000]);
+        var handler = new StorageHandlerWebDAV
+        {
+            Url = $"http://127.0.0.1:{server.Port}/dav/",
+            Username = StorageServer.User,
+            Password = new SecretString(StorageServer.Password),
+            RemotePath = "my recordings",
+        };
+
+        Assert.Equal(1000, handler.GetUsedStorageAsync(30).Result.Data.Value);
+    }
+
+    /// <summary>The Backblaze handler's client on moto instead of B2.</summary>
+    private sealed class BackblazeOnMoto : StorageHandlerBackblaze
+    {
+        public string ServiceUrl { get; init; } = "";
+
+        protected override Task<Amazon.S3.IAmazonS3> GetClientAsync(int timeoutSeconds) => Task.FromResult<Amazon.S3.IAmazonS3>(new Amazon.S3.AmazonS3Client(KeyId, ApplicationKey,
+            new Amazon.S3.AmazonS3Config { ServiceURL = ServiceUrl, ForcePathStyle = true, RequestChecksumCalculation = Amazon.Runtime.RequestChecksumCalculation.WHEN_REQUIRED }));
+    }
+
+    [Fact]
+    public void S3AndBackblazeRetentionLeaveASiblingFolderAlone()
+    {
+        using var server = StorageServer.StartS3("recordings", checkSignatures: false);
+        string[] key = File.ReadAllLines(Path.Combine(server.Folder, "key"));
+        string source = Path.Combine(NewFolder(), "a.ts");
+        File.WriteAllBytes(source, new byte[10]);
+        string old = DateTime.Now.AddDays(-3).ToString("yyyy-MM-dd_HH-mm-ss") + ".ts";
+        StorageHandlerS3Compatible S3(string folder) => new()
+        {
+            ServiceUrl = $"http://127.0.0.1:{server.Port}",
+            AccessKeyId = key[0],
+            SecretAccessKey = new SecretString(key[1]),
+            BucketName = "recordings",
+            FolderPath = folder,
+        };
+        var sibling = S3("cam10");
+        Assert.True(sibling.StoreFileAsync(source, old, 30).Result.Data);
+
+        S3("cam1").CleanupOldFilesAsync(DateTime.Now.AddDays(-2), 30).Wait();
+        S3("cam1").CleanupOldFilesAsync(new Bytes(1_000_000), 30).Wait();
+        var backblaze = new BackblazeOnMoto { ServiceUrl = $"http://127.0.0.1:{server.Port}", KeyId = key[0], ApplicationKey = key[1], BucketName = "recordings", FolderPath = "cam1" };
+        backblaze.CleanupOldFilesAsync(DateTime.Now.AddDays(-2), 30).Wait();
+        backblaze.CleanupOldFilesAsync(new Bytes(1_000_000), 30).Wait();
+
+        Assert.Equal(new[] { old }, sibling.ListFilesAsync(30).Result.Data.ToBlockingEnumerable().ToArray());
+    }
+
+    [Fact]
     public void TargetFilesAreListedBackAsStoredFiles()
     {
         string targetFolder = NewFolder();
@@ -344,6 +416,19 @@ public class StorageTests : IDisposable
         Assert.Equal(DateTime.Now.AddHours(-1).ToString("yyyy-MM-dd_HH"), Path.GetFileName(Directory.GetFiles(maxSizeFolder)[0])[..13]);
         Assert.NotNull(keepTimeConfiguration);
         Assert.NotNull(maxSizeConfiguration);
+    }
+
+    [Fact]
+    public void FilesystemTargetAtTheDriveRootStoresBelowIt()
+    {
+        string folder = NewFolder();
+        string source = Path.Combine(NewFolder(), "a.ts");
+        File.WriteAllBytes(source, new byte[10]);
+        string root = Path.GetPathRoot(folder)!;
+        var handler = new StorageHandlerFilesystemPath { BasePath = root };
+
+        Assert.True(handler.StoreFileAsync(source, Path.Combine(Path.GetRelativePath(root, folder), "a.ts"), 30).Result.Data);
+        Assert.True(File.Exists(Path.Combine(folder, "a.ts")));
     }
 
     [Fact]
