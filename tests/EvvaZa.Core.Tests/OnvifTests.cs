@@ -134,4 +134,22 @@ public class OnvifTests : IDisposable
         Assert.Equal(NightMode.On, after.Data);
         Assert.Equal("ON", _device.State.IrCutFilter);
     }
+
+    [Fact]
+    public async Task NightModeTriesTheNextWrapperWhenOneThrowsWhileListingProfiles()
+    {
+        // SharpOnvif comes first in the default order; its profile listing throws here.
+        var service = new OnvifService(sharpOnvifWrapper: new ProfilesThrowingWrapper());
+        var device = new Device { DiscoveredDevice = Discovered(_device), DeviceCredentials = Login() };
+
+        var mode = await service.GetNightModeAsync(device);
+
+        Assert.Equal(NightMode.Auto, mode.Data);
+    }
+
+    private sealed class ProfilesThrowingWrapper : SharpOnvifWrapper, IOnvifLibraryWrapper
+    {
+        public new Task<FailableReturn<IEnumerable<OnvifProfile>>> GetProfilesAsync(IDiscoveredDevice device, IDeviceCredentials credentials, Seconds timeoutInSeconds) =>
+            Task.FromException<FailableReturn<IEnumerable<OnvifProfile>>>(new InvalidOperationException("profiles failed"));
+    }
 }
