@@ -131,6 +131,31 @@ public class PtzTests : IClassFixture<RtspSourceFixture>, IDisposable
     }
 
     [Fact]
+    public async Task ZoomSupportIsCheckedAgainAfterACameraThatCouldNotBeReached()
+    {
+        // Nothing answers on 127.0.0.2, so the first check fails.
+        var camera = Camera("127.0.0.2");
+        using var controller = GlobalShelf.GetFromShelf<IPtzControllerFactory>().Create(camera);
+        await controller.LoadZoomSupportAsync();
+        Assert.False(controller.ZoomIsSupported);
+
+        camera.DiscoveredDevice = OnvifTests.Discovered(_device);
+        await controller.LoadZoomSupportAsync();
+        Assert.True(controller.ZoomIsSupported);
+    }
+
+    [Fact]
+    public async Task SetPresetReturnsTheNewPresetsTokenWhenItsNameIsAnotherPresetsToken()
+    {
+        using var controller = GlobalShelf.GetFromShelf<IPtzControllerFactory>().Create(Camera());
+        var first = await controller.SetPreset("door");
+
+        var second = await controller.SetPreset(first!);
+
+        Assert.Equal(Assert.Single(_device.State.Presets, p => p.Name == first).Token, second);
+    }
+
+    [Fact]
     public async Task VisualCapabilityTestFindsNoMovementInAPictureThatPtzDoesNotChange()
     {
         // The source's picture moves only in its counter and gradient strip, outside the centre
