@@ -54,7 +54,17 @@ public partial class OnvifService : IOnvifService, INetworkProtocolDiscoveryServ
                 continue;
             }
 
-            var profiles = await wrapper.GetProfilesAsync(device.DiscoveredDevice!, device.DeviceCredentials!, budget.GetRemainingSeconds());
+            FailableReturn<IEnumerable<OnvifProfile>> profiles;
+            try
+            {
+                profiles = await wrapper.GetProfilesAsync(device.DiscoveredDevice!, device.DeviceCredentials!, budget.GetRemainingSeconds());
+            }
+            catch (Exception ex)
+            {
+                // A wrapper that throws is passed over like one that lists no profile.
+                exceptions.Add(ex);
+                continue;
+            }
             exceptions.AddRange(profiles.Exceptions);
             var list = profiles.Data?.ToList() ?? [];
             var profile = list.FirstOrDefault(p => p.HasPtzConfiguration) ?? list.FirstOrDefault();
