@@ -147,6 +147,18 @@ public class OnvifTests : IDisposable
         Assert.Equal(NightMode.Auto, mode.Data);
     }
 
+    [Fact]
+    public async Task PtzMoveTriesTheNextWrapperWhenOneThrowsWhileListingProfiles()
+    {
+        var service = new OnvifService(sharpOnvifWrapper: new ProfilesThrowingWrapper());
+        var device = new Device { DiscoveredDevice = Discovered(_device), DeviceCredentials = Login(), PtzSettings = new PtzDeviceSettings() };
+
+        var moved = await service.AbsoluteMove(device, 0.5f, -0.25f, 0.5f);
+
+        Assert.True(moved.Data);
+        Assert.Equal((0.5f, -0.25f), (_device.State.Pan, _device.State.Tilt));
+    }
+
     private sealed class ProfilesThrowingWrapper : SharpOnvifWrapper, IOnvifLibraryWrapper
     {
         public new Task<FailableReturn<IEnumerable<OnvifProfile>>> GetProfilesAsync(IDiscoveredDevice device, IDeviceCredentials credentials, Seconds timeoutInSeconds) =>
