@@ -53,6 +53,22 @@ public class ConfigurationTests
     }
 
     [Fact]
+    public void SavedPtzPresetKeepsItsPositionAfterReload()
+    {
+        var runtime = StartWithEmptyConfiguration();
+        var device = GlobalShelf.GetFromShelf<IDeviceFactory>().Create();
+        device.PtzSettings = new PtzDeviceSettings();
+        device.PtzSettings.Presets.Add(new PtzPresetInfo { Token = "1", PTZPosition = new Onvif.Core.Client.Common.PTZVector { PanTilt = new Onvif.Core.Client.Common.Vector2D { x = 0.25f, y = -0.5f } } });
+        runtime.Configuration.NodeHierarchy.Add(device);
+        runtime.SavePersistenceObjectStateImmediately();
+
+        runtime.ClearStatesAndLoadConfiguration(CoreHelper.DefaultConfigurationFilePath);
+
+        var preset = Assert.Single(((IDevice)runtime.Configuration.NodeHierarchy.Single()).PtzSettings.Presets);
+        Assert.Equal(0.25f, preset.PTZPosition?.PanTilt?.x);
+    }
+
+    [Fact]
     public void EncryptedConfigurationNeedsItsPassword()
     {
         var runtime = StartWithEmptyConfiguration();
