@@ -26,4 +26,40 @@ public class ConfigurationBackupTests
         Assert.Equal(File.ReadAllText(configurationPath), service.ReadValidatedBackup(configurationPath, valid.FileName).Content);
         Assert.Throws<FileNotFoundException>(() => service.ReadValidatedBackup(configurationPath, "../" + Path.GetFileName(configurationPath)));
     }
+
+    [Fact]
+    public void CleanupKeepsAnHourlyBackupForTheHourThatBeganMoreThanAnHourAgo()
+    {
+        var directory = Path.Combine(CoreFixture.DataDirectory, "backup-hours-" + Guid.NewGuid().ToString("N"));
+        var backups = Path.Combine(directory, "Backups");
+        Directory.CreateDirectory(backups);
+        var oneHourAgo = DateTime.Now.AddMinutes(-60);
+        var startOfThatHour = oneHourAgo.Date.AddHours(oneHourAgo.Hour);
+        var hourly = Path.Combine(backups, "settings." + startOfThatHour.ToString("yyyy-MM-dd_HH-mm-ss") + ".json");
+        File.WriteAllText(hourly, "{}");
+
+        new BackupStrategy(directory).SaveBackup("{}", "settings.json");
+
+        Assert.True(File.Exists(hourly));
+    }
+
+    [Fact]
+    public void CleanupLeavesTheBackupsOfAnotherConfigurationAlone()
+    {
+        var directory = Path.Combine(CoreFixture.DataDirectory, "backup-other-" + Guid.NewGuid().ToString("N"));
+        var backups = Path.Combine(directory, "Backups");
+        Directory.CreateDirectory(backups);
+        var other = Path.Combine(backups, "settings.old.2001-01-01_00-00-00.json");
+        foreach (var day in new[] { 1, 2 })
+        {
+            var path = Path.Combine(backups, $"settings.old.2001-01-0{day}_00-00-00.json");
+            File.WriteAllText(path, "{}");
+            File.SetCreationTime(path, new DateTime(2001, 1, day));
+            File.SetLastWriteTime(path, new DateTime(2001, 1, day));
+        }
+
+        new BackupStrategy(directory).SaveBackup("{}", "settings.json");
+
+        Assert.True(File.Exists(other));
+    }
 }
