@@ -555,12 +555,16 @@ namespace EvvaZa.Core
             LastSuccessfulContactUtc = null;
 
             Logging.Debug($"{GetType().Name} constructor completed - Created device with ID: {Identifier}, IsExpanded: {IsExpanded}");
+            OnDeserializedMethod(default);
         }
+
+        private ObservableCollection<IRecordingConfiguration>? _observedRecordingConfigurations;
 
         /// <summary>
         /// Deserializers may put a plain collection in place of the concurrent one created by the
         /// constructor. The swap must happen before the handlers are attached, because handlers
-        /// added to the old instance would be lost with it.
+        /// added to the old instance would be lost with it. Runs from the constructor too, and
+        /// attaches only once per collection instance.
         /// </summary>
         [OnDeserialized]
         private void OnDeserializedMethod(StreamingContext context)
@@ -569,13 +573,15 @@ namespace EvvaZa.Core
 
             // Ensure collections created by JSON/XML deserializers are thread-safe.
             EnsureConcurrentRecordingConfigurations();
+            if (ReferenceEquals(_observedRecordingConfigurations, RecordingConfigurations))
+            {
+                return;
+            }
+            _observedRecordingConfigurations = RecordingConfigurations;
 
             // Attach CollectionChanged event handler to RecordingConfigurations collection
 
             RecordingConfigurations.CollectionChanged += (sender, e) => OnPropertyChanged(nameof(IHierarchyNode.HasAnySubHierarchyNodes));
-            // These handlers are attached only after deserialization. A Device built with the
-            // constructor raises no change notifications for these properties when its
-            // configurations change.
             RecordingConfigurations.CollectionChanged += (sender, e) => OnPropertyChanged(nameof(IHierarchyNode.IsSortableUnderCurrentParentUp));
             RecordingConfigurations.CollectionChanged += (sender, e) => OnPropertyChanged(nameof(IHierarchyNode.IsSortableUnderCurrentParentDown));
             Logging.Debug($"{GetType().Name}.OnDeserializedMethod completed - Attached collection change handlers, RecordingConfigurations count: {RecordingConfigurations.Count}");
