@@ -142,12 +142,14 @@ namespace EvvaZa.Core
             TargetStorages = new ConcurrentObservableCollection<ITargetStorage>();
             SpecificRecordingConfiguration = specificRecordingConfiguration;
             IsExpanded = true;
+            OnDeserializedMethod(default);
         }
 
+        private ObservableCollection<ITargetStorage>? _observedTargetStorages;
+
         /// <summary>
-        /// Json.NET honours OnDeserialized. The handlers are attached only here, not in the
-        /// constructor, so instances created by the factory do not raise these notifications on
-        /// collection changes.
+        /// Json.NET honours OnDeserialized. Runs from the constructor too, so instances created by
+        /// the factory raise these notifications; handlers are attached once per collection.
         /// </summary>
         [OnDeserialized]
         private void OnDeserializedMethod(StreamingContext context)
@@ -155,6 +157,11 @@ namespace EvvaZa.Core
             // Must run before subscribing, because it may replace the collection and handlers on
             // the old instance would be lost.
             EnsureConcurrentTargetStorages();
+            if (ReferenceEquals(_observedTargetStorages, TargetStorages))
+            {
+                return;
+            }
+            _observedTargetStorages = TargetStorages;
             TargetStorages.CollectionChanged += (sender, e) =>
             {
                 OnPropertyChanged(nameof(IHierarchyNode.HasAnySubHierarchyNodes));
