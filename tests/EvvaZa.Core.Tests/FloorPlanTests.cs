@@ -48,4 +48,38 @@ public class FloorPlanTests
         Assert.False(await service.UpdateFloorAsync(floor));
         Assert.True(await service.DeleteBuildingAsync(building.Identifier));
     }
+
+    [Fact]
+    public async Task ImageFromAStreamThatCannotSeekIsSaved()
+    {
+        var service = GlobalShelf.GetFromShelf<IFloorPlanService>();
+        var building = await service.CreateBuildingAsync("Warehouse");
+        var floor = await service.CreateFloorAsync(building.Identifier, "Ground floor");
+        var compressed = new MemoryStream();
+        await using (var gzip = new System.IO.Compression.GZipStream(compressed, System.IO.Compression.CompressionMode.Compress, leaveOpen: true))
+        {
+            gzip.Write(Png(40, 30, SKColors.White));
+        }
+        compressed.Position = 0;
+        // A decompressing stream can be read once but cannot seek or report its length.
+        await using var upload = new System.IO.Compression.GZipStream(compressed, System.IO.Compression.CompressionMode.Decompress);
+
+        var image = await service.SaveFloorPlanImageForFloorAsync(floor, upload, "plan.png");
+        Assert.Equal(Png(40, 30, SKColors.White), File.ReadAllBytes(image));
+        Assert.True(await service.DeleteBuildingAsync(building.Identifier));
+    }
+
+    [Fact]
+    public async Task FailedUploadUnderTheSameNameKeepsTheCurrentImage()
+    {
+        var service = GlobalShelf.GetFromShelf<IFloorPlanService>();
+        var building = await service.CreateBuildingAsync("Annex");
+        var floor = await service.CreateFloorAsync(building.Identifier, "Ground floor");
+        var image = await service.SaveFloorPlanImageForFloorAsync(floor, new MemoryStream(Png(40, 30, SKColors.White)), "plan.png");
+
+        await Assert.ThrowsAsync<FloorPlanException>(() => service.SaveFloorPlanImageForFloorAsync(floor, new MemoryStream(), "plan.png"));
+        Assert.Equal("plan.png", floor.FloorPlanImagePath);
+        Assert.Equal(Png(40, 30, SKColors.White), File.ReadAllBytes(image));
+        Assert.True(await service.DeleteBuildingAsync(building.Identifier));
+    }
 }
