@@ -19,4 +19,11 @@ public class LoggingTests
         Assert.DoesNotContain(secret.Value, line);
         Assert.Contains("<L>Info</L>", line);
     }
+
+    [Fact]
+    public void NullWarningIsLoggedWithoutThrowing()
+    {
+        CoreFixture.InitializeCore();
+        Logging.Warning(null!);
+    }
 }
