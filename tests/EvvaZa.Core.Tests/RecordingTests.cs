@@ -165,6 +165,42 @@ public class RecordingTests : IClassFixture<RtspSourceFixture>, IDisposable
     }
 
     [Fact]
+    public void AudioOnlyRecordingWithTheWavCodecWritesWavSegments()
+    {
+        var audio = new OnlyAudioRecordingConfiguration();
+        audio.RecordingSettings.Add(new RecordingSettingLengthPerSegment((Seconds)(long)1));
+        // "wav" is a stored codec name that AudioCodecTypeNamedContainer maps to WAV.
+        audio.RecordingSettings.Add(new RecordingSettingAudioCodec("wav"));
+        var device = AddDevice(_fixture.Source.Url, audio, out var recordingConfiguration);
+
+        using var instance = new AudioRecordingInstance(device, recordingConfiguration);
+        var files = WaitForFiles(instance.TempDirectoryPath, "*.wav", 2, TimeSpan.FromSeconds(25));
+        Assert.True(files.Length >= 2, $"segments: {files.Length}");
+        Assert.Equal("pcm_s16le", Probe(files[1], "stream=codec_name"));
+    }
+
+    [Fact]
+    public void WeekdayCheckboxesShowTheActiveWeekdays()
+    {
+        var setting = AllDay(DayOfWeek.Monday, DayOfWeek.Friday);
+
+        Assert.Equal(new[] { DayOfWeek.Monday, DayOfWeek.Friday }, setting.AllWeekdays.Where(day => day.IsSelected).Select(day => day.EmbeddedEnum));
+    }
+
+    [Fact]
+    public void ReadingTheSelectedFileNameModeRaisesNoChange()
+    {
+        // FixedName is offered only for photo configurations, so without a parent there is no
+        // matching option.
+        var setting = new RecordingSettingFileNameCustomization { NameMode = FileNameMode.FixedName };
+        var raised = new List<string?>();
+        setting.PropertyChanged += (_, e) => raised.Add(e.PropertyName);
+
+        _ = setting.SelectedNameModeOption;
+        Assert.Empty(raised);
+    }
+
+    [Fact]
     public void ConnectionTestAndDurationProbe()
     {
         var backend = GlobalShelf.GetFromShelf<IVideoBackendService>();
