@@ -74,8 +74,9 @@ namespace SharpOnvifCommon.Onvif
                     return true;
                 case "Tunnel":
                     if (reader.NamespaceUri != "http://www.onvif.org/ver10/schema") break;
-                    // Each nested Tunnel is parsed by a fresh Transport, so the recursion is
-                    // bounded only by the depth of the incoming XML.
+                    // Each nested Tunnel is parsed by a fresh Transport, so the recursion follows
+                    // the depth of the incoming XML; too deep a nesting throws before the stack runs out.
+                    global::System.Runtime.CompilerServices.RuntimeHelpers.EnsureSufficientExecutionStack();
                     this.tunnelField = reader.ReadElementObject(delegate { return new global::SharpOnvifCommon.Onvif.Transport(); });
                     return true;
                 default:
