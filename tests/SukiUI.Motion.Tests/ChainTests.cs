@@ -126,6 +126,39 @@ public class ChainTests
     }
 
     [AvaloniaFact]
+    public async Task A_run_parked_behind_MustFinish_resumes_when_the_owner_is_interrupted()
+    {
+        var border = Show(new Border());
+        var owner = Motion.Of(border)
+            .Animate(Visual.OpacityProperty).To(0.2).Over(TimeSpan.FromSeconds(2)).MustFinish()
+            .And().Animate(SukiMotion.ScaleProperty).To(1.5).Over(TimeSpan.FromSeconds(2)).MustFinish()
+            .PlayAsync();
+        var parked = Motion.Of(border).Animate(Visual.OpacityProperty).To(0.7).Over(Short).PlayAsync();
+
+        // The set takes only the scale track, but it ends the owner of the opacity track too.
+        Assert.True(await Within(Motion.Of(border).Set(SukiMotion.ScaleProperty).To(1.2).PlayAsync()));
+
+        Assert.False(await Within(owner));
+        Assert.True(await Within(parked));
+        Assert.Equal(0.7, border.Opacity);
+    }
+
+    [AvaloniaFact]
+    public async Task A_claim_on_a_parked_track_interrupts_the_parked_run()
+    {
+        var border = Show(new Border());
+        var owner = Motion.Of(border).Animate(Visual.OpacityProperty).To(0.2).Over(TimeSpan.FromSeconds(2)).MustFinish().PlayAsync();
+        var parked = Motion.Of(border).Animate(Visual.OpacityProperty).To(0.7).Over(Short).PlayAsync();
+
+        Assert.True(await Within(Motion.Of(border).Set(Visual.OpacityProperty).To(0.4).PlayAsync()));
+
+        Assert.False(await Within(owner));
+        Assert.False(await Within(parked));
+        await Task.Delay(Short * 2);
+        Assert.Equal(0.4, border.Opacity);
+    }
+
+    [AvaloniaFact]
     public async Task A_control_outside_any_window_lands_at_once()
     {
         var border = new Border();
