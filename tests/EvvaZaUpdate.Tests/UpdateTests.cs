@@ -118,6 +118,18 @@ public class UpdateTests : IDisposable
     }
 
     [Fact]
+    public void OptionAndPathInOneArgumentInstallThePackage()
+    {
+        var package = Zip("update.zip", ("version.txt", "new"u8.ToArray()));
+
+        var (exitCode, output) = RunUpdate(false, [], "--UpdateFilePath " + package);
+
+        Assert.Equal(0, exitCode);
+        Assert.Contains("Update process completed successfully.", output);
+        Assert.Equal("new", File.ReadAllText(Path.Combine(_install, "version.txt")));
+    }
+
+    [Fact]
     public void MissingPackageEndsInTheUpdatersError()
     {
         var (exitCode, output) = RunUpdate(false, [], "--UpdateFilePath", Path.Combine(_root, "missing.zip"));
