@@ -49,6 +49,17 @@ public sealed class StoragesPageTests : PageTestBase
     }
 
     [Fact]
+    public void EditingAStorageAfterTheSessionExpired_ShowsTheSignInPanel()
+    {
+        var cut = RenderPage<Storages>();
+        Server.On("GET", $"api/storages/{FakePlayerServer.StorageId}", (_, _) => System.Net.HttpStatusCode.Unauthorized);
+        Click(cut, "button.mud-icon-button", "");
+        Click(cut, ".mud-menu-item", "Edit");
+
+        cut.WaitForAssertion(() => Assert.NotNull(cut.Find("input[type=password]")));
+    }
+
+    [Fact]
     public void ImportingAConfigFile_SendsItsBytesAndPassword()
     {
         var file = new byte[] { 1, 2, 3, 250 };
