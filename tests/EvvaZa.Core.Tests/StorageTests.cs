@@ -492,4 +492,31 @@ public class StorageTests : IDisposable
             if (previous != null) { GlobalShelf.AddOrUpdateShelf<IPlatformHelper>(previous); } else { GlobalShelf.RemoveFromShelf<IPlatformHelper>(); }
         }
     }
+
+    [Fact]
+    public async Task TwoUnnamedStoragesDoNotShareCachedPlaybackFiles()
+    {
+        var contents = new List<string>();
+        foreach (var text in new[] { "first", "other" })
+        {
+            var folder = Path.Combine(CoreFixture.DataDirectory, "play-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "clip.mp4"), text);
+            var storage = new TargetStorage(new StorageHandlerFilesystemPath { BasePath = folder }) { IsEnabled = true };
+            contents.Add(File.ReadAllText((await storage.GetLocalPlaybackPathAsync("clip.mp4"))!));
+        }
+        Assert.Equal(new[] { "first", "other" }, contents);
+    }
+
+    [Fact]
+    public void UpsertWithoutCreationTimeKeepsTheStoredOneAndReportsNoChange()
+    {
+        var document = TargetStorageMetadataDocument.CreateEmpty();
+        var created = new DateTime(2024, 5, 1, 8, 0, 0, DateTimeKind.Utc);
+        var device = Guid.NewGuid();
+        var configuration = Guid.NewGuid();
+        document.Upsert(new TargetStorageMetadataEntry { DeviceIdentifier = device, RecordingConfigurationIdentifier = configuration, FileName = "a.mp4", SizeBytes = 10, CreatedAtUtc = created });
+        Assert.False(document.Upsert(new TargetStorageMetadataEntry { DeviceIdentifier = device, RecordingConfigurationIdentifier = configuration, FileName = "a.mp4", SizeBytes = 10 }));
+        Assert.Equal(created, document.Entries.Single().CreatedAtUtc);
+    }
 }
