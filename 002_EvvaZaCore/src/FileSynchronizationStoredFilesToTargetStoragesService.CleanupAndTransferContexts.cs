@@ -298,10 +298,10 @@ namespace EvvaZa.Core
             // effect without a restart.
             var maxConcurrentTransfersGlobal = SanitizeConcurrentTransferLimit(
                 iniConfig.MaxConcurrentTargetStorageTransfersGlobal,
-                23);
+                IniConfiguration.DefaultMaxConcurrentTargetStorageTransfersGlobal);
             var maxTransfersPerTarget = SanitizeConcurrentTransferLimit(
                 iniConfig.MaxConcurrentTargetStorageTransfersPerTargetStorage,
-                3);
+                IniConfiguration.DefaultMaxConcurrentTargetStorageTransfersPerTargetStorage);
 
             Logging.Debug($"Dispatching file transfers to {uniqueTargetStorages.Count} target storage(s) (global limit: {maxConcurrentTransfersGlobal}, per target: {maxTransfersPerTarget})");
             _globalTransferLimiter.UpdateLimit(maxConcurrentTransfersGlobal);

@@ -128,7 +128,7 @@ internal sealed partial class FileSynchronizationStoredFilesToTargetStoragesServ
     {
         if (GlobalShelf.TryGetFromShelf<IIniConfiguration>(out IIniConfiguration? configuration) && configuration != null)
             return configuration.TargetStorageTimeoutSeconds;
-        return 1800;
+        return IniConfiguration.DefaultTargetStorageTimeoutSeconds;
     }
 
     /// <summary>
@@ -139,7 +139,7 @@ internal sealed partial class FileSynchronizationStoredFilesToTargetStoragesServ
     {
         int configured = GetTargetStorageTimeoutSeconds();
         if (configured <= 0)
-            configured = 1800;
+            configured = IniConfiguration.DefaultTargetStorageTimeoutSeconds;
 
         return Math.Min(Math.Max(1, configured), UsedStorageTimeoutCapSeconds);
     }

@@ -53,7 +53,7 @@ internal sealed partial class FileSynchronizationStoredFilesToTargetStoragesServ
     /// Caps simultaneous remote transfers across all target storages; the per-target limiters apply
     /// on top of this cap.
     /// </summary>
-    private readonly SemaphoreLimiter _globalTransferLimiter = new(23); // Global safety cap on simultaneous remote transfers.
+    private readonly SemaphoreLimiter _globalTransferLimiter = new(IniConfiguration.DefaultMaxConcurrentTargetStorageTransfersGlobal); // Global safety cap on simultaneous remote transfers.
     private long _lastSuccessfulTransferAtUtcTicks = DateTime.UtcNow.Ticks;
     private static readonly TimeSpan UsedStorageCacheSuccessTtl = TimeSpan.FromSeconds(60);
     private static readonly TimeSpan UsedStorageCacheFailureTtl = TimeSpan.FromSeconds(30);

@@ -164,7 +164,7 @@ internal sealed partial class FileSynchronizationStoredFilesToTargetStoragesServ
 
 	private int GetConfiguredMaxTransfersPerTargetStorage() {
 		var cfg = GlobalShelf.GetFromShelf<IIniConfiguration>();
-		return SanitizeConcurrentTransferLimit(cfg.MaxConcurrentTargetStorageTransfersPerTargetStorage, 3);
+		return SanitizeConcurrentTransferLimit(cfg.MaxConcurrentTargetStorageTransfersPerTargetStorage, IniConfiguration.DefaultMaxConcurrentTargetStorageTransfersPerTargetStorage);
 	}
 
 	private static TimeSpan GetOnDemandStorageCleanupWaitTimeoutValue() {

@@ -172,7 +172,7 @@ namespace EvvaZa.Core
             // completion. A value of zero or less falls back to 512.
             var maxRecentTransfers = GlobalShelf.GetFromShelf<IIniConfiguration>().TransferQueueCompletedEntriesToShow;
             if (maxRecentTransfers <= 0)
-                maxRecentTransfers = 512; // --- fallback
+                maxRecentTransfers = IniConfiguration.DefaultTransferQueueCompletedEntriesToShow;
 
             // Trimming removes the oldest entries first. With concurrent adders, Count can briefly
             // go above the cap before both loops finish.
