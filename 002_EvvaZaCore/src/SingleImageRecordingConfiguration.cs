@@ -48,7 +48,7 @@ public class SingleImageRecordingConfiguration : ASpecificRecordingConfiguration
 
     [JsonIgnore]
     public Seconds SnapshotEveryXSecond =>
-        (Seconds)(long)(this.RecordingSettings.OfType<RecordingSettingOnlyEveryXSecond>().FirstOrDefault<RecordingSettingOnlyEveryXSecond>()?.IntervalInSeconds
+        (Seconds)(this.RecordingSettings.OfType<RecordingSettingOnlyEveryXSecond>().FirstOrDefault<RecordingSettingOnlyEveryXSecond>()?.IntervalInSeconds
             ?? SingleImageRecordingConfiguration.DefaultSnapshotIntervalSeconds);
 
     [JsonIgnore]

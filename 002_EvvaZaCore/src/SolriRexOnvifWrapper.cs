@@ -132,7 +132,7 @@ namespace EvvaZa.Core
 					Width = profile.Configurations?.VideoEncoder?.Resolution?.Width,
 					Height = profile.Configurations?.VideoEncoder?.Resolution?.Height,
 					FrameRateLimit = frameRateLimit > 0
-						? (int)Math.Round((double)frameRateLimit.Value)
+						? (int)Math.Round(frameRateLimit.Value)
 						: null,
 					HasPtzConfiguration = profile.Configurations?.PTZ != null
 				};

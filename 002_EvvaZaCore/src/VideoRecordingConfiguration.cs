@@ -46,7 +46,7 @@ public class VideoRecordingConfiguration : ASpecificRecordingConfiguration, IVid
 
     [JsonIgnore]
     public Seconds LengthPerSegment =>
-        this.RecordingSettings.OfType<RecordingSettingLengthPerSegment>().FirstOrDefault<RecordingSettingLengthPerSegment>()?.LengthPerSegment ?? (Seconds)(long)VideoRecordingConfiguration.DefaultSegmentLengthSeconds;
+        this.RecordingSettings.OfType<RecordingSettingLengthPerSegment>().FirstOrDefault<RecordingSettingLengthPerSegment>()?.LengthPerSegment ?? (Seconds)VideoRecordingConfiguration.DefaultSegmentLengthSeconds;
 
     [JsonIgnore]
     public int? FramesPerSecond =>
