@@ -23,7 +23,7 @@ public static class StorageEndpoints
             return all.Select((entry, index) =>
             {
                 var storageFiles = files.Where(file => file.SourceTargetStorages.Any(source => source.Identifier == entry.Storage.Identifier)).ToList();
-                var usedBytes = storageFiles.Sum(file => (double)file.Size.Value);
+                var usedBytes = storageFiles.Sum(file => file.Size.Value);
                 var handler = entry.Storage.StorageHandler;
                 return new StorageSummaryDto(entry.Storage.Identifier, entry.Storage.Name, entry.Storage.IsEnabled,
                     entry.Device.Name, entry.Device.Identifier, entry.Configuration.Name, entry.Configuration.Identifier,
