@@ -557,10 +557,10 @@ namespace EvvaZa.Core
                 }
 
                 // Create temp directory for this target storage if it doesn't exist
-                string safeTargetStorageName = Identifier.ToString("N");
+                string storageFolderName = Identifier.ToString("N");
                 // The storage identifier becomes a folder name, so each storage caches under its own
                 // directory and the same relative file name does not collide across storages.
-                string tempDir = Path.Combine(CoreHelper.TempDirectoryPath, "Playback", safeTargetStorageName);
+                string tempDir = Path.Combine(CoreHelper.TempDirectoryPath, "Playback", storageFolderName);
                 Logging.Debug($"{GetType().Name}.GetLocalPlaybackPathAsync - TempDir: {tempDir}");
                 Directory.CreateDirectory(tempDir);
 
