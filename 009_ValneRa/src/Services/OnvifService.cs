@@ -253,9 +253,9 @@ namespace ValneRa.Services
                 // Math.Clamp throws ArgumentException when min is greater than max, so the ranges
                 // must already have been loaded by GetVideoSettingsAsync. Example: FrameRate 40
                 // with range 1–30 sends 30.
-                current.RateControl.FrameRateLimit = (float)Math.Clamp(vm.FrameRate, vm.FrameRateMin, vm.FrameRateMax);
+                current.RateControl.FrameRateLimit = Math.Clamp(vm.FrameRate, vm.FrameRateMin, vm.FrameRateMax);
                 current.RateControl.BitrateLimit = Math.Clamp(vm.Bitrate, vm.BitrateMin, vm.BitrateMax);
-                current.Quality = (float)Math.Clamp(vm.Quality, vm.QualityMin, vm.QualityMax);
+                current.Quality = Math.Clamp(vm.Quality, vm.QualityMin, vm.QualityMax);
                 current.Encoding = vm.SelectedEncoding;
 
                 // GovLength is sent only when the camera gave a positive range. Otherwise it is
