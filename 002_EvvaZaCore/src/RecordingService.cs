@@ -424,7 +424,7 @@ public class RecordingService : IRecordingService, IDisposable
 
             if (onlyEveryXSecondSetting != null)
             {
-                segmentLengthSeconds = Math.Max(RestartCheckIntervalMinutes, onlyEveryXSecondSetting.IntervalInSeconds);
+                segmentLengthSeconds = Math.Max(30, onlyEveryXSecondSetting.IntervalInSeconds);
             }
 
             return segmentLengthSeconds > 0;
