@@ -83,7 +83,7 @@ public sealed class OnvifDeviceStandIn : IDisposable
     public void Dispose()
     {
         _cts.Cancel();
-        try { _http.Stop(); _http.Close(); } catch (ObjectDisposedException) { }
+        try { _http.Close(); } catch (ObjectDisposedException) { }
         _discovery?.Dispose();
     }
 
