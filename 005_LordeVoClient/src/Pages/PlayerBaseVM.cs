@@ -1697,10 +1697,10 @@ public abstract class PlayerBaseVM : ComponentBase, IAsyncDisposable
             return;
         }
 
-        var detailTask = Api.GetStorageAsync(storage.Id);
+        StorageDetailDto? detail;
         try
         {
-            await detailTask;
+            detail = await Api.GetStorageAsync(storage.Id);
         }
         catch (Exception ex)
         {
@@ -1713,7 +1713,6 @@ public abstract class PlayerBaseVM : ComponentBase, IAsyncDisposable
             return;
         }
 
-        var detail = await detailTask;
         if (detail is null)
         {
             Snackbar.Add(S("Player_StorageMissing"), Severity.Error);
