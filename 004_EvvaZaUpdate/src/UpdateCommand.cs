@@ -999,14 +999,10 @@ public static class UpdateCommand
         if (installationFolder == null)
             throw new NullReferenceException(nameof(installationFolder));
 
-        var startInfo = new ProcessStartInfo
-        {
-            FileName = "sudo",
-            UseShellExecute = false
-        };
         // The tool is relaunched as "sudo <path> <args>", or elevated through the shell on
         // Windows. The arguments are passed as a list, so spaces inside them survive without
         // quoting.
+        ProcessStartInfo startInfo;
         if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
         {
             startInfo = new ProcessStartInfo
@@ -1016,16 +1012,17 @@ public static class UpdateCommand
                 UseShellExecute = true,
                 Verb = "runas"
             };
-            CommandLineArgumentHelper.AddArguments(startInfo, args);
         }
         else
         {
-            startInfo.ArgumentList.Add(currentApplicationExecutablePath);
-            foreach (var arg in args)
+            startInfo = new ProcessStartInfo
             {
-                startInfo.ArgumentList.Add(arg);
-            }
+                FileName = "sudo",
+                UseShellExecute = false
+            };
+            startInfo.ArgumentList.Add(currentApplicationExecutablePath);
         }
+        CommandLineArgumentHelper.AddArguments(startInfo, args);
 
         try
         {
