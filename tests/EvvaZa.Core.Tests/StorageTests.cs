@@ -499,8 +499,7 @@ public class StorageTests : IDisposable
         var contents = new List<string>();
         foreach (var text in new[] { "first", "other" })
         {
-            var folder = Path.Combine(CoreFixture.DataDirectory, "play-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
+            var folder = NewFolder();
             File.WriteAllText(Path.Combine(folder, "clip.mp4"), text);
             var storage = new TargetStorage(new StorageHandlerFilesystemPath { BasePath = folder }) { IsEnabled = true };
             contents.Add(File.ReadAllText((await storage.GetLocalPlaybackPathAsync("clip.mp4"))!));
