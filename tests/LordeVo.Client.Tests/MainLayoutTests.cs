@@ -16,7 +16,7 @@ public sealed class MainLayoutTests : PageTestBase
             builder.OpenComponent<Settings>(0);
             builder.CloseComponent();
         }));
-        cut.WaitForAssertion(() => cut.FindAll("header button").First(button => button.TextContent.Trim() == "Sign Out").Click());
+        Click(cut, "header button", "Sign Out");
 
         cut.WaitForAssertion(() => Assert.Single(Server.RequestsTo("POST", "api/auth/logout")));
         Assert.False(Server.IsAuthenticated);

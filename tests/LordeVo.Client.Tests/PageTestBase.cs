@@ -48,23 +48,23 @@ public abstract class PageTestBase : BunitContext, IAsyncLifetime
         return Render(fragment);
     }
 
-    protected static IElement ByText(IRenderedComponent<ContainerFragment> cut, string selector, string text) =>
+    protected static IElement ByText<T>(IRenderedComponent<T> cut, string selector, string text) where T : IComponent =>
         cut.FindAll(selector).First(element => element.TextContent.Trim() == text);
 
     /// <summary>
     /// Types into a MudBlazor field, which listens to input when Immediate and to change otherwise.
     /// </summary>
-    protected static void Type(IElement input, string text)
+    protected static void Type<T>(IRenderedComponent<T> cut, Func<IElement> input, string text) where T : IComponent => Act(cut, () =>
     {
         try
         {
-            input.Input(text);
+            input().Input(text);
         }
         catch (MissingEventHandlerException)
         {
-            input.Change(text);
+            input().Change(text);
         }
-    }
+    });
 
     /// <summary>
     /// The input that a MudBlazor label names through its for attribute.
@@ -72,6 +72,16 @@ public abstract class PageTestBase : BunitContext, IAsyncLifetime
     protected static IElement FieldByLabel(IRenderedComponent<ContainerFragment> cut, string label) =>
         cut.Find("#" + ByText(cut, "label", label).GetAttribute("for"));
 
-    protected static void Click(IRenderedComponent<ContainerFragment> cut, string selector, string text) =>
-        cut.WaitForAssertion(() => ByText(cut, selector, text).Click());
+    protected static void Click<T>(IRenderedComponent<T> cut, string selector, string text) where T : IComponent =>
+        Click(cut, () => ByText(cut, selector, text));
+
+    protected static void Click<T>(IRenderedComponent<T> cut, Func<IElement> element) where T : IComponent =>
+        Act(cut, () => element().Click());
+
+    /// <summary>
+    /// Finds an element and fires its event on the renderer's dispatcher, so that no render in between retires the
+    /// element's handler; retried until the element is there.
+    /// </summary>
+    protected static void Act<T>(IRenderedComponent<T> cut, Action action) where T : IComponent =>
+        cut.WaitForAssertion(() => cut.InvokeAsync(action).GetAwaiter().GetResult());
 }

@@ -14,7 +14,7 @@ public sealed class PlayerPageTests : PageTestBase
         var bridge = JSInterop.Setup<bool>("authSessionBridge.login", "secret").SetResult(true);
         var cut = RenderPage<Player>();
 
-        cut.WaitForAssertion(() => Type(cut.Find("input[type=password]"), "secret"));
+        Type(cut, () => cut.Find("input[type=password]"), "secret");
         Click(cut, "button", "Authorize Device");
 
         cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll(RecordingRows).Count));
@@ -28,7 +28,7 @@ public sealed class PlayerPageTests : PageTestBase
         Server.IsAuthenticated = false;
         var cut = RenderPage<Player>();
 
-        cut.WaitForAssertion(() => Type(cut.Find("input[type=password]"), "wrong"));
+        Type(cut, () => cut.Find("input[type=password]"), "wrong");
         Click(cut, "button", "Authorize Device");
 
         cut.WaitForAssertion(() => Assert.Contains("Authorization Failed", cut.Find(".mud-alert").TextContent));
@@ -43,7 +43,7 @@ public sealed class PlayerPageTests : PageTestBase
         cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll(RecordingRows).Count));
         Assert.Contains($"date={DateTime.Today:yyyy-MM-dd}", Server.RequestsTo("GET", "api/recordings").First().Query);
 
-        Type(cut.FindAll("input").Last(input => input.GetAttribute("type") == "text"), "no such file");
+        Type(cut, () => cut.FindAll("input").Last(input => input.GetAttribute("type") == "text"), "no such file");
         Click(cut, "button", "Apply");
 
         cut.WaitForAssertion(() => Assert.Empty(cut.FindAll(RecordingRows)));
@@ -54,7 +54,7 @@ public sealed class PlayerPageTests : PageTestBase
     public void PlayingARecording_HandsItsStreamUrlToTheVideoElement()
     {
         var cut = RenderPage<Player>();
-        cut.WaitForAssertion(() => cut.FindAll(RecordingRows)[0].Click());
+        Click(cut, () => cut.FindAll(RecordingRows)[0]);
 
         cut.WaitForAssertion(() => Assert.Contains(Video.Invocations["syncVideoPlayer"],
             call => (string?)call.Arguments[1] == "api/recordings/rec-1/stream?t=abc" && (string?)call.Arguments[2] == "video/mp4"));
@@ -65,7 +65,7 @@ public sealed class PlayerPageTests : PageTestBase
     public void ExportingARange_DownloadsTheRecordingsRangeFromTheServer()
     {
         var cut = RenderPage<Player>();
-        cut.WaitForAssertion(() => cut.FindAll(RecordingRows)[0].Click());
+        Click(cut, () => cut.FindAll(RecordingRows)[0]);
         Click(cut, "button", "Export");
         Click(cut, ".mud-menu-item", "Export range");
         cut.WaitForAssertion(() => Assert.Contains("Choose the start and end", cut.Markup));
@@ -88,7 +88,7 @@ public sealed class PlayerPageTests : PageTestBase
         cut.WaitForAssertion(() => Assert.Contains("Configuration Locked", cut.Markup));
         Assert.Empty(Server.RequestsTo("GET", "api/recordings"));
 
-        Type(cut.Find("input[type=password]"), "secret");
+        Type(cut, () => cut.Find("input[type=password]"), "secret");
         Click(cut, "button", "Resume");
 
         cut.WaitForAssertion(() => Assert.Equal(2, cut.FindAll(RecordingRows).Count));

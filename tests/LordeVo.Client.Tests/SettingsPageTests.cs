@@ -10,7 +10,7 @@ public sealed class SettingsPageTests : PageTestBase
     public void TurningOnDebugMode_SavesItWithExtendedLogging()
     {
         var cut = RenderPage<Settings>();
-        cut.WaitForAssertion(() => cut.FindAll("label").First(label => label.TextContent.Trim() == "Debug mode").QuerySelector("input")!.Change(true));
+        Act(cut, () => cut.FindAll("label").First(label => label.TextContent.Trim() == "Debug mode").QuerySelector("input")!.Change(true));
 
         cut.WaitForAssertion(() => Assert.Single(Server.RequestsTo("PUT", "api/player/settings")));
         var body = JsonDocument.Parse(Server.RequestsTo("PUT", "api/player/settings").Single().Body!).RootElement;

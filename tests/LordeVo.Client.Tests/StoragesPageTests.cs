@@ -17,10 +17,11 @@ public sealed class StoragesPageTests : PageTestBase
         var save = () => ByText(cut, ".mud-dialog button", "Save");
         Assert.True(save().HasAttribute("disabled"));
 
-        Type(FieldByLabel(cut, "Storage name"), "Second");
+        Type(cut, () => FieldByLabel(cut, "Storage name"), "Second");
         Assert.True(save().HasAttribute("disabled"));
-        Type(FieldByLabel(cut, "Folder"), "/srv/recordings");
-        save().Click();
+        Type(cut, () => FieldByLabel(cut, "Folder"), "/srv/recordings");
+        cut.WaitForAssertion(() => Assert.False(save().HasAttribute("disabled")));
+        Click(cut, save);
 
         cut.WaitForAssertion(() => Assert.Single(Server.RequestsTo("POST", "api/storages")));
         var body = JsonDocument.Parse(Server.RequestsTo("POST", "api/storages").Single().Body!).RootElement;
@@ -66,7 +67,7 @@ public sealed class StoragesPageTests : PageTestBase
         var cut = RenderPage<Storages>();
         Click(cut, "button", "Import Config");
         cut.WaitForAssertion(() => cut.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromBinary(file, "site.config")));
-        Type(FieldByLabel(cut, "Password"), "secret");
+        Type(cut, () => FieldByLabel(cut, "Password"), "secret");
         Click(cut, ".mud-dialog button", "Import");
 
         cut.WaitForAssertion(() => Assert.Single(Server.RequestsTo("POST", "api/import/config")));
