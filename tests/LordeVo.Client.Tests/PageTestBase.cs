@@ -56,13 +56,14 @@ public abstract class PageTestBase : BunitContext, IAsyncLifetime
     /// </summary>
     protected static void Type<T>(IRenderedComponent<T> cut, Func<IElement> input, string text) where T : IComponent => Act(cut, () =>
     {
+        var field = input();
         try
         {
-            input().Input(text);
+            field.Input(text);
         }
         catch (MissingEventHandlerException)
         {
-            input().Change(text);
+            field.Change(text);
         }
     });
 
