@@ -6,10 +6,10 @@ namespace EvvaZa.Core
     public static class ThreadExtension
     {
         /// <summary>
-        /// The value is compared for exact equality, so combined states such as a background thread
-        /// that is also sleeping return false.
+        /// The Background flag is masked out before the comparison, so a background thread that is
+        /// running or sleeping counts as well.
         /// </summary>
-        public static bool IsRunningOrWaiting(this Thread thread) => thread.ThreadState == ThreadState.Running || thread.ThreadState == ThreadState.WaitSleepJoin;
+        public static bool IsRunningOrWaiting(this Thread thread) => (thread.ThreadState & ~ThreadState.Background) is ThreadState.Running or ThreadState.WaitSleepJoin;
     }
 
 }
