@@ -60,7 +60,8 @@ namespace EvvaZa.Core
         /// <summary>
         /// Waits for the first request on the redirect address and returns its code, or null when
         /// it carries an error or a state other than <paramref name="authState"/>. The listener
-        /// stops afterwards, so the port is free again.
+        /// stops afterwards, so the port is free again. None within 5 minutes throws a
+        /// TimeoutException, and the listener is disposed.
         /// </summary>
         private static async Task<string?> GetAuthorizationCodeAsync(string authState)
         {
@@ -70,7 +71,7 @@ namespace EvvaZa.Core
 
             Logging.Debug($"{nameof(OAuthLocalhostRedirect)}.GetAuthorizationCodeAsync - Waiting for authorization callback");
 
-            var context = await listener.GetContextAsync();
+            var context = await listener.GetContextAsync().WaitAsync(TimeSpan.FromMinutes(5));
             var code = context.Request.QueryString["code"];
             var error = context.Request.QueryString["error"];
             if (!string.IsNullOrEmpty(code) && !string.Equals(context.Request.QueryString["state"], authState, StringComparison.Ordinal))
