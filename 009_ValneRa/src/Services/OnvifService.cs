@@ -82,8 +82,11 @@ namespace ValneRa.Services
                 }
 
                 // The previous client for this camera is released before it is replaced, so
-                // calling this again does not leave the old connection open.
+                // calling this again does not leave the old connection open. The device counts as
+                // logged out until the new connection succeeds.
                 device.client?.Dispose();
+                device.client = null;
+                device.loggedIn = false;
 
                 var onvifClient = new OnvifClient(config);
                 await onvifClient.ConnectAsync();
