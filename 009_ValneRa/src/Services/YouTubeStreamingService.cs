@@ -204,7 +204,7 @@ public class YouTubeStreamingService : IYouTubeStreamingService
                 Result = YouTubeStreamingResult.Success,
                 StreamKey = stream.Cdn.IngestionInfo.StreamName,
                 BroadcastId = insertedBroadcast.Id
-            }, stream, newBroadcast);
+            }, stream, insertedBroadcast);
         }
         catch (Google.GoogleApiException gex)
         {
