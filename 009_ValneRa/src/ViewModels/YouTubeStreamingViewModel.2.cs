@@ -878,6 +878,7 @@ namespace ValneRa.ViewModels
 
                     if (applySettingsResult == RtmpApplyResult.VideoNotH264)
                     {
+                        await _restreamService.StopAsync(result.id!.Value);
                         IsBusy = false;
                         System.Windows.MessageBox.Show("YouTube supports only the H264 video codec. Please change it, and try again!",
                             "Apply failed", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
@@ -886,6 +887,7 @@ namespace ValneRa.ViewModels
                     }
                     if (applySettingsResult == RtmpApplyResult.ImageSettingsNotSupportedByValneRa)
                     {
+                        await _restreamService.StopAsync(result.id!.Value);
                         IsBusy = false;
                         System.Windows.MessageBox.Show("ValneRa supports only 1080p (or less) in the camera's resolution. Please change it, and try again!",
                             "Apply failed", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
@@ -900,6 +902,7 @@ namespace ValneRa.ViewModels
 
                     if (applySettingsResult == RtmpApplyResult.VideoNotH264)
                     {
+                        await _restreamService.StopAsync(result.id!.Value);
                         IsBusy = false;
                         System.Windows.MessageBox.Show("YouTube supports only the H264 video codec. Please change it, and try again!",
                             "Apply failed", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
@@ -908,6 +911,7 @@ namespace ValneRa.ViewModels
                     }
                     if (applySettingsResult == RtmpApplyResult.ImageSettingsNotSupportedByValneRa)
                     {
+                        await _restreamService.StopAsync(result.id!.Value);
                         IsBusy = false;
                         System.Windows.MessageBox.Show("ValneRa supports only 1080p (or less) in the camera's resolution. Please change it, and try again!",
                             "Apply failed", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
