@@ -1504,12 +1504,13 @@ namespace ValneRa
 
         /// <summary>
         /// Keeps the camera's scheme, host, port and path and inserts the credentials as user info.
-        /// The credentials are inserted as given, without escaping.
+        /// The credentials are escaped for the user info, and a URL without a port gets RTSP's
+        /// default port 554.
         /// </summary>
         private string BuildRtspUrl(CameraInfo cam, string user, string pass)
         {
             var uri = new Uri(cam.RtspUrl);
-            return $"{uri.Scheme}://{user}:{pass}@{uri.Host}:{uri.Port}{uri.PathAndQuery}";
+            return $"{uri.Scheme}://{Uri.EscapeDataString(user)}:{Uri.EscapeDataString(pass)}@{uri.Host}:{(uri.Port == -1 ? 554 : uri.Port)}{uri.PathAndQuery}";
         }
 
         /// <summary>
