@@ -50,7 +50,7 @@ public class YouTubeStreamingService : IYouTubeStreamingService
             // The client secrets file is opened relative to the current working directory, not the
             // app folder, so starting the app from elsewhere makes sign-in fail with
             // AuthorizationFailed.
-            using (var stream = new FileStream("YouTubeAuth.json", FileMode.Open))
+            using (var stream = new FileStream("YouTubeAuth.json", FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 // The "user" key and the FileDataStore together decide which token file is reused.
                 // With fullPath true the credential path is used as given instead of being placed
