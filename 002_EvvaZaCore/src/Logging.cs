@@ -448,17 +448,17 @@ public static class Logging
         // runs twice on the same text.
         msg = ReplaceRegisteredSecretsIfPossible(msg);
 
-        // The message and member are inserted without XML escaping, so a message containing '<' or
-        // '&' yields markup that a strict XML reader may reject. The file has no single root
-        // element and is a sequence of <E> entries, one per line.
+        // The message and member are XML-escaped, so a message containing '<' or '&' still yields a
+        // well-formed entry. The file has no single root element and is a sequence of <E> entries,
+        // one per line.
         return $"<{Entry}>" +
             $"<{Timestamp}>{timestamp.ToStringInvariant("yyyy-MM-dd HH:mm:ss.fff")}</{Timestamp}>" +
             $"<{Label}>{tag}</{Label}>" +
             $"<{Process}>{processName}</{Process}>" +
-            $"<{MemberName}>{memberName}</{MemberName}>" +
+            $"<{MemberName}>{System.Security.SecurityElement.Escape(memberName)}</{MemberName}>" +
             $"<{SourceFile}>{sourceFileName}</{SourceFile}>" +
             $"<{LineNumber}>{sourceLineNumber}</{LineNumber}>" +
-            $"<{Message}>{msg}</{Message}>" +
+            $"<{Message}>{System.Security.SecurityElement.Escape(msg)}</{Message}>" +
             $"</{Entry}>{Environment.NewLine}";
     }
 

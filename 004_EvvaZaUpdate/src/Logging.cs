@@ -290,16 +290,16 @@ public static class Logging
         // same file can be told apart.
         string processInfo = $"{currentProcess.ProcessName}:{currentProcess.Id}";
 
-        // Values are inserted raw with no escaping, so a message containing angle brackets or a
-        // newline breaks the one-record-per-line layout.
+        // The message and member are XML-escaped, so angle brackets keep the record well-formed; a
+        // newline is kept as is and still breaks the one-record-per-line layout.
         return $"<{Logging.Entry}><{Logging.Timestamp}>" +
             $"{timestamp.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture)}" +
             $"</{Logging.Timestamp}><{Logging.Label}>{tag}</{Logging.Label}>" +
             $"<{Logging.Process}>{processInfo}</{Logging.Process}>" +
-            $"<{Logging.MemberName}>{memberName}</{Logging.MemberName}>" +
+            $"<{Logging.MemberName}>{System.Security.SecurityElement.Escape(memberName)}</{Logging.MemberName}>" +
             $"<{Logging.SourceFile}>{fileName}</{Logging.SourceFile}>" +
             $"<{Logging.LineNumber}>{sourceLineNumber}</{Logging.LineNumber}>" +
-            $"<{Logging.Message}>{msg}</{Logging.Message}>" +
+            $"<{Logging.Message}>{System.Security.SecurityElement.Escape(msg)}</{Logging.Message}>" +
             $"</{Logging.Entry}>{Environment.NewLine}";
     }
 
