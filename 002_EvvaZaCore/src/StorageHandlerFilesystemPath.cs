@@ -429,13 +429,6 @@ namespace EvvaZa.Core
                 {
                     DateTime fileDateTime = GetFileDateTime(file);
 
-                    // If the filename DateTime equals LastWriteTime (which happens when GetFileDateTime falls back to LastWriteTime),
-                    // and the file is in the new range, but the actual file creation time is far older, use file.CreationTime instead.
-                    if (fileDateTime == file.LastWriteTime && fileDateTime >= oldestPermittedCreationTime && file.CreationTime != DateTime.MinValue && file.CreationTime < oldestPermittedCreationTime)
-                    {
-                        fileDateTime = file.CreationTime;
-                    }
-
                     if (fileDateTime < oldestPermittedCreationTime)
                     {
                         try

@@ -419,6 +419,24 @@ public class StorageTests : IDisposable
     }
 
     [Fact]
+    public void FilesystemCleanupByAgeKeepsAnUndatedFileCreatedBeforeTheCutoffButWrittenAfterIt()
+    {
+        // The sync's metadata document: no date in its name, created before the cutoff, last written after it.
+        // On Linux .NET's CreationTime is the older of the change and write times, and a real write after the
+        // cutoff would move both past it, so the write time is set ahead before the cutoff is taken.
+        string folder = NewFolder();
+        string metadata = Path.Combine(folder, TargetStorageMetadataManager.MetadataFileName);
+        File.WriteAllText(metadata, "{}");
+        File.SetLastWriteTime(metadata, DateTime.Now.AddMinutes(1));
+        Thread.Sleep(1100);
+        var cutoff = DateTime.Now;
+
+        new StorageHandlerFilesystemPath { BasePath = folder }.CleanupOldFilesAsync(cutoff, 30).Wait();
+
+        Assert.True(File.Exists(metadata));
+    }
+
+    [Fact]
     public void FilesystemTargetAtTheDriveRootStoresBelowIt()
     {
         string folder = NewFolder();
