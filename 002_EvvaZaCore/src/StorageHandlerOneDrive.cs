@@ -292,7 +292,8 @@ namespace EvvaZa.Core
 
             // Only the first request that reaches the prefix is handled. Whatever it carries, the
             // listener stops afterwards, so a second callback needs a new AuthenticateAsync call.
-            var context = await listener.GetContextAsync();
+            // None within 5 minutes throws a TimeoutException, and the listener is disposed.
+            var context = await listener.GetContextAsync().WaitAsync(TimeSpan.FromMinutes(5));
             var request = context.Request;
             var response = context.Response;
 
