@@ -450,7 +450,7 @@ public static class Logging
 
         // The message and member are XML-escaped, so a message containing '<' or '&' still yields a
         // well-formed entry. The file has no single root element and is a sequence of <E> entries,
-        // one per line.
+        // one per line; a newline in a message is kept and spreads its entry over several lines.
         return $"<{Entry}>" +
             $"<{Timestamp}>{timestamp.ToStringInvariant("yyyy-MM-dd HH:mm:ss.fff")}</{Timestamp}>" +
             $"<{Label}>{tag}</{Label}>" +
