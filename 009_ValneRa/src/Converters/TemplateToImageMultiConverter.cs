@@ -41,7 +41,7 @@ namespace ValneRa.Converters
                 return null;
 
             var type = "remote";
-            if (templatePath is not null || !(resolvedPath.StartsWith("http://") || resolvedPath.StartsWith("https://"))) type = "local";
+            if (!(resolvedPath.StartsWith("http://") || resolvedPath.StartsWith("https://"))) type = "local";
 
             OnImagePrepared?.Invoke();
 
