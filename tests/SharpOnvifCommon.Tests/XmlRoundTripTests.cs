@@ -64,4 +64,12 @@ public class XmlRoundTripTests
         Assert.Equal("in1", source.SourceToken);
         Assert.Equal(2, source.UseCount);
     }
+
+    [Fact]
+    public void MixedContentKeepsTextBesideItsElements()
+    {
+        var xml = "<wstop:documentation xmlns:wstop=\"http://docs.oasis-open.org/wsn/t-1\">Hello <b>x</b> world</wstop:documentation>";
+        var back = XmlContract.FromXmlString<Documentation>(xml);
+        Assert.Equal(new[] { "Hello ", "x", " world" }, back.Any.Select(n => n.InnerText));
+    }
 }

@@ -122,6 +122,9 @@ public sealed class XmlContractReader : IXmlReader
 			switch (Xml.NodeType)
 			{
 				case XmlNodeType.Element:
+					if (text != null)
+						instance.ReadXmlTextCore(this, text.ToString());
+					text = null;
 					if (!instance.ReadXmlElementCore(this))
 						Xml.Skip();
 					continue;
