@@ -102,7 +102,7 @@ namespace SharpOnvifCommon.Onvif
 
         public static IReadOnlyList<XmlMember> GetXmlMembers() => s_xmlMembers ?? LazyInitializer.EnsureInitialized(ref s_xmlMembers, BuildXmlMembers);
         public override IReadOnlyList<XmlMember> XmlMembers => GetXmlMembers();
-        public override XmlContract CreateXmlInstance() => (XmlContract)Activator.CreateInstance(GetType())!;
+        public override XmlContract CreateXmlInstance() => base.CreateXmlInstance();
 
         /// <summary>
         /// The AnyAttr entry has an empty name and no namespace because it matches attributes of
